@@ -118,9 +118,9 @@ namespace DiskCatalogue
 					{
 						CategoriesData data = null;
 						ErrorCodes err = DataAccessor.GetCategories(out data);
-						// An EXCEPTION result is cached as well, so a failed load is not retried
+						// An UnhandledException result is cached as well, so a failed load is not retried
 						// until the cache is cleared.
-						if (err == ErrorCodes.OK || err == ErrorCodes.EXCEPTION)
+						if (err == ErrorCodes.Success || err == ErrorCodes.UnhandledException)
 						{
 							// Add throws if the key already exists; this relies on GetCachedItem
 							// having returned null because the entry is absent or was just
@@ -145,7 +145,7 @@ namespace DiskCatalogue
 					{
 						RolesData data = null;
 						ErrorCodes err = DataAccessor.GetRoles(out data);
-						if (err == ErrorCodes.OK || err == ErrorCodes.EXCEPTION)
+						if (err == ErrorCodes.Success || err == ErrorCodes.UnhandledException)
 						{
 							items.Add(typeof(RolesData), new CacheItem(data, DefaultTTL));
 							o = data;
@@ -167,7 +167,7 @@ namespace DiskCatalogue
 					{
 						FiltersData data = null;
 						ErrorCodes err = DataAccessor.GetFilters(out data);
-						if (err == ErrorCodes.OK || err == ErrorCodes.EXCEPTION)
+						if (err == ErrorCodes.Success || err == ErrorCodes.UnhandledException)
 						{
 							items.Add(typeof(FiltersData), new CacheItem(data, DefaultTTL));
 							o = data;
@@ -191,7 +191,7 @@ namespace DiskCatalogue
 					{
 						ContactsData data = null;
 						ErrorCodes err = DataAccessor.GetUserContacts(LoggedInUser.UserID, out data);
-						if (err == ErrorCodes.OK || err == ErrorCodes.EXCEPTION)
+						if (err == ErrorCodes.Success || err == ErrorCodes.UnhandledException)
 						{
 							// The lend assignments view is sorted by DiskID before caching so
 							// lookups by disk can use the default view.
@@ -216,7 +216,7 @@ namespace DiskCatalogue
 					{
 						DiskCategoriesData data = null;
 						ErrorCodes err = DataAccessor.GetDiskCategories(out data);
-						if (err == ErrorCodes.OK || err == ErrorCodes.EXCEPTION)
+						if (err == ErrorCodes.Success || err == ErrorCodes.UnhandledException)
 						{
 							items.Add(typeof(DiskCategoriesData), new CacheItem(data, DefaultTTL));
 							o = data;

@@ -7,7 +7,7 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Http;
 using DiskCatalogue.Common;
-using UserConfig;
+using DataProviderRecord = DiskCatalogue.UserConfig.DataProviderRecord;
 
 namespace DiskCatalogue
 {
@@ -146,7 +146,7 @@ namespace DiskCatalogue
 							}
 							string pwd = (user.IsPwdNull() ? string.Empty : user.Pwd);
 							ErrorCodes err = newAccessor.Login(user.Login, pwd);
-							if (err != ErrorCodes.OK)
+							if (err != ErrorCodes.Success)
 							{
 								string msg = String.Format(UserConfig.Resources.GetString("messages.ErrorInitAccessor"), accessor.GetType());
 								MiscFunc.ShowError(parentForm, msg + Environment.NewLine + Environment.NewLine + UserConfig.Resources.GetString("messages.UnableToLoginToDB"), UserConfig.Resources.GetString("messages.ErrorInstProviderCaption"), false);

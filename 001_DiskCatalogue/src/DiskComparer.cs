@@ -245,15 +245,15 @@ namespace DiskCatalogue
         public ErrorCodes ProcessFiles(IDataAccessor accessor, DisksData.Folder folder, DirectoryInfo dirInfo, bool updateDatabase)
         {
             Log.enter("ProcessFiles(`{0}`)", dirInfo.FullName);
-            ErrorCodes rc = ErrorCodes.OK;
+            ErrorCodes rc = ErrorCodes.Success;
             try
             {
                 DisksData data = folder.Table.DataSet as DisksData;
                 rc = accessor.GetFolderFiles(ref data, folder.FolderID);
                 // A folder with no stored files is normal and is handled like success.
-                if (rc == ErrorCodes.DB_NOT_RECORDS_FOUND)
-                    rc = ErrorCodes.OK;
-                if (rc == ErrorCodes.OK && !aborted)
+                if (rc == ErrorCodes.NotFound)
+                    rc = ErrorCodes.Success;
+                if (rc == ErrorCodes.Success && !aborted)
                 {
                     // With a remote accessor, the files it fetched arrive in a separate copy and
                     // have to be merged into the folder's own DataSet, otherwise GetFiles below
@@ -363,7 +363,7 @@ namespace DiskCatalogue
                             }
                         }
                     }
-                    if (rc == ErrorCodes.OK && !aborted)
+                    if (rc == ErrorCodes.Success && !aborted)
                     {
                         if (updateDatabase)
                         {
@@ -375,7 +375,7 @@ namespace DiskCatalogue
                         }
                     }
 
-                    if (rc == ErrorCodes.OK && !aborted)
+                    if (rc == ErrorCodes.Success && !aborted)
                     {
                         foreach (string fn in fileInfoTable.Keys)
                         {
@@ -413,7 +413,7 @@ namespace DiskCatalogue
                         }
                     }
 
-                    if (rc == ErrorCodes.OK && !aborted)
+                    if (rc == ErrorCodes.Success && !aborted)
                     {
                         if (updateDatabase)
                         {
@@ -434,12 +434,12 @@ namespace DiskCatalogue
                 Log.leave("ProcessFiles() = {0}", rc);
             }
             // A user break takes priority over any other return code.
-            return (aborted) ? ErrorCodes.USER_BREAK : rc;
+            return (aborted) ? ErrorCodes.UserCanceled : rc;
         }
 
         private ErrorCodes DoUpdateDatabase(DisksData disks, IDataAccessor accessor, bool clearDiskAttributes, bool clearFolderAttributes)
         {
-            ErrorCodes rc = ErrorCodes.OK;
+            ErrorCodes rc = ErrorCodes.Success;
             // Nothing is posted when there are no changes, and the PostingData handler is not
             // raised then either.
             if (disks.HasChanges() && !aborted)
@@ -457,7 +457,7 @@ namespace DiskCatalogue
                     DisksData data = disks;
                     Log.trace("Updating the database...");
                     rc = accessor.UpdateDisks(ref data);
-                    if (rc == ErrorCodes.OK)
+                    if (rc == ErrorCodes.Success)
                     {
                         if (clearDiskAttributes)
                         {
@@ -478,7 +478,7 @@ namespace DiskCatalogue
                     }
                 }
             }
-            return (aborted) ? ErrorCodes.USER_BREAK : rc;
+            return (aborted) ? ErrorCodes.UserCanceled : rc;
         }
 
         /// <summary>
@@ -490,7 +490,7 @@ namespace DiskCatalogue
         {
             DisksData data = folder.Table.DataSet as DisksData;
             ErrorCodes rc = accessor.GetFolderFiles(ref data, folder.FolderID);
-            if (rc == ErrorCodes.OK || rc == ErrorCodes.DB_NOT_RECORDS_FOUND)
+            if (rc == ErrorCodes.Success || rc == ErrorCodes.NotFound)
             {
                 if (ProcessingFile != null)
                 {
@@ -510,9 +510,9 @@ namespace DiskCatalogue
                     }
                 }
             }
-            if (rc == ErrorCodes.DB_NOT_RECORDS_FOUND)
+            if (rc == ErrorCodes.NotFound)
             {
-                rc = ErrorCodes.OK;
+                rc = ErrorCodes.Success;
             }
             return rc;
         }
@@ -539,7 +539,7 @@ namespace DiskCatalogue
 		{
             string path = MiscFunc.FormatFileName(rootPath, folder.FullName, String.Empty);
             Log.enter("ProcessFolder(`{0}`)", path);
-            ErrorCodes rc = ErrorCodes.OK;
+            ErrorCodes rc = ErrorCodes.Success;
 			try
 			{
                 if (ProcessingFolder != null)
@@ -589,7 +589,7 @@ namespace DiskCatalogue
                                     if (recursive)
                                     {
                                         rc = ProcessFiles(accessor, dbFolder, childDirInfo, updateDatabase);
-                                        if (rc == ErrorCodes.OK && !aborted)
+                                        if (rc == ErrorCodes.Success && !aborted)
                                         {
                                             rc = ProcessFolder(accessor, dbFolder as DisksData.Folder, rootPath, updateDatabase, recursive);
                                         }
@@ -605,7 +605,7 @@ namespace DiskCatalogue
                                 if (!updateDatabase && recursive != false)
                                 {
                                     rc = GetFolderFilesRecursively(accessor, dbFolder);
-                                    if (rc == ErrorCodes.OK || rc == ErrorCodes.DB_NOT_RECORDS_FOUND)
+                                    if (rc == ErrorCodes.Success || rc == ErrorCodes.NotFound)
                                     {
                                         MiscFunc.DeleteFolder(dbFolder, true, false);
                                     }
@@ -624,12 +624,12 @@ namespace DiskCatalogue
                             }
                             // The first failure stops the loop over stored folders and skips
                             // adding new ones.
-                            if (rc != ErrorCodes.OK)
+                            if (rc != ErrorCodes.Success)
                                 break;
                         }
                     }
 
-                    if (rc == ErrorCodes.OK && !aborted)
+                    if (rc == ErrorCodes.Success && !aborted)
                     {
                         DirectoryInfo di;
                         DisksData.File file;
@@ -703,7 +703,7 @@ namespace DiskCatalogue
                                     rc = ProcessFolder(accessor, childFolder, rootPath, updateDatabase, recursive);
                             }
                         }
-                        if (rc == ErrorCodes.OK && !aborted)
+                        if (rc == ErrorCodes.Success && !aborted)
                         {
                             if (updateDatabase)
                             {
@@ -723,7 +723,7 @@ namespace DiskCatalogue
 			{
                 Log.leave("ProcessFolder(`{0}`) = {1}", path, rc);
 			}
-            return (aborted) ? ErrorCodes.USER_BREAK : rc;
+            return (aborted) ? ErrorCodes.UserCanceled : rc;
         }
 
         /// <summary>
@@ -766,7 +766,7 @@ namespace DiskCatalogue
                     dataToUpdate.AcceptChanges();
 
                     rc = accessor.GetDiskFolders(ref dataToUpdate, disk.DiskID);
-                    if (rc == ErrorCodes.OK)
+                    if (rc == ErrorCodes.Success)
                     {
                         DisksData.Folder rootFolder = null;
                         if (startFolder != null)
@@ -775,7 +775,7 @@ namespace DiskCatalogue
                         }
                         if (rootFolder == null)
                         {
-                            MiscFunc.GetDiskRootFolder(diskToUpdate, dataToUpdate);
+                            rootFolder = MiscFunc.GetDiskRootFolder(diskToUpdate, dataToUpdate);
                         }
                         if (rootFolder != null)
                         {
@@ -785,13 +785,13 @@ namespace DiskCatalogue
                             // is posted and no filters run. The result is the changed DataSet
                             // itself.
                             rc = ProcessFiles(accessor, rootFolder, dirInfo, false);
-                            if (rc == ErrorCodes.OK)
+                            if (rc == ErrorCodes.Success)
                             {
                                 rc = ProcessFolder(accessor, rootFolder, pathToScan, false, recursive);
                             }
 
                         }
-                        if (rc == ErrorCodes.OK)
+                        if (rc == ErrorCodes.Success)
                         {
                             // Data is returned only on success. On failure or user break diskData
                             // stays null.
@@ -803,7 +803,7 @@ namespace DiskCatalogue
                 // A message that is already set, for example by DirectoryExists, is kept.
                 // Otherwise the accessor's message is used, and then the generic text for the
                 // code.
-                if (rc != ErrorCodes.OK && lastError.Length == 0)
+                if (rc != ErrorCodes.Success && lastError.Length == 0)
                 {
                     lastError = accessor.LastError;
                     if (lastError.Length == 0)
@@ -847,9 +847,9 @@ namespace DiskCatalogue
                     rc = accessor.GetDiskAttributes(ref dataToUpdate, disk.DiskID);
                     // A disk without stored attributes is normal. Disk filters run before any
                     // folder is scanned.
-                    if (rc == ErrorCodes.OK || rc == ErrorCodes.DB_NOT_RECORDS_FOUND)
+                    if (rc == ErrorCodes.Success || rc == ErrorCodes.NotFound)
                     {
-                        rc = ErrorCodes.OK;
+                        rc = ErrorCodes.Success;
                         ProcessDiskFilters(accessor, dataToUpdate, diskToUpdate);
                         if (dataToUpdate.HasChanges())
                         {
@@ -858,11 +858,11 @@ namespace DiskCatalogue
                             rc = DoUpdateDatabase(dataToUpdate, accessor, false, true);
                         }
                     }
-                    if (rc == ErrorCodes.OK)
+                    if (rc == ErrorCodes.Success)
                     {
                         rc = accessor.GetDiskFolders(ref dataToUpdate, disk.DiskID);
                     }
-                    if (rc == ErrorCodes.OK)
+                    if (rc == ErrorCodes.Success)
                     {
                         DisksData.Folder rootFolder = null;
                         if (startFolder != null)
@@ -871,7 +871,7 @@ namespace DiskCatalogue
                         }
                         if (rootFolder == null)
                         {
-                            MiscFunc.GetDiskRootFolder(diskToUpdate, dataToUpdate);
+                            rootFolder = MiscFunc.GetDiskRootFolder(diskToUpdate, dataToUpdate);
                         }
                         if (rootFolder != null)
                         {
@@ -881,10 +881,10 @@ namespace DiskCatalogue
                             // compared.
                             SetFolderDates(rootFolder, dirInfo);
                             rc = ProcessFiles(accessor, rootFolder, dirInfo, true);
-                            if (rc == ErrorCodes.OK && !aborted)
+                            if (rc == ErrorCodes.Success && !aborted)
                                 rc = ProcessFolder(accessor, rootFolder, pathToScan, true, recursive);
 
-                            if (rc == ErrorCodes.OK && !aborted)
+                            if (rc == ErrorCodes.Success && !aborted)
                             {
                                 // A final post writes whatever the last folder step left, such as
                                 // the root's dates.
@@ -895,7 +895,7 @@ namespace DiskCatalogue
                 }
                     
 
-                if (rc != ErrorCodes.OK && lastError.Length == 0)
+                if (rc != ErrorCodes.Success && lastError.Length == 0)
                 {
                     lastError = accessor.LastError;
                     if (lastError.Length == 0)
@@ -968,7 +968,7 @@ namespace DiskCatalogue
             }
             catch (ThreadAbortException)
             {
-                rc = ErrorCodes.USER_BREAK;
+                rc = ErrorCodes.UserCanceled;
                 errDescr = Errors.GetMessage(rc);
 
             }
@@ -1027,7 +1027,7 @@ namespace DiskCatalogue
             }
             catch (ThreadAbortException)
             {
-                rc = ErrorCodes.USER_BREAK;
+                rc = ErrorCodes.UserCanceled;
                 errDescr = Errors.GetMessage(rc);
 
             }

@@ -10,9 +10,6 @@ using DiskCatalogue.Common;
 namespace DiskCatalogue
 {
 	#region Delegates
-	public delegate void ProcessingFolderEventHandler(object Sender, string folderName, out bool abort);
-	public delegate void ProcessingFileEventHandler(object Sender, string fileName, int fileNumber, int filesCount, out bool abort);
-	public delegate void PostingDataEventHandler(object Sender, CancelEventArgs e);
 	#endregion
 
 	/// <summary>
@@ -27,7 +24,7 @@ namespace DiskCatalogue
 		private string sysRoot = string.Empty;
 		private DisksData data = null;
 		private string lastError = string.Empty;
-		private ErrorCodes lastErrorCode = ErrorCodes.OK;
+		private ErrorCodes lastErrorCode = ErrorCodes.Success;
 		private bool aborted = false;
 		private System.Collections.Hashtable filtersToProcess = new System.Collections.Hashtable();
 		private Form parentForm = null;
@@ -183,7 +180,7 @@ namespace DiskCatalogue
 		{
 			Log.trace("Processing files in {0}, FolderID = {1}", dirInfo.FullName, parentRow.FolderID);
 
-			ErrorCodes result = ErrorCodes.OK;
+			ErrorCodes result = ErrorCodes.Success;
 			((DisksData)parentRow.Table.DataSet).FileAttributes.Clear();
 			((DisksData)parentRow.Table.DataSet).Files.Clear();
 			FileInfo[] files = null;
@@ -274,7 +271,7 @@ namespace DiskCatalogue
 						DisksData tmpData = this.data;
 						result = this.dataAccessor.UpdateDisks(ref tmpData);
 
-						if (result == ErrorCodes.OK)
+						if (result == ErrorCodes.Success)
 						{
 							this.data.FileAttributes.Clear();
 							this.data.Files.Clear();
@@ -296,7 +293,7 @@ namespace DiskCatalogue
 				parentRow.FilesSize = filesSize;
 			}
 
-			if (this.aborted) result = ErrorCodes.UserAborted;
+			if (this.aborted) result = ErrorCodes.UserCanceled;
 			return result;	
 		}
 
@@ -304,7 +301,7 @@ namespace DiskCatalogue
 		{
 			Log.trace("Processing {0}, parent FolderID = {1}", parentDir.FullName, parentRow.FolderID);
 
-			ErrorCodes result = ErrorCodes.OK;
+			ErrorCodes result = ErrorCodes.Success;
 			DirectoryInfo[] folders = null;
 			try {folders = parentDir.GetDirectories();}
 			catch (UnauthorizedAccessException e)
@@ -372,7 +369,7 @@ namespace DiskCatalogue
 					// A remote accessor returns its own copy of the data set. The saved folder,
 					// with its store-assigned values, is copied back as the child of parentRow
 					// with the highest FolderID. Later rows then point at the right parent.
-					if (result == ErrorCodes.OK && RemotingRoutines.IsRemoteObject(dataAccessor))
+					if (result == ErrorCodes.Success && RemotingRoutines.IsRemoteObject(dataAccessor))
 					{
 						DisksData.Folder[] folders1 = (DisksData.Folder[])tmpData.Folders.Select(string.Format("MasterFolderID={0}", parentRow.FolderID), "FolderID DESC");
 						folderRow.ItemArray = folders1[0].ItemArray;
@@ -383,7 +380,7 @@ namespace DiskCatalogue
 					// Any failure in the files, including a cancel, ends the walk of this level.
 					// The error is passed up through every recursive call.
 					result = this.ProcessFiles(dir, folderRow);
-					if (result != ErrorCodes.OK)
+					if (result != ErrorCodes.Success)
 					{
 						this.lastError = this.dataAccessor.LastError;
 						break;					
@@ -408,7 +405,7 @@ namespace DiskCatalogue
 					// recurses into the folder using the refreshed row.
 					tmpData = this.data;
 					result = this.dataAccessor.UpdateDisks(ref tmpData);
-					if (result == ErrorCodes.OK)
+					if (result == ErrorCodes.Success)
 					{
 						if (RemotingRoutines.IsRemoteObject(dataAccessor))
 						{
@@ -419,7 +416,7 @@ namespace DiskCatalogue
 						}
 						result = this.IterateFolder(dir, folderRow);
 					}
-					if (result != ErrorCodes.OK)
+					if (result != ErrorCodes.Success)
 					{
 						this.lastError = this.dataAccessor.LastError;
 						break;
@@ -427,7 +424,7 @@ namespace DiskCatalogue
 				}
 			}
 
-			if (this.aborted) result = ErrorCodes.UserAborted;
+			if (this.aborted) result = ErrorCodes.UserCanceled;
 			return result;
 		}
 
@@ -436,7 +433,7 @@ namespace DiskCatalogue
 			Log.enter("DiskIterator.Iterate() {0}", this.rootPath);
 			// The code starts as Unknown, so an exception before the first save is reported as a
 			// failure rather than as success.
-			this.lastErrorCode = ErrorCodes.Unknown;
+			this.lastErrorCode = ErrorCodes.GENERAL_ERROR;
 			try
 			{
 				try
@@ -492,7 +489,7 @@ namespace DiskCatalogue
 						DisksData tmpData = this.data;
 						this.lastErrorCode = this.dataAccessor.UpdateDisks(ref tmpData);
 
-						if (this.lastErrorCode == ErrorCodes.OK)
+						if (this.lastErrorCode == ErrorCodes.Success)
 						{
 							if (RemotingRoutines.IsRemoteObject(dataAccessor))
 							{
@@ -515,16 +512,16 @@ namespace DiskCatalogue
 						// Order matters: save the root, then its files, then save the totals, then
 						// walk the subfolders. Each step runs only when the previous one returned
 						// OK.
-						if (this.lastErrorCode == ErrorCodes.OK)
+						if (this.lastErrorCode == ErrorCodes.Success)
 						{
 							this.lastErrorCode = this.ProcessFiles(di, folderRow);
 						}
 
-						if (this.lastErrorCode == ErrorCodes.OK)
+						if (this.lastErrorCode == ErrorCodes.Success)
 						{
 							tmpData = this.data;
 							this.lastErrorCode = this.dataAccessor.UpdateDisks(ref tmpData);
-							if (this.lastErrorCode == ErrorCodes.OK)
+							if (this.lastErrorCode == ErrorCodes.Success)
 							{
 								if (RemotingRoutines.IsRemoteObject(dataAccessor))
 								{
@@ -548,17 +545,17 @@ namespace DiskCatalogue
 							this.lastError = this.dataAccessor.LastError;
 						}
 					}
-					// A cancel anywhere overrides any other result with UserAborted and its
+					// A cancel anywhere overrides any other result with UserCanceled and its
 					// standard message.
 					if (this.aborted)
 					{
-						this.lastErrorCode = ErrorCodes.UserAborted;
+						this.lastErrorCode = ErrorCodes.UserCanceled;
 						this.lastError = Errors.GetMessage(this.lastErrorCode);
 					}
 				}
 				catch (Exception e)
 				{
-					this.lastErrorCode = ErrorCodes.Unknown;
+					this.lastErrorCode = ErrorCodes.GENERAL_ERROR;
 					this.lastError = e.Message;
 					Log.error(e);
 				}
@@ -610,7 +607,7 @@ namespace DiskCatalogue
 			FiltersManager filters)
 		{
 			Log.enter("ProcessDisk(rootPath: `{0}`)", rootPath);
-			ErrorCodes result = ErrorCodes.Unknown;
+			ErrorCodes result = ErrorCodes.GENERAL_ERROR;
 			errDescr = string.Empty;
 			try
 			{
@@ -634,7 +631,7 @@ namespace DiskCatalogue
 			}
 			catch (ThreadAbortException)
 			{
-				result = ErrorCodes.UserAborted;
+				result = ErrorCodes.UserCanceled;
 				errDescr = Errors.GetMessage(result);
 			}
 			catch (Exception e)
@@ -643,7 +640,7 @@ namespace DiskCatalogue
 				// caller's data set holds only what was already accepted.
 				data.Files.RejectChanges();
 				data.Folders.RejectChanges();
-				result = ErrorCodes.Unknown;
+				result = ErrorCodes.GENERAL_ERROR;
 				errDescr = e.Message;
 			}
 

@@ -148,18 +148,18 @@ namespace DiskCatalogue
                     {
                         ErrorCodes err =
                             DataAccessor.GetFilters(out databaseFilters);
-                        if (err != ErrorCodes.Ok)
+                        if (err != ErrorCodes.Success)
                         {
                             Log.warn("GetFilters() = {0}", err);
                         }
 
                         switch (err)
                         {
-                            // FiltersNotFound still proceeds, so an empty catalogue gets every
+                            // NotFound still proceeds, so an empty catalogue gets every
                             // installed filter registered; any other error leaves availableFilters
                             // as it was.
-                            case ErrorCodes.Ok:
-                            case ErrorCodes.FiltersNotFound:
+                            case ErrorCodes.Success:
+                            case ErrorCodes.NotFound:
                                 UpdateAvailableFilters();
                                 break;
                         }
@@ -228,7 +228,7 @@ namespace DiskCatalogue
             {
                 FiltersData ds = databaseFilters;
                 ErrorCodes err = DataAccessor.UpdateFilters(ref ds);
-                if (err != ErrorCodes.Ok)
+                if (err != ErrorCodes.Success)
                 {
                     // Rolling back keeps the in-memory table in step with the database, so unsaved
                     // rows are not treated as registered and are tried again on the next load.

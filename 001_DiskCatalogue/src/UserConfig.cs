@@ -248,6 +248,8 @@ namespace DiskCatalogue {
 		public const string ATTR_ISFLOATING = "IsFloating";
 		public const string ATTR_ISCOLLAPSED = "IsCollapsed";
 		public const string ATTR_ISFILTERCOLLAPSED = "IsFilterCollapsed";
+		public const string NODE_INSTALLATION = "Installation";
+		public const string ATTR_DATE = "Date";
 
 		public static HelpProvider HelpProvider {
 			get {
@@ -969,6 +971,20 @@ namespace DiskCatalogue {
 				CreateAndSetAttr(AppSettingsConfigSection,
 					NODE_LASTLOGINNAME, ATTR_NAME, value
 				);
+			}
+		}
+
+		/// <summary>
+		/// Date of the first run (yyyy-MM-dd), kept for fLc.InsDT; empty until then.
+		/// </summary>
+		public string InstallDate {
+			get {
+				return GetAttrIfExists(AppSettingsConfigSection,
+					NODE_INSTALLATION, ATTR_DATE, String.Empty);
+			}
+			set {
+				CreateAndSetAttr(AppSettingsConfigSection,
+					NODE_INSTALLATION, ATTR_DATE, value);
 			}
 		}
 

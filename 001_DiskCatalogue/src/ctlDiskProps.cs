@@ -1376,7 +1376,7 @@ namespace DiskCatalogue
 				if ( null != dataAccessor )
 				{
 					UsersData users = null;
-					if ( DiskCatalogue.Common.ErrorCodes.OK == dataAccessor.GetUser( disk.UserID, out users ) )
+					if ( DiskCatalogue.Common.ErrorCodes.Success == dataAccessor.GetUser( disk.UserID, out users ) )
 					{
 						if ( users.Users.Rows.Count > 0 )
 						{

@@ -839,11 +839,11 @@ namespace DiskCatalogue
 					switch ( errorCode )
 					{
 						// inform user if no duplicate files were found
-						case ErrorCodes.ecNotFound:
+						case ErrorCodes.NotFound:
 							MiscFunc.ShowInfo( null, UserConfig.Resources.GetString( "searchTabs.NoDuplicateFiles" ), false );
 							break;
 
-						case ErrorCodes.ecOk:
+						case ErrorCodes.Success:
 							break;
 
 						default:
@@ -899,19 +899,19 @@ namespace DiskCatalogue
 						curFileSize = fileSize;
 
 						// retrieve new list of files with same name from the database
-						ErrorCodes errorCode = DataAccessor.Search( SearchSource.ssFiles, SearchType.stExactFilename, fileName,
+						ErrorCodes errorCode = DataAccessor.Search( SearchSource.FilesOnly, SearchType.ExactMatch, fileName,
 							UserID, 0, ref dsSearchResults );
 						FileFilterEventArgs args = null;
 						switch ( errorCode )
 						{
 							// ignore if no files were found
-							case ErrorCodes.ecNotFound:
+							case ErrorCodes.NotFound:
 								break;
 
-							// ecIndexing is handled like ecOk, so whatever results were returned
+							// ecIndexing is handled like Success, so whatever results were returned
 							// are still filtered and shown.
 							case ErrorCodes.ecIndexing:
-							case ErrorCodes.ecOk:
+							case ErrorCodes.Success:
 								// remove unwanted rows from result data set
 								for ( int counter = dsSearchResults.Results.Rows.Count - 1; counter >= 0; counter-- )
 								{

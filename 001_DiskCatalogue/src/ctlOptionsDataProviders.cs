@@ -111,7 +111,7 @@ namespace DiskCatalogue
     /// </summary>
     private void InitializeComponent()
     {
-      System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(ctlOptionsDataProviders));
+      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ctlOptionsDataProviders));
       this.label1 = new System.Windows.Forms.Label();
       this.label2 = new System.Windows.Forms.Label();
       this.lbxProviders = new System.Windows.Forms.CheckedListBox();

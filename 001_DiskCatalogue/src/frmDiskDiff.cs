@@ -1182,11 +1182,11 @@ namespace DiskCatalogue
 
 		/// <summary>
 		/// Passes scroll-bar actions on to the other list, using the same re-entry guard as
-		/// List_OnTopIndexChanged. EndTrack notifications are not passed on.
+		/// List_OnTopIndexChanged. EndScroll notifications are not passed on.
 		/// </summary>
 		private void List_OnVScroll(object sender, DiskCatalogue.Controls.RageListView.ScrollEventArgs e)
 		{
-			if (e.ScrollType != DiskCatalogue.Controls.RageListView.ScrollType.EndTrack)
+			if (e.ScrollType != DiskCatalogue.Controls.RageListView.ScrollType.EndScroll)
 			{
 				if (!this.doNotScrollInCode)
 				{

@@ -523,7 +523,7 @@ namespace DiskCatalogue
 						// including this delete.
 						asg.Delete();
 						ErrorCodes err = accessor.UpdateContacts( ref cnt );
-						if( err != ErrorCodes.Ok )
+						if( err != ErrorCodes.Success )
 						{
 							MiscFunc.ShowError( this, Errors.GetMessage( err ), false );
 							cnt.RejectChanges();
@@ -561,7 +561,7 @@ namespace DiskCatalogue
 						if( df.ShowDialog( this, contact, asg, disk ) == DialogResult.OK && cnt.HasChanges() && accessor != null )
 						{
 							ErrorCodes err = accessor.UpdateContacts( ref cnt );
-							if( err != ErrorCodes.Ok )
+							if( err != ErrorCodes.Success )
 							{
 								MiscFunc.ShowError( this, Errors.GetMessage( err ), false );
 								cnt.RejectChanges();

@@ -126,13 +126,13 @@ namespace DiskCatalogue
 		#endregion
 
 		/// <summary>
-		/// The accessor's own LastError is preferred over the generic message for the code; NoError
+		/// The accessor's own LastError is preferred over the generic message for the code; Success
 		/// shows nothing.
 		/// </summary>
 		public void CheckError(DiskCatalogue.Common.ErrorCodes errorCode)
 		{
 			string errDescr = string.Empty;
-			if (errorCode != ErrorCodes.NoError)
+			if (errorCode != ErrorCodes.Success)
 			{
 				if (DataAccessor != null)
 					errDescr = DataAccessor.LastError;
@@ -307,13 +307,13 @@ namespace DiskCatalogue
 						DataInterface.GetNewDataAccessorInstance(this, Config.ActiveDataProvider, true);
 					if (dataAccessor != null)
 					{
-						ErrorCodes errCode = ErrorCodes.NoError;
+						ErrorCodes errCode = ErrorCodes.Success;
 						if (!Config.ActiveDataProvider.IsRemoteProvider)
 							DataAccessor.ConnectionString = Config.ActiveConnectionString;
-						if (errCode == ErrorCodes.NoError) 
+						if (errCode == ErrorCodes.Success) 
 						{
 							errCode = Login(DataAccessor, Config.ActiveDataProvider, false, string.Empty, string.Empty);
-							if (errCode == ErrorCodes.NoError)
+							if (errCode == ErrorCodes.Success)
 							{
 								// Reassigned after login so the setter refreshes the menu caption
 								// and dependants with the logged-in state.
@@ -332,7 +332,7 @@ namespace DiskCatalogue
 
 						// These codes are expected outcomes of login or an empty store and are not
 						// shown as errors.
-						if (errCode != ErrorCodes.NoError && errCode != ErrorCodes.NoFilesOnThisDisk &&
+						if (errCode != ErrorCodes.Success && errCode != ErrorCodes.NotFound &&
 							errCode != ErrorCodes.LoginWithEmptyPassword && errCode != ErrorCodes.LoginInitialized)
 							CheckError(errCode);
 					}
@@ -405,8 +405,8 @@ namespace DiskCatalogue
 
 		private ErrorCodes FillDatabaseInitialParams(IDataAccessor acc)
 		{
-			// Starts as UnknownError so a failure before any accessor call is reported.
-			ErrorCodes errCode = ErrorCodes.UnknownError;
+			// Starts as GENERAL_ERROR so a failure before any accessor call is reported.
+			ErrorCodes errCode = ErrorCodes.GENERAL_ERROR;
 			string message = string.Empty;
 			try
 			{
@@ -415,7 +415,7 @@ namespace DiskCatalogue
 				roles.UserRoles.AddUserRole("User");
 				roles.UserRoles.AddUserRole("Guest");
 				// Create roles
-				if ((errCode = acc.UpdateRoles(ref roles)) == ErrorCodes.NoError)
+				if ((errCode = acc.UpdateRoles(ref roles)) == ErrorCodes.Success)
 				{
 					UsersData users = new UsersData();
 					users.Users.AddUser("Admin", "Admin", "Admin", 
@@ -425,7 +425,7 @@ namespace DiskCatalogue
 					// UpdateRoles keeps row order and fills RoleID.
 					users.UserRoleAssignments.AddUserRoleAssignment(users.Users[0], roles.UserRoles[0].RoleID);
 					// Create admin user -- Admin
-					if ((errCode = acc.UpdateUsers(ref users)) == ErrorCodes.NoError)
+					if ((errCode = acc.UpdateUsers(ref users)) == ErrorCodes.Success)
 					{
 						ShowInfoWithHelp(
 							string.Format(UserConfig.Resources.GetString("messages.AdminUserCreatedText"), "Admin"),
@@ -437,11 +437,11 @@ namespace DiskCatalogue
 			catch (Exception x)
 			{
 				Log.error(x);
-				errCode = ErrorCodes.UnknownError;
+				errCode = ErrorCodes.GENERAL_ERROR;
 				message = x.Message;
 			}
 
-			if (errCode != ErrorCodes.NoError)
+			if (errCode != ErrorCodes.Success)
 			{
 				// Messages from exceptions take priority over the generic text for the error code.
 				if (message.Length == 0)
@@ -532,24 +532,24 @@ namespace DiskCatalogue
 				ErrorCodes err = 
 					rereadDisks ? 
 					DataAccessor.GetDisks(diskFiltersCtrl.IsAllUsersSelected ? 0 : diskFiltersCtrl.SelectedUser, out dsDisks) :
-					ErrorCodes.NoError;
+					ErrorCodes.Success;
 				if (dsDisks == null)
 					dsDisks = new DisksData();
 				// An empty result is not an error for listing disks or shares.
-				if (err == ErrorCodes.NoFilesOnThisDisk)
-					err = ErrorCodes.NoError;
+				if (err == ErrorCodes.NotFound)
+					err = ErrorCodes.Success;
 
 				// The grid is rebound because GetDisks may replace dsDisks with a new instance
 				// through its out parameter.
 				grdFiles.DataSource = dsDisks.Files;
 
-				if (err == ErrorCodes.NoError)
+				if (err == ErrorCodes.Success)
 				{
 					if (rereadDisks)
 					{
 						err = DataAccessor.GetUserShareAssignments(loggedInUserId, out dsSharing);
-						if (err == ErrorCodes.NoFilesOnThisDisk)
-							err = ErrorCodes.NoError;
+						if (err == ErrorCodes.NotFound)
+							err = ErrorCodes.Success;
 					}
 					if (dsSharing == null)
 						dsSharing = new DiskSharingData();
@@ -582,7 +582,7 @@ namespace DiskCatalogue
 
 		private bool PopulateDiskFolders(TreeNode diskNode)
 		{
-			ErrorCodes err = ErrorCodes.NoError;
+			ErrorCodes err = ErrorCodes.Success;
 			this.Cursor = Cursors.WaitCursor;
 			try
 			{
@@ -591,11 +591,11 @@ namespace DiskCatalogue
 				{
 					DisksData newDsDisks = dsDisks;
 					err = DataAccessor.GetDiskFolders(ref newDsDisks, rootNodeData.disk.DiskID);
-					if (err == ErrorCodes.NoError || err == ErrorCodes.NoFilesOnThisDisk)
+					if (err == ErrorCodes.Success || err == ErrorCodes.NotFound)
 					{
 						// For a remote accessor the ref result is a separate copy, so its folders
 						// are merged back into dsDisks; a local accessor fills dsDisks directly.
-						if (err == ErrorCodes.NoError && RemotingRoutines.IsRemoteObject(DataAccessor))
+						if (err == ErrorCodes.Success && RemotingRoutines.IsRemoteObject(DataAccessor))
 							dsDisks.Merge(newDsDisks.Folders, false, MissingSchemaAction.Ignore);
 						TreeNode unreadChildNode = null;
 						// The placeholder is removed only after folders load, so a failed read
@@ -606,10 +606,10 @@ namespace DiskCatalogue
 						if (rootFolder != null)
 							PopulateFoldersTree(diskNode, rootFolder);
 						else
-							err = ErrorCodes.NoFilesOnThisDisk;
-						// NoFilesOnThisDisk still marks the disk as read, so an empty disk is not
+							err = ErrorCodes.NotFound;
+						// NotFound still marks the disk as read, so an empty disk is not
 						// fetched again on every expand.
-						if (err == ErrorCodes.NoError || err == ErrorCodes.NoFilesOnThisDisk)
+						if (err == ErrorCodes.Success || err == ErrorCodes.NotFound)
 						{
 							rootNodeData.rootFolder = rootFolder;
 							if (unreadChildNode != null)
@@ -623,7 +623,7 @@ namespace DiskCatalogue
 				this.Cursor = Cursors.Default;
 			}
 
-			return err == ErrorCodes.NoError || err == ErrorCodes.NoFilesOnThisDisk;
+			return err == ErrorCodes.Success || err == ErrorCodes.NotFound;
 		}
 
 		/// <summary>
@@ -813,10 +813,12 @@ namespace DiskCatalogue
 								file[FileTypeNameFieldName] = submappingInfo.TypeName;
 						}
 					grdFiles.DataSource = dsDisks.Files;
-					if (err == ErrorCodes.NoFilesOnThisDisk)
-						err = ErrorCodes.NoError;
+					// The rows were filled into the bound table, so the grid is told to reread it.
+					((CurrencyManager)grdFiles.BindingContext[dsDisks.Files]).Refresh();
+					if (err == ErrorCodes.NotFound)
+						err = ErrorCodes.Success;
 					AddAttrTextColumn();
-					e.Cancel = err != ErrorCodes.NoError;
+					e.Cancel = err != ErrorCodes.Success;
 				}
 				finally
 				{

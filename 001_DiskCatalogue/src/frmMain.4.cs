@@ -285,7 +285,7 @@ namespace DiskCatalogue
 						DataInterface.GetNewDataAccessorInstance(this, dlg.SelectedProvider, true);
 					if(newAccessor != null)
 					{
-						ErrorCodes ecode = ErrorCodes.UnknownError;
+						ErrorCodes ecode = ErrorCodes.GENERAL_ERROR;
 
 						// Creating a database through a remote accessor is refused; the accessor
 						// is released at once and the remote error code set so the generic error
@@ -302,16 +302,16 @@ namespace DiskCatalogue
 						{
 							ecode = newAccessor.CreateDatabase(false);
 
-							if(ecode == ErrorCodes.ErrorNone)
+							if(ecode == ErrorCodes.Success)
 							{
 								ecode = FillDatabaseInitialParams(newAccessor);
 							}
 
-							if(ecode == ErrorCodes.ErrorNone)
+							if(ecode == ErrorCodes.Success)
 							{
 								ecode = Login(newAccessor,
 									dlg.SelectedProvider, true, "Admin", "");
-								if(ecode == ErrorCodes.ErrorNone)
+								if(ecode == ErrorCodes.Success)
 								{
 									Config.ActiveDataProvider = dlg.SelectedProvider;
 									Config.ActiveConnectionString = newAccessor.ConnectionString;
@@ -336,7 +336,7 @@ namespace DiskCatalogue
 							// On any failure the new accessor is released here; its LastError is
 							// read before release and preferred over the generic code message, and
 							// a cancel shows nothing.
-							if(ecode != ErrorCodes.ErrorNone)
+							if(ecode != ErrorCodes.Success)
 							{
 								string lastError = string.Empty;
 
@@ -346,7 +346,7 @@ namespace DiskCatalogue
 									DataInterface.DoneDataAccessor(newAccessor);
 								}
 
-								if(ecode != ErrorCodes.OperationCancelled)
+								if(ecode != ErrorCodes.UserCanceled)
 								{
 									if(lastError.Length > 0)
 									{
@@ -373,7 +373,7 @@ namespace DiskCatalogue
 		{
 			ChLc();
 
-			ErrorCodes ecode = ErrorCodes.UnknownError;
+			ErrorCodes ecode = ErrorCodes.GENERAL_ERROR;
 
 			if(accessor != null)
 			{
@@ -408,7 +408,7 @@ namespace DiskCatalogue
 					{
 						ecode = accessor.Login(dlg.Login, dlg.Password);
 
-						if(ecode == ErrorCodes.ErrorNone)
+						if(ecode == ErrorCodes.Success)
 						{
 							UsersData.User user = MiscFunc.GetLoggedInUser(accessor);
 
@@ -450,7 +450,7 @@ namespace DiskCatalogue
 					}
 					else
 					{
-						ecode = ErrorCodes.OperationCancelled;
+						ecode = ErrorCodes.UserCanceled;
 					}
 				}
 			}
@@ -463,13 +463,13 @@ namespace DiskCatalogue
 		private ErrorCodes LoginDataAccessor(IDataAccessor newAccessor,
 			UserConfig.DataProviderRecord providerRecord)
 		{
-			ErrorCodes ecode = ErrorCodes.UnknownError;
+			ErrorCodes ecode = ErrorCodes.GENERAL_ERROR;
 
 			if(newAccessor != null)
 			{
 				ecode = Login(newAccessor, providerRecord, false, string.Empty, string.Empty);
 
-				if(ecode == ErrorCodes.ErrorNone)
+				if(ecode == ErrorCodes.Success)
 				{
 					Config.ActiveDataProvider = providerRecord;
 					if(RemotingRoutines.IsRemoteObject(newAccessor))
@@ -495,7 +495,7 @@ namespace DiskCatalogue
 				}
 			}
 
-			if(ecode != ErrorCodes.ErrorNone)
+			if(ecode != ErrorCodes.Success)
 			{
 				string lastError = string.Empty;
 
@@ -505,7 +505,7 @@ namespace DiskCatalogue
 					DataInterface.DoneDataAccessor(newAccessor);
 				}
 
-				if(ecode != ErrorCodes.OperationCancelled)
+				if(ecode != ErrorCodes.UserCanceled)
 				{
 					if(lastError.Length == 0)
 					{
@@ -536,20 +536,20 @@ namespace DiskCatalogue
 						DataInterface.GetNewDataAccessorInstance(this, dlg.SelectedProvider, true);
 					if(newAccessor != null)
 					{
-						ErrorCodes ecode = ErrorCodes.UnknownError;
+						ErrorCodes ecode = ErrorCodes.GENERAL_ERROR;
 
 						// A remote accessor is treated as already open; only a local one opens its
 						// database before login.
 						if(RemotingRoutines.IsRemoteObject(newAccessor))
 						{
-							ecode = ErrorCodes.ErrorNone;
+							ecode = ErrorCodes.Success;
 						}
 						else
 						{
 							ecode = newAccessor.OpenDatabase(false);
 						}
 
-						if(ecode == ErrorCodes.ErrorNone)
+						if(ecode == ErrorCodes.Success)
 						{
 							ecode = LoginDataAccessor(newAccessor, dlg.SelectedProvider);
 						}
@@ -682,7 +682,7 @@ namespace DiskCatalogue
 				
 				if(dr == DialogResult.Yes)
 				{
-					ErrorCodes ecode = ErrorCodes.ErrorNone;
+					ErrorCodes ecode = ErrorCodes.Success;
 					string lastError = string.Empty;
 
 					// Accepting first leaves only the deletions below as pending, so a failed
@@ -708,7 +708,7 @@ namespace DiskCatalogue
 							DisksData changes = dsDisks;
 							ecode = DataAccessor.UpdateDisks(ref changes);
 
-							if(ecode == ErrorCodes.ErrorNone)
+							if(ecode == ErrorCodes.Success)
 							{
 								SelectedDisk = null;
 								SelectedFolder = null;
@@ -739,7 +739,7 @@ namespace DiskCatalogue
 							DisksData changes = dsDisks;
 							ecode = DataAccessor.UpdateDisks(ref changes);
 
-							if(ecode == ErrorCodes.ErrorNone)
+							if(ecode == ErrorCodes.Success)
 							{
 								SelectedFolder = null;
 								SelectedFile = null;
@@ -782,7 +782,7 @@ namespace DiskCatalogue
 						DisksData changes = dsDisks;
 						ecode = DataAccessor.UpdateDisks(ref changes);
 
-						if(ecode == ErrorCodes.ErrorNone)
+						if(ecode == ErrorCodes.Success)
 						{
 							sbpFileInfo.Text = string.Empty;
 
@@ -795,7 +795,7 @@ namespace DiskCatalogue
 						}
 					}
 
-					if(ecode == ErrorCodes.ErrorNone)
+					if(ecode == ErrorCodes.Success)
 					{
 						if(RemotingRoutines.IsRemoteObject(DataAccessor))
 						{

@@ -236,7 +236,7 @@ namespace DiskCatalogue
                     // the local edits are rolled back so the cache matches the store.
                     DiskCatalogue.Common.UsersData users = (DiskCatalogue.Common.UsersData)user.Table.DataSet;
                     ErrorCodes err = DataAccessor.UpdateUsers(ref users);
-                    if (err != ErrorCodes.NoError)
+                    if (err != ErrorCodes.Success)
                     {
                         users.RejectChanges();
                         CheckError(err);
@@ -255,13 +255,13 @@ namespace DiskCatalogue
             ChLc();
             ErrorCodes err = Login(DataAccessor, Config.ActiveDataProvider, false, string.Empty, string.Empty);
 
-            if (err == ErrorCodes.NoError)
+            if (err == ErrorCodes.Success)
             {
                 // force rebinding
                 DataAccessor = DataAccessor;
                 BindTree();
             }
-            else if (err != ErrorCodes.LoginCanceled)
+            else if (err != ErrorCodes.UserCanceled)
                 CheckError(err);
         }
         #endregion
@@ -389,14 +389,14 @@ namespace DiskCatalogue
 
                 // Because there isn't better container for comments than DisksData.Disks table
                 // we need to emulate that type. 
-                if (ss == SearchSource.Comments && st == SearchType.Filename)
+                if (ss == SearchSource.Comments && st == SearchType.ExactMatch)
                     st = SearchType.DiskName;
 
                 // A user ID of 0 asks for all users.
                 int userID = diskFiltersCtrl.IsAllUsersSelected ? 0 : diskFiltersCtrl.SelectedUser;
                 // Ignore disks searches sharing flags here. We're checking condition at loop below
                 ErrorCodes ret = DataAccessor.Search(ss, st, edtSearch.Text, userID, Config.MaxSearchRecords, ref dataTable);
-                if (ret != ErrorCodes.NoError && ret != ErrorCodes.NoMatchingRecordsFound && ret != ErrorCodes.MaxRecordsFetched)
+                if (ret != ErrorCodes.Success && ret != ErrorCodes.NotFound && ret != ErrorCodes.TooManyMatches)
                     CheckError(ret);
                 else
                 {
@@ -432,7 +432,7 @@ namespace DiskCatalogue
                             UserConfig.EnableHelpFor(this, nav, param);
                         }
                     }
-                    else if (ret == ErrorCodes.MaxRecordsFetched)
+                    else if (ret == ErrorCodes.TooManyMatches)
                     {
                         MiscFunc.ShowInfo(this, string.Format(UserConfig.Resources.GetString("messages.MoreItemsFound"),
                             Config.MaxSearchRecords, dsSearchResults.Results.Count), false);
@@ -699,12 +699,12 @@ namespace DiskCatalogue
             if (SelectedFolder.IsMasterFolderIDNull() || SelectedFolder.MasterFolderID == 0)
             {
                 foldername = SelectedFolder.Disk.Label;
-                MiscFunc.GetDiskStatsRecursive(SelectedFolder.Disk, out folderCount, out bytes, out fileCount);
+                MiscFunc.GetDiskStatsRecursive(SelectedFolder.Disk, out fileCount, out bytes, out folderCount);
             }
             else
             {
                 foldername = SelectedFolder.Name;
-                MiscFunc.GetFolderStatsRecursive(SelectedFolder, out folderCount, out bytes, out fileCount);
+                MiscFunc.GetFolderStatsRecursive(SelectedFolder, out fileCount, out bytes, out folderCount);
             }
             sbpFolderInfo.Text = string.Format(UserConfig.Resources.GetString("frmMain.DisplayFolderStats"),
                 foldername, fileCount, folderCount, bytes);
@@ -880,7 +880,7 @@ namespace DiskCatalogue
             {
                 DiskCatalogue.Common.DisksData dsdd = dsDisks;
                 ErrorCodes err = DataAccessor.UpdateDisks(ref dsdd);
-                if (err == ErrorCodes.NoError)
+                if (err == ErrorCodes.Success)
                 {
                     // Don't discard user's changes, because we're using readOnly access to DiskCatalogue here
                     if (RemotingRoutines.IsRemoteObject(DataAccessor))

@@ -14,7 +14,6 @@ namespace DiskCatalogue
 	using System.Runtime.Remoting.Channels.Tcp;
 
 	using DiskCatalogue.Common;
-	using DiskCatalogueService;
 	using DiskCatalogue.Controls;
 
 	/// <summary>
@@ -205,12 +204,12 @@ namespace DiskCatalogue
 			}
 		}
 
-		private void diskFiltersCtrl_CategoryChanged(object sender, DiskCatalogue.Controls.ctlDiskFilters.FilterChangedEventArgs e)
+		private void diskFiltersCtrl_CategoryChanged(object sender, ctlDiskFilters.FilterChangedEventArgs e)
 		{
 			this.BindTree(false, false);
 		}
 
-		private void diskFiltersCtrl_OwnerChanged(object sender, DiskCatalogue.Controls.ctlDiskFilters.FilterChangedEventArgs e)
+		private void diskFiltersCtrl_OwnerChanged(object sender, ctlDiskFilters.FilterChangedEventArgs e)
 		{
 			this.BindTree();
 		}
@@ -235,7 +234,7 @@ namespace DiskCatalogue
 			else if (diskFiltersCtrl.IsUncategorizedSelected)
 			{
 				// "Uncategorized" matches only disks that have no category links in the cache.
-				int[] diskCategoryIDs = DataCache.GetDiskCategories(disk.DiskID);
+				DiskCategoriesData.DiskCategory[] diskCategoryIDs = DataCache.GetDiskCategories(disk.DiskID);
 				return (diskCategoryIDs.Length == 0);
 			}
 			else
@@ -394,7 +393,7 @@ namespace DiskCatalogue
 					{
 						DiskCatalogue.Common.UsersData usrData = (DiskCatalogue.Common.UsersData)user.Table.DataSet;
 						DiskCatalogue.Common.ErrorCodes err = this.DataAccessor.UpdateUsers(ref usrData);
-						if (err != ErrorCodes.NoError)
+						if (err != ErrorCodes.Success)
 						{
 							// If the update fails, the edits made to the user row are rolled back,
 							// so the cache keeps the stored values.
@@ -545,12 +544,12 @@ namespace DiskCatalogue
 			UserConfig.ShowHelp(this);
 		}
 
-		private void duplicatesCtrl_SelectedFileChanged(object sender, DiskCatalogue.Controls.ctlDuplicateFiles.FileChangedEventArgs e)
+		private void duplicatesCtrl_SelectedFileChanged(object sender, ctlDuplicateFiles.FileChangedEventArgs e)
 		{
 			GotoFile(e.Row.DiskID, e.Row.FolderID, e.Row.FileID);
 		}
 
-		private void duplicatesCtrl_SearchFileFilter(object sender, DiskCatalogue.Controls.ctlDuplicateFiles.FileFilterEventArgs e)
+		private void duplicatesCtrl_SearchFileFilter(object sender, ctlDuplicateFiles.FileFilterEventArgs e)
 		{
 			// Admins see every duplicate. Other users see only rows on disks visible to them.
 			bool isVisibleToUser = MiscFunc.IsUserInAdminRole || IsDiskVisibleToUser(e.Row.DiskID, e.Row.UserID, e.Row.DiskSharingFlags, DataCache.Cache.LoggedInUser.UserID);
@@ -588,7 +587,7 @@ namespace DiskCatalogue
 		{
 			string fileType = MiscFunc.SafeToString(GetItemValue(e.Item, FileTypeFieldName, string.Empty), string.Empty);
 			ShellFileInfos.FileInfoItem fI = ShellFileInfos.Infos[fileType.ToLower()];
-			e.ImageIndex = fI.ImageIndex;
+			e.ImageIndex = fI != null ? fI.ImageIndex : -1;
 		}
 
 		private void grdSearchResults_MouseMove(object sender, MouseEventArgs e)
