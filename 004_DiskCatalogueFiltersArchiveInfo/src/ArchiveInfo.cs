@@ -11,14 +11,6 @@ using Disk = DiskCatalogue.Common.DisksData.Disk;
 namespace DiskCatalogue.Filters.ArchiveInfo
 {
   /// <summary>
-  /// Implemented by the per-format readers so the folder view can pull the parsed tree.
-  /// </summary>
-  interface IArchiveListingProvider
-  {
-    ArchiveFileListing GetArchiveListing();
-  }
-
-  /// <summary>
   /// The filter plug-in that stores RAR, ZIP and CAB listings as serialized attributes and can also
   /// turn an archive into catalogue folders.
   /// </summary>

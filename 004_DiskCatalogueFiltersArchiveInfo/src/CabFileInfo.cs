@@ -70,7 +70,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 
                 foreach( DiskCatalogue.Filters.ArchiveInfo.CabFileInfo.CFFILE file in files )
                 {
-                    string filename = file.FileName;
+                    string filename = file.FileName.Replace( '\\', '/' );	// stored with '\', which Path only splits on Windows
                     // Directory parts of stored names become nested folders. A name with no
                     // directory part gives an empty folder name.
                     string name = Path.GetDirectoryName( filename );

@@ -1062,7 +1062,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 				// populate the rest of data and tree
 				foreach (RarFileHeaderBlock block in fileBlocks)
 				{
-					string tmpFilePath = block.FileName;
+					string tmpFilePath = block.FileName.Replace('\\', '/');	// stored with '\', which Path only splits on Windows
 					string tmpDirPath = block.IsDirectory ? tmpFilePath : Path.GetDirectoryName(tmpFilePath);
 					
 					ArchiveItem tmpItem = listing.rootItem.EnsureFolder(tmpDirPath);
