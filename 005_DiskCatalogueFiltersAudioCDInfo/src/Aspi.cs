@@ -6,6 +6,7 @@ namespace DiskCatalogue.Filters.AudioCDInfo
   using System.Runtime.InteropServices;
   using System.Text;
   using System.Threading;
+  using DiskCatalogue.Filters.MP3FreeDBInfo;
 
   /// <summary>
   /// This class provides support for using SCSI devices. It is based on the Advanced SCSI Programming

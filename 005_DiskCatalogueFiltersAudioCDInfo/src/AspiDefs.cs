@@ -5,6 +5,18 @@ namespace DiskCatalogue.Filters.AudioCDInfo
 {
     public class AspiDefs
     {
+        /// <summary>
+        /// SCSI sense keys (low nibble of sense byte 2), the AspiSense.KEY_* values.
+        /// </summary>
+        public enum SenseKey : byte
+        {
+            NO_SENSE = AspiSense.KEY_NOSENSE, RECOVERED_ERROR = AspiSense.KEY_RECERROR, NOT_READY = AspiSense.KEY_NOTREADY,
+            MEDIUM_ERROR = AspiSense.KEY_MEDIUMERR, HARDWARE_ERROR = AspiSense.KEY_HARDERROR, ILLEGAL_REQUEST = AspiSense.KEY_ILLGLREQ,
+            UNIT_ATTENTION = AspiSense.KEY_UNITATT, DATA_PROTECT = AspiSense.KEY_DATAPROT, BLANK_CHECK = AspiSense.KEY_BLANKCHK,
+            VENDOR_SPECIFIC = AspiSense.KEY_VENDSPEC, COPY_ABORT = AspiSense.KEY_COPYABORT, EQUAL = AspiSense.KEY_EQUAL,
+            VOLUME_OVERFLOW = AspiSense.KEY_VOLOVRFLW, MISCOMPARE = AspiSense.KEY_MISCOMP, RESERVED = AspiSense.KEY_RESERVED,
+        }
+
         public const byte SC_HA_INQUIRY = 0x00;
         public const byte SC_GET_DEV_TYPE = 0x01;
         public const byte SC_EXEC_SCSI_CMD = 0x02;

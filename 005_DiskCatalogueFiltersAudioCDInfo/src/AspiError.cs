@@ -72,63 +72,63 @@ namespace DiskCatalogue.Filters.AudioCDInfo
 			{
 				// Only SenseKey is read from the parsed sense data here.
 				AspiDefs.AspiSense e = new AspiDefs.AspiSense(source.SenseArea);
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.NO_SENSE)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.NO_SENSE)
 				{
 					return "No Sense";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.RECOVERED_ERROR)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.RECOVERED_ERROR)
 				{
 					return "Recovered Error";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.NOT_READY)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.NOT_READY)
 				{
 					return "Not Ready";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.MEDIUM_ERROR)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.MEDIUM_ERROR)
 				{
 					return "Medium Error";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.HARDWARE_ERROR)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.HARDWARE_ERROR)
 				{
 					return "Hardware Error";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.ILLEGAL_REQUEST)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.ILLEGAL_REQUEST)
 				{
 					return "Illegal Request";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.UNIT_ATTENTION)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.UNIT_ATTENTION)
 				{
 					return "Unit Attention";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.DATA_PROTECT)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.DATA_PROTECT)
 				{
 					return "Data Protect";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.BLANK_CHECK)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.BLANK_CHECK)
 				{
 					return "Blank Check";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.VENDOR_SPECIFIC)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.VENDOR_SPECIFIC)
 				{
 					return "Vendor Specific";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.COPY_ABORT)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.COPY_ABORT)
 				{
 					return "Copy Abort";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.EQUAL)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.EQUAL)
 				{
 					return "Equal (Search)";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.VOLUME_OVERFLOW)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.VOLUME_OVERFLOW)
 				{
 					return "Volume Overflow";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.MISCOMPARE)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.MISCOMPARE)
 				{
 					return "Miscompare (Search)";
 				}
-				if (e.SenseKey == (byte)AspiDefs.SenseKey.RESERVED)
+				if ((e.SenseKey & 0x0F) == (byte)AspiDefs.SenseKey.RESERVED)
 				{
 					return "Reserved";
 				}

@@ -1,3 +1,5 @@
+using DiskCatalogue.Filters.MP3FreeDBInfo;
+
 namespace DiskCatalogue.Filters.AudioCDInfo {
     public class FilterConfig {
         public const string AppName = "DiskCatalogue";
