@@ -7,7 +7,7 @@ using System.Data;
 using System.Text;
 
 using DiskCatalogue.Common;
-using DiskCatalogue.Common.DisksData;
+using static DiskCatalogue.Common.DisksData;
 
 namespace DiskCatalogue.Filters.FolderInfo
 {
