@@ -810,7 +810,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
                         // IsWav moves the stream position, but the next VBR checks seek back to
                         // the sync offset themselves.
                         bool isWav = IsWav( stream );
-                        subFormat = ( isWav ? MP3SubFormat.MP3_WAVE : MP3SubFormat.MP3 );
+                        subFormat = ( isWav ? MP3SubFormat.WAV : MP3SubFormat.MPEG );
                         if( DecodeMp3Header( data ) )
                         {
                             result = true;

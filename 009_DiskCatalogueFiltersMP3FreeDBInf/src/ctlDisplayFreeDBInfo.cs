@@ -8,7 +8,7 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using DiskCatalogue.Common;
-using DiskCatalogue.Common.DisksData;
+using FolderAttribute = DiskCatalogue.Common.DisksData.FolderAttribute;
 using DiskCatalogue.Controls;
 
 namespace DiskCatalogue.Filters.MP3FreeDBInfo
