@@ -332,7 +332,9 @@ namespace DiskCatalogue.Filters.VideoInfo
 
 				// read chunk
 				ret = ReadFourCCAndLen( stream, out fourCC, out tmpLen );
-				
+				// A chunk running past the end of a truncated file ends the list.
+				if (ret == false)
+					break;
 				if (ret == true)
 				{
 					if (fourCC == ckidSTREAMHEADER)

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
-using DiskCatalogue.Filters.VideoInfo.MpegAudio;
-using DiskCatalogue.Filters.VideoInfo.MpegSystemStreams;
+using static DiskCatalogue.Filters.VideoInfo.MpegAudio;
+using static DiskCatalogue.Filters.VideoInfo.MpegSystemStreams;
 using DiskCatalogue.Common;
 
 namespace DiskCatalogue.Filters.VideoInfo

@@ -1,8 +1,8 @@
 using System;
 using System.IO;
 using DiskCatalogue.Common;
-using DiskCatalogue.Filters.VideoInfo.MpegAudio;
-using DiskCatalogue.Filters.VideoInfo.MpegSystemStreams;
+using static DiskCatalogue.Filters.VideoInfo.MpegAudio;
+using static DiskCatalogue.Filters.VideoInfo.MpegSystemStreams;
 namespace DiskCatalogue.Filters.VideoInfo
 {
 	/// <summary>

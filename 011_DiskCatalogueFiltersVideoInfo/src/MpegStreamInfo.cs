@@ -71,6 +71,8 @@ namespace DiskCatalogue.Filters.VideoInfo
 				failedPacketCount = (uint)(isFailed ? 0x1 : 0x0);
 				packetCount = 0x1;
 				packetsSize = packet.PacketLength;
+				if (packet.IsPTSPresent)
+					firstPTS = lastPTS = packet.PTS;
 			}
 		}
 

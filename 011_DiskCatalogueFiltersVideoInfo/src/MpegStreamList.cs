@@ -215,7 +215,7 @@ namespace DiskCatalogue.Filters.VideoInfo {
 			//
 			MpegStreamInfo streaminfo = null;
 			bool isPrivateStream1 =
-				packet.streamId == (byte)MpegStartCodes.private_stream_1;
+				packet.streamId == (byte)MpegStartCodes.PRIVATE_STREAM_1;
 			// Private stream 1 carries several substreams under one stream id, so it is matched by
 			// data_identifier rather than by stream id; other streams use the first entry with
 			// that id.
@@ -917,7 +917,7 @@ namespace DiskCatalogue.Filters.VideoInfo {
 							// stops the loop.
 							byte streamId = (byte)stream.ReadByte();
 							bool isPrivateStream1 =
-								streamId == (int)MpegStartCodes.private_stream_1;
+								streamId == (int)MpegStartCodes.PRIVATE_STREAM_1;
 							MpegStreamInfo newstream = null;
 							// The stream info subtype is chosen from the stream id written by Dump
 							// ahead of each stream, with the same precedence as Add: private
@@ -1187,12 +1187,12 @@ namespace DiskCatalogue.Filters.VideoInfo {
 							"Start: {0} ({1} sec.)",
 							streaminfo.FirstPTS,
 							1.0 * streaminfo.FirstPTS /
-								MpegSystemStreams.SystemClockReferenceFrequency);
+								MpegSystemStreams.PTS_Unit);
 						FilterConfig.Log.trace(
 							"Finish: {0} ({1} sec.)",
 							streaminfo.LastPTS,
 							1.0 * streaminfo.LastPTS /
-								MpegSystemStreams.SystemClockReferenceFrequency);
+								MpegSystemStreams.PTS_Unit);
 						// PTS ticks are converted to milliseconds by dividing by the ratio of the
 						// two conversion factors.
 						duration =
@@ -1283,7 +1283,7 @@ namespace DiskCatalogue.Filters.VideoInfo {
 							// beyond the table print as "Unrecognized".
 							string[] aspects =
 								firstPacket.conformance ==
-										MpegVideoCodecConformance.ITUT_H262 ?
+										MpegVersion.MPEG1 ?
 									MpegVideo.AspectRatioNames1 :
 									MpegVideo.AspectRatioNames2;
 							string aspectratiostring =
@@ -1605,11 +1605,11 @@ namespace DiskCatalogue.Filters.VideoInfo {
 				FilterConfig.Log.trace(
 					"Start: {0} ({1} sec.)",
 					firstPTS,
-					1.0 * firstPTS / MpegSystemStreams.SystemClockReferenceFrequency);
+					1.0 * firstPTS / MpegSystemStreams.PTS_Unit);
 				FilterConfig.Log.trace(
 					"Finish: {0} ({1} sec.)",
 					lastPTS,
-					1.0 * lastPTS / MpegSystemStreams.SystemClockReferenceFrequency);
+					1.0 * lastPTS / MpegSystemStreams.PTS_Unit);
 				// Uses the list-wide PTS range; if lastPTS is below firstPTS the unsigned
 				// difference wraps round.
 				TimeSpan duration =

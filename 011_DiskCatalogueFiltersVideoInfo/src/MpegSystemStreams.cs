@@ -23,6 +23,12 @@ namespace DiskCatalogue.Filters.VideoInfo
         /// </summary>
         public const int PTS_Unit = 90000;                              // Hz
         public const int SCR_PCR_ESCR_Unit = 27000;                     // Hz
+        /// <summary>
+        /// PTS ticks per second over milliseconds per second: dividing ticks by their ratio (90)
+        /// gives milliseconds.
+        /// </summary>
+        public const double ClockConversionFactor = PTS_Unit;
+        public const double PTSConversionFactor = 1000;
 
         #endregion
 

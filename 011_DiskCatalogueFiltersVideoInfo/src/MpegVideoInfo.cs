@@ -132,6 +132,10 @@ namespace DiskCatalogue.Filters.VideoInfo
         PCMStart=0xA0,
         PCMEnd=0xA9,
         Raw=0xBD,
+        /// <summary>
+        /// Stands for no packet, so no data identifier.
+        /// </summary>
+        Other=0xFF,
     }
 
     /// <summary>

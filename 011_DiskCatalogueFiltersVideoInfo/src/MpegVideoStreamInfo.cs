@@ -1,8 +1,8 @@
 using System;
 using System.IO;
 using DiskCatalogue.Controls;
-using DiskCatalogue.Filters.VideoInfo.MpegVideo;
-using DiskCatalogue.Filters.VideoInfo.MpegSystemStreams;
+using static DiskCatalogue.Filters.VideoInfo.MpegVideo;
+using static DiskCatalogue.Filters.VideoInfo.MpegSystemStreams;
 
 namespace DiskCatalogue.Filters.VideoInfo
 {

@@ -10,6 +10,16 @@ using DiskCatalogue.Common;
 namespace DiskCatalogue.Filters.VideoInfo
 {
 	/// <summary>
+	/// Indexes into VideoInfo.ATTR_NAMES.
+	/// </summary>
+	internal enum KnownAttributes
+	{
+		AviInfo = 0,
+		MpegInfo = 1,
+		DvdInfo = 2
+	}
+
+	/// <summary>
 	/// Catalogue filter that attaches AVI and MPEG details to files and DVD details to folders or
 	/// discs while scanning. Every Add method catches and ignores all exceptions, so an unreadable
 	/// video never stops a scan.

@@ -8,7 +8,7 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 using DiskCatalogue.Common;
-using DiskCatalogue.Common.DisksData;
+using static DiskCatalogue.Common.DisksData;
 
 namespace DiskCatalogue.Filters.VideoInfo
 {

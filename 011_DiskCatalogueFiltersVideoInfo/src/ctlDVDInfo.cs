@@ -12,7 +12,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 	using System.Runtime.Serialization.Formatters.Binary;
 
 	using DiskCatalogue.Common.FilteringEngine;
-	using DiskCatalogue.Common.DisksData;
+	using static DiskCatalogue.Common.DisksData;
 
 	public class ctlDVDInfo : System.Windows.Forms.UserControl
 	{
@@ -207,7 +207,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 				else
 					curNode.Nodes.Add(new TreeNode(string.Format(Loc.GetString("ctlDVDInfo.fmtLanguage"), Loc.GetString("ctlDVDInfo.fmtLanguageUnspecified")), 4, 4));
 				
-				if ((audioInfo[i].ApplicationMode != IfoFileInfo.AudioApplicationMode.NotSpecified) && (audioInfo[i].ApplicationMode != IfoFileInfo.AudioApplicationMode.Reserved))
+				if ((audioInfo[i].ApplicationMode != IfoFileInfo.AudioApplicationMode.Unspecified) && (audioInfo[i].ApplicationMode != IfoFileInfo.AudioApplicationMode.Reserved))
 					curNode.Nodes.Add(new TreeNode(string.Format(Loc.GetString("ctlDVDInfo.fmtApplicationMode"), audioInfo[i].ApplicationMode), 4, 4));
 
 
@@ -226,14 +226,14 @@ namespace DiskCatalogue.Filters.VideoInfo
 				if (audioInfo[i].SampleRateRaw == 0)
     				curNode.Nodes.Add(new TreeNode(string.Format(Loc.GetString("ctlDVDInfo.fmtSampleRate"), 48000), 4, 4));
 
-				if (audioInfo[i].CodeExtension != IfoFileInfo.CodeExt.Unspecified)
+				if (audioInfo[i].CodeExtension != IfoFileInfo.AudioCodeExtension.Unspecified)
 					curNode.Nodes.Add(new TreeNode(string.Format(Loc.GetString("ctlDVDInfo.fmtCodeExtension"), this.GetSplittedByCapitalsString(audioInfo[i].CodeExtension.ToString())), 4, 4));
 
 
 				switch (audioInfo[i].ApplicationMode)
 				{
 					case IfoFileInfo.AudioApplicationMode.Karaoke:
-						if ((audioInfo[i].KaraokeChannelAssignments >= IfoFileInfo.KaraokeChannelAssignment._0) && (audioInfo[i].KaraokeChannelAssignments <= IfoFileInfo.KaraokeChannelAssignment._7_8))
+						if ((audioInfo[i].KaraokeChannelAssignments >= IfoFileInfo.KaraokeChannelAssignments._1_1) && (audioInfo[i].KaraokeChannelAssignments <= IfoFileInfo.KaraokeChannelAssignments._3_2))
 						{
 							string kn = audioInfo[i].KaraokeChannelAssignments.ToString();
 							if (kn.StartsWith("_")) kn = kn.Remove(0, 1);
@@ -268,7 +268,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 
 					curNode.Nodes.Add(new TreeNode(string.Format(Loc.GetString("ctlDVDInfo.fmtLanguage"), GetLanguageStr(subInfo[i].LanguageCode)), 4, 4));
 				
-					if (subInfo[i].CodeExtension != IfoFileInfo.CodeExt.Unspecified)
+					if (subInfo[i].CodeExtension != IfoFileInfo.SubpictureCodeExtension.NotSpecified)
 						curNode.Nodes.Add(new TreeNode(string.Format(Loc.GetString("ctlDVDInfo.fmtCodeExtension"), this.GetSplittedByCapitalsString(subInfo[i].CodeExtension.ToString())), 4, 4));
 				}
 			}

@@ -1,5 +1,5 @@
 namespace DiskCatalogue.Filters.VideoInfo {
-    using DiskCatalogue.Common.DisksData;
+    using static DiskCatalogue.Common.DisksData;
     using System;
     using System.ComponentModel;
     using System.Drawing;
@@ -251,7 +251,7 @@ namespace DiskCatalogue.Filters.VideoInfo {
                 if (packet.seqHeader != null) {
                     streamNode.Nodes.Add(new TreeNode(string.Format(Loc.GetString("ctlMpegInfo.FmtVersion"), packet.conformance), 4, 4));
                     streamNode.Nodes.Add(new TreeNode(string.Format(Loc.GetString("ctlMpegInfo.FmtResolution"), packet.seqHeader.width, packet.seqHeader.height), 4, 4));
-                    string[] strArray = (packet.conformance == MpegVideo.VideoConformance.MpegVideo) ? MpegVideo.AspectRatioNames1 : MpegVideo.AspectRatioNames2;
+                    string[] strArray = (packet.conformance == MpegVersion.MPEG1) ? MpegVideo.AspectRatioNames1 : MpegVideo.AspectRatioNames2;
                     string aspectRatio = (packet.seqHeader.aspectRatio < strArray.Length) ? strArray[packet.seqHeader.aspectRatio] : Loc.GetString("ctlMpegInfo.UnknownAspectRatio");
                     streamNode.Nodes.Add(new TreeNode(string.Format(Loc.GetString("ctlMpegInfo.FmtAspectRatio"), aspectRatio), 4, 4));
                     string pictureRate = (packet.seqHeader.pictureRate < MpegVideo.PictureRateValues.Length) ? MpegVideo.PictureRateValues[packet.seqHeader.pictureRate].ToString() : Loc.GetString("ctlMpegInfo.UnknownPicRatio");
