@@ -186,7 +186,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("DisplayDatabaseProperties() = {0}", this.lastErrorCode);
@@ -263,7 +263,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("CreateDatabase() = {0}", this.lastErrorCode);
@@ -328,7 +328,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 						{
 							Log.error(e);
 							lastError = e.Message;
-							lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+							lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 							DiskCatalogue.Common.MiscFunc.DoDispose(conn);
 
 							if (!breakOnError)
@@ -357,7 +357,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("OpenDatabase() = {0}", lastErrorCode);
@@ -404,7 +404,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("CreateDBSchema() = {0}", lastErrorCode);
@@ -495,7 +495,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 				Log.error(sql);
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("Execute() = {0}", lastErrorCode);
@@ -525,7 +525,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 
 		public DiskCatalogue.Common.DataAccessorCaps Capabilities
 		{
-			get { return DiskCatalogue.Common.DataAccessorCaps.Login; }
+			get { return DiskCatalogue.Common.DataAccessorCaps.caCanSearch; }
 		}
 
 		public DiskCatalogue.Common.UsersData LoggedInUser
@@ -574,7 +574,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			if (lastErrorCode != DiskCatalogue.Common.ErrorCodes.Success) 
@@ -601,7 +601,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("Login() = {0}", this.lastErrorCode);
@@ -623,7 +623,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("Logoff()");
@@ -699,7 +699,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetRoles() = {0}", this.lastErrorCode);
@@ -732,7 +732,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 				this.RollbackTran(tran);
 			}
 
@@ -771,7 +771,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetCategories() = {0}", this.lastErrorCode);
@@ -804,7 +804,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 				this.RollbackTran(tran);
 			}
 
@@ -855,7 +855,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetUserShareAssignments() = {0}", this.lastErrorCode);
@@ -885,7 +885,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetDiskShareAssignments() = {0}", this.lastErrorCode);
@@ -916,7 +916,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 				this.RollbackTran(tran);
 			}
 
@@ -945,7 +945,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetDiskCategories() = {0}", this.lastErrorCode);
@@ -977,7 +977,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 				this.RollbackTran(tran);
 			}
 
@@ -1002,7 +1002,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetFilters() = {0}", this.lastErrorCode);
@@ -1035,7 +1035,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 				this.RollbackTran(tran);
 			}
 
@@ -1080,7 +1080,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetUsers() = {0}", this.lastErrorCode);
@@ -1114,7 +1114,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetUser() = {0}", this.lastErrorCode);
@@ -1203,7 +1203,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 				this.RollbackTran(tran);
 			}
 
@@ -1257,7 +1257,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetDisks() = {0}", this.lastErrorCode);
@@ -1294,7 +1294,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetDiskFolders() = {0}", this.lastErrorCode);
@@ -1331,7 +1331,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetFolderFiles() = {0}", this.lastErrorCode);
@@ -1368,7 +1368,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetDiskAttributes() = {0}", this.lastErrorCode);
@@ -1405,7 +1405,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetFolderAttributes() = {0}", this.lastErrorCode);
@@ -1442,7 +1442,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetFileAttributes() = {0}", this.lastErrorCode);
@@ -1570,6 +1570,9 @@ namespace DiskCatalogue.MySqlDataAccessor
 				{
                     DataTable dt = data.Disks.GetChanges(DataRowState.Deleted);
 					if (dt != null && dt.Rows.Count > 0) this.DeleteDiskChildren(dt, tran);
+					// The deleted disks' attribute rows went with them; deleting them again would find no row.
+					if (dt != null) foreach (DataRow r in data.DiskAttributes.Select(null, null, DataViewRowState.Deleted))
+						if (dt.Rows.Find(r["DiskID", DataRowVersion.Original]) != null) r.AcceptChanges();
 				}
 				int res = dapt.Update(data.Disks);
 				Log.trace("{0} Disks affected.", res);
@@ -1644,7 +1647,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 				this.RollbackTran(tran);
 			}
 
@@ -1839,7 +1842,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 				this.CheckLoggedIn();
 				
 				string sql = string.Empty;
-				bool fullMatch = type == Common.SearchType.stFullMatch;
+				bool fullMatch = type == Common.SearchType.ExactMatch;
 				string opPattern = fullMatch ? searchPattern : searchPattern.Replace("%", "\\%").Replace("_", "\\_");
 				string opSign = fullMatch ? "=" : "LIKE";
 
@@ -1860,16 +1863,16 @@ namespace DiskCatalogue.MySqlDataAccessor
 
                 switch (type)
 				{
-					case Common.SearchType.stFileContains:
+					case Common.SearchType.Contains:
 						opPattern = "%" + opPattern + "%";
 						break;
-					case Common.SearchType.stFileBeginsWith:
+					case Common.SearchType.StartsWith:
 						opPattern = opPattern + "%";
 						break;
-					case Common.SearchType.stFileEndsWith:
+					case Common.SearchType.EndsWith:
 						opPattern = "%" + opPattern;
 						break;
-					case Common.SearchType.stFilePattern:
+					case Common.SearchType.Wildcard:
 						if (opPattern == "*.*") 
 							opPattern = "%";
 						else
@@ -1879,7 +1882,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 
                 switch (src)
 				{
-                    case Common.SearchSource.ssFile_Folders:
+                    case Common.SearchSource.FilesAndFolders:
 						if (this.SupportsUNION)
 						{
 							p1 = new OdbcParameter("FilePattern", OdbcType.NVarChar);
@@ -1903,7 +1906,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 						}
 						break;
 
-					case Common.SearchSource.ssFile:
+					case Common.SearchSource.FilesOnly:
 						p1 = new OdbcParameter("FilePattern", OdbcType.NVarChar);
 						sql = selectFiles + nameCondition;
 						if (userID > 0)
@@ -1913,7 +1916,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 						}
 						break;
 
-					case Common.SearchSource.ssFolder:
+					case Common.SearchSource.FoldersOnly:
 						p2 = new OdbcParameter("FolderPattern", OdbcType.NVarChar);
 						sql = selectFolders + nameCondition;
 						if (userID > 0)
@@ -1923,7 +1926,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 						}
 						break;
 
-					case Common.SearchSource.ssFile_Disks:
+					case Common.SearchSource.Comments:
 						if (this.SupportsUNION)
 						{
 							p1 = new OdbcParameter("@FilePattern", OdbcType.NVarChar);
@@ -1985,7 +1988,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			catch (Exception e)
 			{
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("Search() = {0}", this.lastErrorCode);
@@ -2016,7 +2019,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetUserStatistics() = {0}", this.lastErrorCode);
@@ -2109,7 +2112,7 @@ namespace DiskCatalogue.MySqlDataAccessor
             {
                 Log.error(e);
                 lastError = e.Message;
-                lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+                lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
             }
 
             Log.leave("FindDuplicateFiles() = {0}", this.lastErrorCode);
@@ -2163,7 +2166,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("GetUserContacts() = {0}", this.lastErrorCode);
@@ -2213,7 +2216,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			{
 				Log.error(e);
 				lastError = e.Message;
-				lastErrorCode = DiskCatalogue.Common.ErrorCodes.FatalError;
+				lastErrorCode = DiskCatalogue.Common.ErrorCodes.UnhandledException;
 				this.RollbackTran(tran);
 			}
 

@@ -483,7 +483,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 				// Any failure code, missing table, column or row leaves the login field at its
 				// default.
 				ErrorCodes code = this.dataAccessor.Execute("select USER()", this.dataAccessor.Connection, null, ref ds);
-				if(code == ErrorCodes.NoError && ds != null && ds.Tables.Count>0 &&
+				if(code == ErrorCodes.Success && ds != null && ds.Tables.Count>0 &&
 					ds.Tables[0].Columns.Count>0)
 				{
 					// The field's current text, the "unknown" default, is passed as the second
