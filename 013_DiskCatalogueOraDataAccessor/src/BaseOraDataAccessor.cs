@@ -109,7 +109,7 @@ namespace DiskCatalogue.OraDataAccessor
 
 		#region Private Fields
 		protected	string			lastError				=	string.Empty;
-		protected	ErrorCodes		lastErrorCode			=	ErrorCodes.None;
+		protected	ErrorCodes		lastErrorCode			=	ErrorCodes.Success;
 		[NonSerialized]
 		protected	string			connectionString		=	string.Empty;
 		protected	IDbConnection	connection				=	null;
@@ -123,7 +123,7 @@ namespace DiskCatalogue.OraDataAccessor
 		#region Protected Fields
 		internal	abstract	Logger			Log					{ get; }
 		internal	abstract	IDbConnection	DbConnection		{ get; }
-		protected	abstract	IDbCommand		CreateSPCommand(string spName, IDbConnection connection, DataTable sourceData, bool prepare, IDbDataParameter[] parameters);
+		protected	abstract	IDbCommand		CreateSPCommand(string spName, IDbConnection connection, DataTable sourceData, bool prepare, params IDbDataParameter[] parameters);
 		#endregion
 		#region Constructors
 		public BaseOraDataAccessor(bool isMSProvider, Type dataAdapterType)
@@ -153,7 +153,7 @@ namespace DiskCatalogue.OraDataAccessor
 		}
 		public	DataAccessorCaps	Capabilities
 		{
-			get	{ return DataAccessorCaps.WriteSupported; }
+			get	{ return DataAccessorCaps.caCanSearch; }
 		}
 
 		public	void	SetParentForm(Object parentForm)
@@ -317,7 +317,7 @@ namespace DiskCatalogue.OraDataAccessor
 				Log.error(sql);
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("Execute() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -369,16 +369,16 @@ namespace DiskCatalogue.OraDataAccessor
 							if (cr.Length > 0)
 							{
 								lastErrorCode = Execute(cr, conn, null);
-								if (lastErrorCode != ErrorCodes.None)
+								if (lastErrorCode != ErrorCodes.Success)
 									break;
 							}
 						}
-						if (lastErrorCode == ErrorCodes.None)
+						if (lastErrorCode == ErrorCodes.Success)
 						{
 							s   =	string.Format(rm.GetString(strCreatePackageResVar, CultureInfo.InvariantCulture).Replace('\r', ' '), blobtype);
 							lastErrorCode = Execute(s, conn, null);
 						}
-						if (lastErrorCode == ErrorCodes.None)
+						if (lastErrorCode == ErrorCodes.Success)
 						{
 							s   =	string.Format(rm.GetString(strCreatePackageBodyResVar, CultureInfo.InvariantCulture).Replace('\r', ' '), blobtype);
 							lastErrorCode = Execute(s, conn, null);
@@ -400,7 +400,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("CreateDBSchema() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -423,14 +423,14 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 
 			Log.leave("Logoff()");
 		}
 
 		#region Users Managment
-		protected ErrorCodes CheckLogin(string userName, string password, out UsersData userData, IDbDataParameter[] parameters)
+		protected ErrorCodes CheckLogin(string userName, string password, out UsersData userData, params IDbDataParameter[] parameters)
 		{
 			Log.enter("CheckLogin(userName: `{0}`, `{1}')", userName, "xxx");
 			ClearError();
@@ -448,17 +448,17 @@ namespace DiskCatalogue.OraDataAccessor
 				(adapter.SelectCommand.Parameters[parmLogin] as IDbDataParameter).Value = userName;
 				adapter.TableMappings.Add(IDS_TABLE, userData.Users.TableName);
 				Log.trace("{0} Users returned.", adapter.Fill(userData));
-				lastErrorCode	=	userData.Users.Rows.Count == 0 ? ErrorCodes.InvalidUserName : lastErrorCode;
-				if (lastErrorCode == ErrorCodes.None)
+				lastErrorCode	=	userData.Users.Rows.Count == 0 ? ErrorCodes.UserNotFound : lastErrorCode;
+				if (lastErrorCode == ErrorCodes.Success)
 				{
 					string	p	=	userData.Users[0].IsPwdNull() ? string.Empty : userData.Users[0].Pwd;
 					if (string.Compare(p, password, false) != 0)
 					{
-						lastErrorCode	= ErrorCodes.InvalidPassword;
+						lastErrorCode	= ErrorCodes.WrongPassword;
 					}
-					if (lastErrorCode == ErrorCodes.None && !userData.Users[0].IsIsDisabledNull() && userData.Users[0].IsDisabled)
+					if (lastErrorCode == ErrorCodes.Success && !userData.Users[0].IsIsDisabledNull() && userData.Users[0].IsDisabled)
 					{
-						lastErrorCode	= ErrorCodes.AccountDisabled;
+						lastErrorCode	= ErrorCodes.UserDisabled;
 					}
 					
 				}
@@ -467,9 +467,9 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
-			if (lastErrorCode != ErrorCodes.None)
+			if (lastErrorCode != ErrorCodes.Success)
 			{
 				userData	=	null;
 			}
@@ -477,7 +477,7 @@ namespace DiskCatalogue.OraDataAccessor
 			return lastErrorCode;
 		}
 
-		protected ErrorCodes GetUser(int userID, out UsersData data, IDbDataParameter[] parameters)
+		protected ErrorCodes GetUser(int userID, out UsersData data, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetUser(userID: {0})", userID);
 			data	=	new UsersData();
@@ -501,7 +501,7 @@ namespace DiskCatalogue.OraDataAccessor
 				Log.trace("{0} Users returned.", numRows);
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -512,7 +512,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetUser() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -567,7 +567,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 				RollbackTran(tran);
 			}
 			Log.leave("UpdateUsers() = {0}", lastErrorCode);
@@ -602,7 +602,7 @@ namespace DiskCatalogue.OraDataAccessor
 			}
 		}
 
-		protected ErrorCodes GetUserShareAssignments(int userID, out DiskSharingData data, IDbDataParameter[] parameters)
+		protected ErrorCodes GetUserShareAssignments(int userID, out DiskSharingData data, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetUserShareAssignments()");
 			data	=	new DiskSharingData();
@@ -625,7 +625,7 @@ namespace DiskCatalogue.OraDataAccessor
 				Log.trace("{0} Disk Shares returned.", numRows);
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -636,12 +636,12 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetUserShareAssignments() = {0}", lastErrorCode);
 			return lastErrorCode;
 		}
-		protected	ErrorCodes	GetUsers(out UsersData data, IDbDataParameter[] parameters)
+		protected	ErrorCodes	GetUsers(out UsersData data, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetUsers()");
 			data	=	new UsersData();
@@ -660,14 +660,14 @@ namespace DiskCatalogue.OraDataAccessor
 
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (Exception x)
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetUsers() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -683,7 +683,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				UsersData	userData	=	null;
 				lastErrorCode = CheckLogin(userName, password, out userData, checkLoginParams);
-				if (lastErrorCode == ErrorCodes.None)
+				if (lastErrorCode == ErrorCodes.Success)
 				{
 					lastErrorCode = GetUser(userData.Users[0].UserID, out loggedInUser, getUserParams);
 				}
@@ -692,7 +692,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("Login() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -701,7 +701,7 @@ namespace DiskCatalogue.OraDataAccessor
 		#endregion
 		#region User Roles vanagment
 
-		protected ErrorCodes GetRoles(out RolesData data, IDbDataParameter[] parameters)
+		protected ErrorCodes GetRoles(out RolesData data, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetRoles()");
 			data	=	new RolesData();
@@ -719,7 +719,7 @@ namespace DiskCatalogue.OraDataAccessor
 
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -730,7 +730,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetRoles() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -764,7 +764,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 				RollbackTran(tran);
 			}
 			Log.leave("UpdateRoles() = {0}", lastErrorCode);
@@ -773,7 +773,7 @@ namespace DiskCatalogue.OraDataAccessor
 
 		#endregion
 		#region Categories
-		protected ErrorCodes GetCategories(out CategoriesData data, IDbDataParameter[] parameters)
+		protected ErrorCodes GetCategories(out CategoriesData data, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetCategories()");
 			data	=	new CategoriesData();
@@ -790,7 +790,7 @@ namespace DiskCatalogue.OraDataAccessor
 
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -801,7 +801,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetCategories() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -835,7 +835,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 				RollbackTran(tran);
 			}
 			Log.leave("UpdateCategories() = {0}", lastErrorCode);
@@ -844,7 +844,7 @@ namespace DiskCatalogue.OraDataAccessor
 		#endregion
 		#region Filters
 
-		protected ErrorCodes GetFilters(out FiltersData data, IDbDataParameter[] parameters)
+		protected ErrorCodes GetFilters(out FiltersData data, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetFilters()");
 			data	=	new FiltersData();
@@ -860,14 +860,14 @@ namespace DiskCatalogue.OraDataAccessor
 
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (Exception x)
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetFilters() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -901,7 +901,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 				RollbackTran(tran);
 			}
 			Log.leave("UpdateFilters() = {0}", lastErrorCode);
@@ -909,7 +909,7 @@ namespace DiskCatalogue.OraDataAccessor
 		}
 		#endregion
 		#region Disk Sharing
-		protected ErrorCodes GetDiskShareAssignments(int diskID, out DiskSharingData data, IDbDataParameter[] parameters)
+		protected ErrorCodes GetDiskShareAssignments(int diskID, out DiskSharingData data, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetDiskShareAssignments()");
 			data	=	new DiskSharingData();
@@ -932,7 +932,7 @@ namespace DiskCatalogue.OraDataAccessor
 				Log.trace("{0} Disk Shares returned.", numRows);
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -943,7 +943,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetDiskShareAssignments() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -977,7 +977,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 				RollbackTran(tran);
 			}
 			Log.leave("DoUpdateShareAssignments() = {0}", lastErrorCode);
@@ -985,7 +985,7 @@ namespace DiskCatalogue.OraDataAccessor
 		}
 		#endregion
 		#region Disk Categories Assignment
-		protected ErrorCodes GetDiskCategories(out DiskCategoriesData data, IDbDataParameter[] parameters)
+		protected ErrorCodes GetDiskCategories(out DiskCategoriesData data, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetDiskCategories()");
 			data	=	new DiskCategoriesData();
@@ -1007,7 +1007,7 @@ namespace DiskCatalogue.OraDataAccessor
 				Log.trace("{0} Disk Shares returned.", numRows);
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1018,7 +1018,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetDiskCategories() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -1053,7 +1053,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 				RollbackTran(tran);
 			}
 			Log.leave("DoUpdateDiskCategories() = {0}", lastErrorCode);
@@ -1061,7 +1061,7 @@ namespace DiskCatalogue.OraDataAccessor
 		}
 		#endregion
 		#region Disks, Folders, Files
-		protected	ErrorCodes	GetDisks(int userID, out DisksData data, IDbDataParameter[] parameters)
+		protected	ErrorCodes	GetDisks(int userID, out DisksData data, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetDisks(userID: {0})", userID);
 			data	=	null;
@@ -1086,7 +1086,7 @@ namespace DiskCatalogue.OraDataAccessor
 				Log.trace("{0} Disks returned.", numRows);
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1097,7 +1097,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetDisks() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -1206,7 +1206,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 				RollbackTran(tran);
 			}
 			Log.leave("UpdateDisks() = {0}", lastErrorCode);
@@ -1347,7 +1347,7 @@ namespace DiskCatalogue.OraDataAccessor
 				}
 			}
 		}
-		protected ErrorCodes GetDiskFolders(ref DisksData data, int parentDiskID, IDbDataParameter[] parameters)
+		protected ErrorCodes GetDiskFolders(ref DisksData data, int parentDiskID, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetDiskFolders(parentDiskID: {0})", parentDiskID);
 			ClearError();
@@ -1372,12 +1372,12 @@ namespace DiskCatalogue.OraDataAccessor
 					Log.trace("{0} Folders returned.", numRows);
 					if (numRows == 0)
 					{
-						lastErrorCode = ErrorCodes.NoMatches;
+						lastErrorCode = ErrorCodes.NotFound;
 					}
 				}
 				else
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1388,13 +1388,13 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetDiskFolders() = {0}", lastErrorCode);
 			return lastErrorCode;
 		}
 		
-		protected ErrorCodes GetFolderFiles(ref DisksData data, int parentFolderID, IDbDataParameter[] parameters)
+		protected ErrorCodes GetFolderFiles(ref DisksData data, int parentFolderID, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetFolderFiles(parentFolderID: {0})", parentFolderID);
 			ClearError();
@@ -1419,12 +1419,12 @@ namespace DiskCatalogue.OraDataAccessor
 					Log.trace("{0} Files returned.", numRows);
 					if (numRows == 0)
 					{
-						lastErrorCode = ErrorCodes.NoMatches;
+						lastErrorCode = ErrorCodes.NotFound;
 					}
 				}
 				else
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1435,12 +1435,12 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetFolderFiles() = {0}", lastErrorCode);
 			return lastErrorCode;
 		}
-		protected ErrorCodes GetDiskAttributes(ref DisksData data, int parentDiskID, IDbDataParameter[] parameters)
+		protected ErrorCodes GetDiskAttributes(ref DisksData data, int parentDiskID, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetDiskAttributes(parentDiskID: {0})", parentDiskID);
 			ClearError();
@@ -1465,12 +1465,12 @@ namespace DiskCatalogue.OraDataAccessor
 					Log.trace("{0} Disk Attributes returned.", numRows);
 					if (numRows == 0)
 					{
-						lastErrorCode = ErrorCodes.NoMatches;
+						lastErrorCode = ErrorCodes.NotFound;
 					}
 				}
 				else
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1481,13 +1481,13 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetDiskAttributes() = {0}", lastErrorCode);
 			return lastErrorCode;
 		}
 		
-		protected ErrorCodes GetFolderAttributes(ref DisksData data, int parentFolderID, IDbDataParameter[] parameters)
+		protected ErrorCodes GetFolderAttributes(ref DisksData data, int parentFolderID, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetFolderAttributes(parentFolderID: {0})", parentFolderID);
 			ClearError();
@@ -1512,12 +1512,12 @@ namespace DiskCatalogue.OraDataAccessor
 					Log.trace("{0} Folder Attributes returned.", numRows);
 					if (numRows == 0)
 					{
-						lastErrorCode = ErrorCodes.NoMatches;
+						lastErrorCode = ErrorCodes.NotFound;
 					}
 				}
 				else
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1528,13 +1528,13 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetFolderAttributes() = {0}", lastErrorCode);
 			return lastErrorCode;
 		}
 		
-		protected ErrorCodes GetFileAttributes(ref DisksData data, int parentFileID, IDbDataParameter[] parameters)
+		protected ErrorCodes GetFileAttributes(ref DisksData data, int parentFileID, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetFileAttributes(parentFileID: {0})", parentFileID);
 			ClearError();
@@ -1559,12 +1559,12 @@ namespace DiskCatalogue.OraDataAccessor
 					Log.trace("{0} File Attributes returned.", numRows);
 					if (numRows == 0)
 					{
-						lastErrorCode = ErrorCodes.NoMatches;
+						lastErrorCode = ErrorCodes.NotFound;
 					}
 				}
 				else
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1575,7 +1575,7 @@ namespace DiskCatalogue.OraDataAccessor
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetFileAttributes() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -1642,7 +1642,7 @@ namespace DiskCatalogue.OraDataAccessor
 					case SearchType.EndsWith:
 						pattern = '%' + pattern;
 						break;
-					case SearchType.WildCard:
+					case SearchType.Wildcard:
 						if (pattern == "*.*")
 							pattern = "%";
 						else
@@ -1710,7 +1710,7 @@ SELECT ""dctDisks"".""DiskID"", ""dctDisks"".""UserID"", ""dctDisks"".""Label"" 
 						}
 
 						break;
-					case SearchSource.All:
+					case SearchSource.Comments:
 						filePatternParam		=	CloneParameter(filePatternParamPrototype);
 						folderPatternParam		=	CloneParameter(folderPatternParamPrototype);
 						diskPatternParam		=	CloneParameter(diskPatternParamPrototype);
@@ -1805,7 +1805,7 @@ SELECT ""dctDisks"".""DiskID"", ""dctDisks"".""UserID"", ""dctDisks"".""Label"" 
 				Log.trace("{0} Search matches returned.", numRows);
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 				else if (maxRows > 0 && numRows > maxRows)
 				{
@@ -1820,7 +1820,7 @@ SELECT ""dctDisks"".""DiskID"", ""dctDisks"".""UserID"", ""dctDisks"".""Label"" 
 			catch (Exception x)
 			{
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 				Log.error(x);
 			}
 			Log.leave("Search() = {0}", lastErrorCode);
@@ -1871,7 +1871,7 @@ SELECT ""dctDisks"".""DiskID"", ""dctDisks"".""UserID"", ""dctDisks"".""Label"" 
 		#endregion
 		#region Misc
 
-		protected ErrorCodes GetUserStatistics(int userID, out DisksStatsData data, IDbDataParameter[] parameters)
+		protected ErrorCodes GetUserStatistics(int userID, out DisksStatsData data, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetUserStatistics(userID: {0})", userID);
 			data	=	new DisksStatsData();
@@ -1894,7 +1894,7 @@ SELECT ""dctDisks"".""DiskID"", ""dctDisks"".""UserID"", ""dctDisks"".""Label"" 
 				Log.trace("{0} disk statistics rows returned.", numRows);
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1905,13 +1905,13 @@ SELECT ""dctDisks"".""DiskID"", ""dctDisks"".""UserID"", ""dctDisks"".""Label"" 
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetUserStatistics() = {0}", lastErrorCode);
 			return lastErrorCode;
 		}
 
-		protected ErrorCodes FindDuplicateFiles(int userID, string searchPattern, bool ignoreFileSizes, ref DuplicateFilesData data, IDbDataParameter[] parameters)
+		protected ErrorCodes FindDuplicateFiles(int userID, string searchPattern, bool ignoreFileSizes, ref DuplicateFilesData data, params IDbDataParameter[] parameters)
 		{
 			Log.enter("FindDuplicateFiles(userID: {0}, searchPattern: {1}, ignoreFileSizes: {2})", userID, searchPattern, ignoreFileSizes);
 			data.Clear();
@@ -1946,7 +1946,7 @@ SELECT ""dctDisks"".""DiskID"", ""dctDisks"".""UserID"", ""dctDisks"".""Label"" 
 				Log.trace("{0} duplicate files returned.", numRows);
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 				#endregion
 			}
@@ -1958,7 +1958,7 @@ SELECT ""dctDisks"".""DiskID"", ""dctDisks"".""UserID"", ""dctDisks"".""Label"" 
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("FindDuplicateFiles() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -1967,7 +1967,7 @@ SELECT ""dctDisks"".""DiskID"", ""dctDisks"".""UserID"", ""dctDisks"".""Label"" 
 
 		#region Contacts
 
-		protected ErrorCodes GetUserContacts(int userID, out ContactsData data, IDbDataParameter[] parameters)
+		protected ErrorCodes GetUserContacts(int userID, out ContactsData data, params IDbDataParameter[] parameters)
 		{
 			Log.enter("GetUserContacts(userID: {0})", userID);
 			data	=	new ContactsData();
@@ -1987,14 +1987,14 @@ SELECT ""dctDisks"".""DiskID"", ""dctDisks"".""UserID"", ""dctDisks"".""Label"" 
 				Log.trace("{0} Contacts returned.", numRows);
 				if (numRows == 0)
 				{
-					lastErrorCode = ErrorCodes.NoMatches;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (Exception x)
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 			}
 			Log.leave("GetUserContacts() = {0}", lastErrorCode);
 			return lastErrorCode;
@@ -2050,7 +2050,7 @@ SELECT ""dctDisks"".""DiskID"", ""dctDisks"".""UserID"", ""dctDisks"".""Label"" 
 			{
 				Log.error(x);
 				lastError		=	x.Message;
-				lastErrorCode	=	ErrorCodes.Unexpected;
+				lastErrorCode	=	ErrorCodes.UnhandledException;
 				RollbackTran(tran);
 			}
 			Log.leave("UpdateContacts() = {0}", lastErrorCode);

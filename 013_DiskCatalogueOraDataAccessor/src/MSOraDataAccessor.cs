@@ -62,7 +62,7 @@ namespace DiskCatalogue.OraDataAccessor
             {
                 Log.error(ex);
                 lastError = ex.Message;
-                lastErrorCode = DBC.ErrorCodes.ERR_ORASPECIFIC;
+                lastErrorCode = DBC.ErrorCodes.UnhandledException;
             };
 
             Log.leave("DisplayDatabaseProperties() = {0}", lastErrorCode);
@@ -134,7 +134,7 @@ namespace DiskCatalogue.OraDataAccessor
             {
                 Log.error(ex);
                 lastError = ex.Message;
-                lastErrorCode = DBC.ErrorCodes.ERR_ORASPECIFIC;
+                lastErrorCode = DBC.ErrorCodes.UnhandledException;
             };
             Log.leave("CreateDBSchema() = {0}", lastErrorCode);
             return lastErrorCode;
@@ -180,7 +180,7 @@ namespace DiskCatalogue.OraDataAccessor
 
                         lastErrorCode = CreateDBSchema(connStr, tablespace, tablespaceFile);
 
-                        if(lastErrorCode == DBC.ErrorCodes.ERR_NONE)
+                        if(lastErrorCode == DBC.ErrorCodes.Success)
                         {
                             // The field is set directly here, bypassing the property setter used
                             // in OpenDatabase.
@@ -193,20 +193,20 @@ namespace DiskCatalogue.OraDataAccessor
                         }
                         else
                         {
-                            DBC.MiscFunc.ShowError(parentForm, LastError, false);
+                            DBC.MiscFunc.ShowError(parentForm as Form, LastError, false);
                         }
                     };
                     // Any result other than OK, including leaving the loop only because the dialog
                     // closed, is reported as a cancellation and overrides an earlier error code.
                     if(res != DialogResult.OK)
-                        lastErrorCode = DBC.ErrorCodes.ERR_OPERATIONCANCELLED;
+                        lastErrorCode = DBC.ErrorCodes.UserCanceled;
                 };
             }
             catch(Exception ex)
             {
                 Log.error(ex);
                 lastError = ex.Message;
-                lastErrorCode = DBC.ErrorCodes.ERR_ORASPECIFIC;
+                lastErrorCode = DBC.ErrorCodes.UnhandledException;
             };
 
             Log.leave("CreateDatabase()");
@@ -240,13 +240,13 @@ namespace DiskCatalogue.OraDataAccessor
                         {
                             Log.error(txEx);
                             lastError = txEx.Message;
-                            lastErrorCode = DBC.ErrorCodes.ERR_ORASPECIFIC;
+                            lastErrorCode = DBC.ErrorCodes.UnhandledException;
                             // A connection that failed to open is disposed at once; it is never
                             // stored in the accessor.
                             DBC.MiscFunc.DoDispose(conn);
                             if(!breakOnError)
                             {
-                                DBC.MiscFunc.ShowError(parentForm, txEx.Message, false);
+                                DBC.MiscFunc.ShowError(parentForm as Form, txEx.Message, false);
                                 // Without breakOnError the user sees the error and the dialog
                                 // opens again for new parameters.
                                 continue;
@@ -260,14 +260,14 @@ namespace DiskCatalogue.OraDataAccessor
                         break;
                     };
                     if(res != DialogResult.OK)
-                        lastErrorCode = DBC.ErrorCodes.ERR_OPERATIONCANCELLED;
+                        lastErrorCode = DBC.ErrorCodes.UserCanceled;
                 };
             }
             catch(Exception ex)
             {
                 Log.error(ex);
                 lastError = ex.Message;
-                lastErrorCode = DBC.ErrorCodes.ERR_ORASPECIFIC;
+                lastErrorCode = DBC.ErrorCodes.UnhandledException;
             };
 
             Log.leave("OpenDatabase() = {0}", lastErrorCode);
@@ -476,7 +476,7 @@ namespace DiskCatalogue.OraDataAccessor
 
             // The global error code is tested instead of res, so a failure recorded during the
             // update also skips the refresh.
-            if(lastErrorCode == DBC.ErrorCodes.ERR_NONE)
+            if(lastErrorCode == DBC.ErrorCodes.Success)
             {
                 if(bLoggedInModified)
                 {

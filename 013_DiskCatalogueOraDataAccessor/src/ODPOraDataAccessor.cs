@@ -68,7 +68,7 @@ namespace DiskCatalogue.OraDataAccessor
             {
                 Log.error(e);
                 lastError = e.Message;
-                lastErrorCode = ErrorCodes.UnspecifiedError;
+                lastErrorCode = ErrorCodes.UnhandledException;
             }
 
             Log.leave("DisplayDatabaseProperties() = {0}", lastErrorCode);
@@ -167,14 +167,14 @@ namespace DiskCatalogue.OraDataAccessor
                 {
                     Log.error(e);
                     lastError = e.Message;
-                    lastErrorCode = ErrorCodes.UnspecifiedError;
+                    lastErrorCode = ErrorCodes.UnhandledException;
                 }
             }
             catch (DllNotFoundException e)  // ORA/ODP/XCAT
             {
                 Log.error(e);
                 lastError = String.Format(Localizer.GetString("ODPAccessor.errDLLNotFound"), e.Message);
-                lastErrorCode = ErrorCodes.UnspecifiedError;
+                lastErrorCode = ErrorCodes.UnhandledException;
             }
 
             Log.leave("CreateDBSchema() = {0}", lastErrorCode);
@@ -221,7 +221,7 @@ namespace DiskCatalogue.OraDataAccessor
 
                         lastErrorCode = CreateDBSchema(connStr, tablespace, tablespaceFile);
 
-                        if (lastErrorCode == ErrorCodes.NoError)
+                        if (lastErrorCode == ErrorCodes.Success)
                         {
                             this.connectionString = connStr;
                             break;
@@ -229,25 +229,25 @@ namespace DiskCatalogue.OraDataAccessor
                         else if (breakOnError)
                             break;
                         else
-                            MiscFunc.ShowError(this.parentForm, LastError, false);
+                            MiscFunc.ShowError(this.parentForm as Form, LastError, false);
                     }
-                    // Cancelling the dialog reports UserCancel in place of any error left by an
+                    // Cancelling the dialog reports UserCanceled in place of any error left by an
                     // earlier failed attempt.
                     if (dRes != DialogResult.OK)
-                        lastErrorCode = ErrorCodes.UserCancel;
+                        lastErrorCode = ErrorCodes.UserCanceled;
                 }
 			}
             catch (DllNotFoundException e)  // ORA/ODP/XCAT
             {
                 Log.error(e);
                 lastError = String.Format(Localizer.GetString("ODPAccessor.errDLLNotFound"), e.Message);
-                lastErrorCode = ErrorCodes.UnspecifiedError;
+                lastErrorCode = ErrorCodes.UnhandledException;
             }
             catch (Exception e)
 			{
                 Log.error(e);
                 lastError = e.Message;
-                lastErrorCode = ErrorCodes.UnspecifiedError;
+                lastErrorCode = ErrorCodes.UnhandledException;
             }
 
             Log.leave("CreateDatabase()");
@@ -282,14 +282,14 @@ namespace DiskCatalogue.OraDataAccessor
                         {
                             Log.error(e);
                             this.lastError = e.Message;
-                            this.lastErrorCode = ErrorCodes.UnspecifiedError;
+                            this.lastErrorCode = ErrorCodes.UnhandledException;
                             // Disposed on failure; otherwise the unopened connection would be left
                             // for the garbage collector.
                             MiscFunc.DoDispose(cnn);
 
                             if (!breakOnError)
                             {
-                                MiscFunc.ShowError(this.parentForm, e.Message, false);
+                                MiscFunc.ShowError(this.parentForm as Form, e.Message, false);
                                 continue;
                             }
                         }
@@ -302,20 +302,20 @@ namespace DiskCatalogue.OraDataAccessor
                     }
                     // Cancelling overrides any open error left from an earlier attempt.
                     if (dRes != DialogResult.OK)
-                        lastErrorCode = ErrorCodes.UserCancel;
+                        lastErrorCode = ErrorCodes.UserCanceled;
                 }
             }
             catch (DllNotFoundException e)  // ORA/ODP/XCAT
             {
                 Log.error(e);
                 lastError = String.Format(Localizer.GetString("ODPAccessor.errDLLNotFound"), e.Message);
-                lastErrorCode = ErrorCodes.UnspecifiedError;
+                lastErrorCode = ErrorCodes.UnhandledException;
             }
             catch (Exception e)
 			{
                 Log.error(e);
 				lastError = e.Message;
-                lastErrorCode = ErrorCodes.UnspecifiedError;
+                lastErrorCode = ErrorCodes.UnhandledException;
 			}
 
             Log.leave("OpenDatabase() = {0}", lastErrorCode);
@@ -396,7 +396,7 @@ namespace DiskCatalogue.OraDataAccessor
 		/// details of the retrieved data.
 		/// </summary>
 		/// <param name="data">Returned categories data</param>
-		/// <returns><b>ErrorCodes.NoError</b> if the call has succeeded, or one of the other <see cref="DiskCatalogue.Common.ErrorCodes"/>
+		/// <returns><b>ErrorCodes.Success</b> if the call has succeeded, or one of the other <see cref="DiskCatalogue.Common.ErrorCodes"/>
 		/// error codes otherwise.</returns>
 		public ErrorCodes GetCategories(out CategoriesData data)
 		{
@@ -408,7 +408,7 @@ namespace DiskCatalogue.OraDataAccessor
 		/// details of the updated data.
 		/// </summary>
 		/// <param name="data">Categories data to be updated in the database.</param>
-		/// <returns><b>ErrorCodes.NoError</b> if the call has succeeded, or one of the other <see cref="DiskCatalogue.Common.ErrorCodes"/>
+		/// <returns><b>ErrorCodes.Success</b> if the call has succeeded, or one of the other <see cref="DiskCatalogue.Common.ErrorCodes"/>
 		/// error codes otherwise.</returns>
 		public ErrorCodes UpdateCategories(ref CategoriesData data)
 		{
@@ -489,7 +489,7 @@ namespace DiskCatalogue.OraDataAccessor
 			ErrorCodes result = UpdateUsers(ref data, new OracleRowUpdatedEventHandler(UsersData_Users_RowUpdated));
 			// Checks lastErrorCode rather than result, so success is judged from the accessor's
 			// state after the update.
-			if (lastErrorCode == ErrorCodes.NoError)
+			if (lastErrorCode == ErrorCodes.Success)
 			{
 				if (loggedInHasChanged)
 				{

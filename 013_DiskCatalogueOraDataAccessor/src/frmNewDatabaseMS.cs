@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Data;
 
 using DiskCatalogue.Common;
-using DiskCatalogue.Controls.AppearanceSettings;
+using static DiskCatalogue.Controls.AppearanceSettings;
 
 namespace DiskCatalogue.OraDataAccessor
 {
