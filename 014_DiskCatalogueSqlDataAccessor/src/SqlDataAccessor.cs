@@ -172,7 +172,7 @@ namespace DiskCatalogue.SqlDataAccessor
 		{
 			get
 			{
-				return DataAccessorCaps.CanConfigure;
+				return DataAccessorCaps.caCanSearch;
 			}
 		}
 
@@ -699,11 +699,11 @@ CREATE DATABASE [{0}]
 
 				Log.trace ("{0} Users returned.", ad.Fill (userData, userData.Users.TableName));
 
-				lastErrorCode = 0 == userData.Users.Rows.Count ? ErrorCodes.LoginDenied : lastErrorCode;
+				lastErrorCode = 0 == userData.Users.Rows.Count ? ErrorCodes.UserNotFound : lastErrorCode;
 
 				if (ErrorCodes.Success == lastErrorCode)
 				{
-					lastErrorCode = 0 != string.Compare (userData.Users[0].Pwd, password, false) ? ErrorCodes.IncorrectPassword : lastErrorCode;
+					lastErrorCode = 0 != string.Compare (userData.Users[0].Pwd, password, false) ? ErrorCodes.WrongPassword : lastErrorCode;
 					if (ErrorCodes.Success == lastErrorCode  &&  false == userData.Users[0].IsIsDisabledNull ()  &&  true == userData.Users[0].IsDisabled)
 					{
 						lastErrorCode = ErrorCodes.UserDisabled;
@@ -736,8 +736,8 @@ CREATE DATABASE [{0}]
 		/// <remarks>
 		/// <para>
 		/// This function fails if the credentials supplied are not valid. The
-		/// error code is set to <see cref="ErrorCodes"/>.LoginDenied,
-		/// <see cref="ErrorCodes"/>.IncorrectPassword, or <see cref="ErrorCodes"/>.UserDisabled.
+		/// error code is set to <see cref="ErrorCodes"/>.UserNotFound,
+		/// <see cref="ErrorCodes"/>.WrongPassword, or <see cref="ErrorCodes"/>.UserDisabled.
 		/// In this situation <see cref="LastError"/> provides further details
 		/// about the error.
 		/// </para>
@@ -928,7 +928,7 @@ CREATE DATABASE [{0}]
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1025,7 +1025,7 @@ CREATE DATABASE [{0}]
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1128,7 +1128,7 @@ CREATE DATABASE [{0}]
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1179,7 +1179,7 @@ CREATE DATABASE [{0}]
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1280,7 +1280,7 @@ CREATE DATABASE [{0}]
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1385,7 +1385,7 @@ CREATE DATABASE [{0}]
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (Exception e)
@@ -1436,7 +1436,7 @@ CREATE DATABASE [{0}]
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1617,7 +1617,7 @@ CREATE DATABASE [{0}]
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1670,12 +1670,12 @@ CREATE DATABASE [{0}]
 
 					if (0 == n)
 					{
-						lastErrorCode = ErrorCodes.NoRecordsReturned;
+						lastErrorCode = ErrorCodes.NotFound;
 					}
 				}
 				else
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1728,12 +1728,12 @@ CREATE DATABASE [{0}]
 
 					if (0 == n)
 					{
-						lastErrorCode = ErrorCodes.NoRecordsReturned;
+						lastErrorCode = ErrorCodes.NotFound;
 					}
 				}
 				else
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1786,12 +1786,12 @@ CREATE DATABASE [{0}]
 
 					if (0 == n)
 					{
-						lastErrorCode = ErrorCodes.NoRecordsReturned;
+						lastErrorCode = ErrorCodes.NotFound;
 					}
 				}
 				else
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1844,12 +1844,12 @@ CREATE DATABASE [{0}]
 
 					if (0 == n)
 					{
-						lastErrorCode = ErrorCodes.NoRecordsReturned;
+						lastErrorCode = ErrorCodes.NotFound;
 					}
 				}
 				else
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -1902,12 +1902,12 @@ CREATE DATABASE [{0}]
 
 					if (0 == n)
 					{
-						lastErrorCode = ErrorCodes.NoRecordsReturned;
+						lastErrorCode = ErrorCodes.NotFound;
 					}
 				}
 				else
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -2315,7 +2315,7 @@ CREATE DATABASE [{0}]
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (Exception e)
@@ -2451,7 +2451,7 @@ SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags 
 						}
 						break;
 
-					case SearchSource.CommentsOnly:
+					case SearchSource.Comments:
 						param = new SqlParameter ("@FilePattern", SqlDbType.NVarChar);
 						param1 = new SqlParameter ("@FolderPattern", SqlDbType.NVarChar);
 						param3 = new SqlParameter ("@DiskPattern", SqlDbType.NVarChar);
@@ -2540,13 +2540,13 @@ SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags 
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 				else
 				{
 					if (0 < maxRows  &&  n > maxRows)
 					{
-						lastErrorCode = ErrorCodes.TooManySearchMatches;
+						lastErrorCode = ErrorCodes.TooManyMatches;
 					}
 				}
 			}
@@ -2598,7 +2598,7 @@ SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags 
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -2764,7 +2764,7 @@ SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags 
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (NotLoggedInException)
@@ -2816,7 +2816,7 @@ SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags 
 
 				if (0 == n)
 				{
-					lastErrorCode = ErrorCodes.NoRecordsReturned;
+					lastErrorCode = ErrorCodes.NotFound;
 				}
 			}
 			catch (Exception e)
