@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using System.Windows.Forms;
+using DiskCatalogue.Common;
+using DiskCatalogue.Filters.ArchiveInfo;
+using Xunit;
+
+namespace DiskCatalogue.Tests
+{
+	public class ArchiveInfoTests
+	{
+		/// <summary>A RAR 1.5-4.x archive: marker, main header, one stored file header per name.</summary>
+		private static byte[] Rar(params string[] names)
+		{
+			MemoryStream ms = new MemoryStream();
+			BinaryWriter w = new BinaryWriter(ms);
+			w.Write(new byte[] { 0x52, 0x61, 0x72, 0x21, 0x1A, 0x07, 0x00 });
+			w.Write((ushort)0); w.Write((byte)0x73); w.Write((ushort)0); w.Write((ushort)13); w.Write(new byte[6]);
+			foreach (string name in names)
+			{
+				byte[] n = Encoding.ASCII.GetBytes(name);
+				w.Write((ushort)0); w.Write((byte)0x74); w.Write((ushort)0x8000); w.Write((ushort)(32 + n.Length));
+				w.Write(3); w.Write(10);                                     // packed, unpacked size
+				w.Write((byte)2); w.Write(0);                                // host OS, CRC
+				w.Write((ushort)0); w.Write((ushort)0x5021);                 // time, date 2020-01-01
+				w.Write((byte)29); w.Write((byte)0x30); w.Write((ushort)n.Length); w.Write(0x20);
+				w.Write(n); w.Write(new byte[3]);
+			}
+			return ms.ToArray();
+		}
+
+		/// <summary>A cabinet: header, one folder, the file records at offset 44.</summary>
+		private static byte[] Cab(int fileCount, params string[] names)
+		{
+			MemoryStream ms = new MemoryStream();
+			BinaryWriter w = new BinaryWriter(ms);
+			w.Write(Encoding.ASCII.GetBytes("MSCF")); w.Write(0); w.Write(100); w.Write(0); w.Write(44); w.Write(0);
+			w.Write((byte)3); w.Write((byte)1); w.Write((ushort)1); w.Write((ushort)fileCount); w.Write((ushort)0); w.Write(0);
+			w.Write(0); w.Write(0);
+			foreach (string name in names)
+			{
+				w.Write(10); w.Write(0); w.Write((ushort)0); w.Write((ushort)0x5021); w.Write((ushort)0); w.Write((ushort)0x20);
+				w.Write(Encoding.ASCII.GetBytes(name + "\0"));
+			}
+			return ms.ToArray();
+		}
+
+		private static byte[] Zip()
+		{
+			MemoryStream ms = new MemoryStream();
+			using (ZipArchive zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
+			{
+				foreach (string name in new string[] { "a.txt", "sub/b.txt" })
+					using (StreamWriter sw = new StreamWriter(zip.CreateEntry(name).Open()))
+						sw.Write("0123456789");
+			}
+			return ms.ToArray();
+		}
+
+		private static DisksData.File Add(DisksData data, DisksData.Folder folder, string dir, string name, byte[] content)
+		{
+			System.IO.File.WriteAllBytes(Path.Combine(dir, name), content);
+			return data.Files.AddFile(folder, name, 0, DateTime.Now, DateTime.Now, DateTime.Now, Path.GetExtension(name), content.Length, "");
+		}
+
+		/// <summary>Names of the top tree nodes the display control shows for an attribute.</summary>
+		private static string Shown(ArchiveInfo filter, DisksData.FileAttribute attr, string attrName)
+		{
+			Control ctl = filter.GetShowInfoControl(attr, attrName);
+			filter.SetInfoControlData(ctl, attr);
+			TreeView tree = (TreeView)ctl.Controls.Find("treeListing", true)[0];
+			string s = "";
+			foreach (TreeNode node in tree.Nodes)
+				s += node.Text + ";";
+			return s;
+		}
+
+		[Fact]
+		public void ListingsOfZipRarCabAndSfxAreStoredAndShown()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "arcinfo" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			DisksData data = new DisksData();
+			DisksData.Disk disk = (DisksData.Disk)data.Disks.NewRow();
+			disk.UserID = 1;
+			disk.DiskRoot = dir;
+			data.Disks.Rows.Add(disk);
+			DisksData.Folder folder = data.Folders.AddFolder(null, disk, "", 0, DateTime.Now, "", DateTime.Now, DateTime.Now, 0, 0, "");
+			byte[] mz = new byte[64];
+			mz[0] = (byte)'M'; mz[1] = (byte)'Z'; mz[2] = 64; mz[4] = 1;      // a bare DOS stub of 64 bytes
+			byte[] rar = Rar("a.txt", "sub\\b.txt");
+			byte[] sfx = new byte[64 + rar.Length];
+			mz.CopyTo(sfx, 0);
+			rar.CopyTo(sfx, 64);
+			DisksData.File zipFile = Add(data, folder, dir, "z.zip", Zip());
+			DisksData.File rarFile = Add(data, folder, dir, "r.rar", rar);
+			DisksData.File cabFile = Add(data, folder, dir, "c.cab", Cab(2, "a.txt", "sub\\b.txt"));
+			DisksData.File sfxFile = Add(data, folder, dir, "s.exe", sfx);
+			DisksData.File notZip = Add(data, folder, dir, "bad.zip", Encoding.ASCII.GetBytes("not an archive"));
+			DisksData.File cutRar = Add(data, folder, dir, "cut.rar", new byte[] { 0x52, 0x61, 0x72, 0x21, 0x1A, 0x07, 0x00, 0, 0, 0x73, 0, 0 });
+			DisksData.File cutCab = Add(data, folder, dir, "cut.cab", Cab(2, "a.txt"));
+
+			ArchiveInfo filter = new ArchiveInfo();
+			filter.SetConfigString("processSFX=True\r\ntreatAsFolders=False\r\nkeepFile=True");
+			FilterRecord[] recs = new FilterRecord[] { new FilterRecord("RAR Archive Listing", "RAR", 1),
+				new FilterRecord("ZIP Archive Listing", "ZIP", 2), new FilterRecord("CAB Archive Listing", "CAB", 3) };
+			foreach (DisksData.File f in new DisksData.File[] { zipFile, rarFile, cabFile, sfxFile, notZip, cutRar, cutCab })
+				filter.ProcessFile(null, null, data, f, recs);
+
+			Assert.Equal("sub;a.txt;", Shown(filter, MiscFunc.GetFileAttribute(zipFile, 2), "ZIP Archive Listing"));
+			Assert.Equal("sub;a.txt;", Shown(filter, MiscFunc.GetFileAttribute(rarFile, 1), "RAR Archive Listing"));
+			Assert.Equal("sub;a.txt;", Shown(filter, MiscFunc.GetFileAttribute(cabFile, 3), "CAB Archive Listing"));
+			Assert.Equal("sub;a.txt;", Shown(filter, MiscFunc.GetFileAttribute(sfxFile, 1), "RAR Archive Listing"));
+			Assert.Null(MiscFunc.GetFileAttribute(sfxFile, 2));
+			Assert.Equal(0, notZip.GetFileAttributes().Length + cutRar.GetFileAttributes().Length + cutCab.GetFileAttributes().Length);
+			Assert.Equal("", Shown(filter, null, "ZIP Archive Listing"));
+
+			// As folders: the archive becomes a folder holding its content, the listing moves to it.
+			filter.SetConfigString("processSFX=True\r\ntreatAsFolders=True\r\nkeepFile=False");
+			try
+			{
+				filter.ProcessFile(null, null, data, zipFile, recs);
+			}
+			finally
+			{
+				filter.SetConfigString("");
+			}
+			Assert.Equal(System.Data.DataRowState.Detached, zipFile.RowState);
+			DisksData.Folder arc = data.Folders.Select("Name = 'z.zip'")[0] as DisksData.Folder;
+			Assert.NotNull(MiscFunc.GetFolderAttribute(arc, 2));
+			Assert.Equal("a.txt", arc.GetFiles()[0].Name);
+			Assert.Equal("b.txt", arc.GetFolders()[0].GetFiles()[0].Name);
+		}
+	}
+}
