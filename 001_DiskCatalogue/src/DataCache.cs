@@ -216,7 +216,8 @@ namespace DiskCatalogue
 					{
 						DiskCategoriesData data = null;
 						ErrorCodes err = DataAccessor.GetDiskCategories(out data);
-						if (err == ErrorCodes.Success || err == ErrorCodes.UnhandledException)
+						// An empty set (NotFound) is cached too: the first category of a disk is added to it.
+						if (err == ErrorCodes.Success || err == ErrorCodes.NotFound || err == ErrorCodes.UnhandledException)
 						{
 							items.Add(typeof(DiskCategoriesData), new CacheItem(data, DefaultTTL));
 							o = data;

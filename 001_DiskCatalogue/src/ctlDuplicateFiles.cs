@@ -834,8 +834,11 @@ namespace DiskCatalogue
 					// search files of all users if requested
 					if ( cbxOwner.Enabled && cbxOwner.SelectedIndex == 1 ) userID = 0;
 
+					// Mono's DataGrid fails while its bound table is filled, so the grid is unbound meanwhile.
+					grdDuplicates.DataSource = null;
 					ErrorCodes errorCode = DataAccessor.FindDuplicateFiles( userID, edtFilePattern.Text,
 						chkIgnoreFileSizes.Checked, ref dsDuplicateFiles );
+					grdDuplicates.DataSource = dsDuplicateFiles.DuplicateFiles;
 					switch ( errorCode )
 					{
 						// inform user if no duplicate files were found
@@ -872,7 +875,8 @@ namespace DiskCatalogue
 		/// </summary>
 		private void grdDuplicates_CurrentCellChanged(object sender, System.EventArgs e)
 		{
-			if ( ( sender as DataGrid ).CurrentRowIndex > -1 )
+			// Mono's empty grid reports row 0, so the row is checked against the view too.
+			if ( ( sender as DataGrid ).CurrentRowIndex > -1 && ( sender as DataGrid ).CurrentRowIndex < dsDuplicateFiles.DuplicateFiles.DefaultView.Count )
 			{
 				// make sure grid shows selection bar
 				if ( !( sender as DataGrid ).IsSelected( ( sender as DataGrid ).CurrentRowIndex ) )
@@ -899,6 +903,7 @@ namespace DiskCatalogue
 						curFileSize = fileSize;
 
 						// retrieve new list of files with same name from the database
+						grdFiles.DataSource = null;
 						ErrorCodes errorCode = DataAccessor.Search( SearchSource.FilesOnly, SearchType.ExactMatch, fileName,
 							UserID, 0, ref dsSearchResults );
 						FileFilterEventArgs args = null;
@@ -941,6 +946,7 @@ namespace DiskCatalogue
 								MiscFunc.ShowError( null, DataAccessor.LastError, false );
 								break;
 						}
+						grdFiles.DataSource = dsSearchResults.Results;
 						grdFiles_CurrentCellChanged( grdFiles, EventArgs.Empty );
 					}
 				}
@@ -975,7 +981,7 @@ namespace DiskCatalogue
 		/// </summary>
 		private void grdFiles_CurrentCellChanged(object sender, System.EventArgs e)
 		{
-			if ( ( sender as DataGrid ).CurrentRowIndex > -1 )
+			if ( ( sender as DataGrid ).CurrentRowIndex > -1 && ( sender as DataGrid ).CurrentRowIndex < dsSearchResults.Results.DefaultView.Count )
 			{
 				// make sure grid shows selection bar
 				if ( !( sender as DataGrid ).IsSelected( ( sender as DataGrid ).CurrentRowIndex ) )
@@ -1021,6 +1027,8 @@ namespace DiskCatalogue
 		{
 			// set correct search display mode index
 			cbxOwner.SelectedIndex = 0;
+			// Mono's DataGrid starts editing row 0 on entering an empty grid whose view allows new rows, and fails.
+			dsDuplicateFiles.DuplicateFiles.DefaultView.AllowNew = dsSearchResults.Results.DefaultView.AllowNew = false;
 
 			// update user interface
 			UserConfig.AppearanceSettings.ApplyAppearance( this );

@@ -789,6 +789,8 @@ namespace DiskCatalogue
 				this.Cursor = Cursors.WaitCursor;
 				try
 				{
+					// Mono's DataGrid fails while its bound table is refilled; the grid is rebound below.
+					grdFiles.DataSource = null;
 					dsDisks.FileAttributes.Clear();
 					dsDisks.Files.Clear();
 					DisksData newDsDisks = dsDisks;

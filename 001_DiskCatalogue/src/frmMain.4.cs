@@ -102,8 +102,8 @@ namespace DiskCatalogue
 		private File GetGridFile(int rowNumber)
 		{
 			File file = null;
-			// A row number below zero, such as the -1 used for no current row, gives null.
-			if(rowNumber > -1)
+			// A row number outside the view (-1 for no current row, 0 on Mono's empty grid) gives null.
+			if(rowNumber > -1 && rowNumber < dsDisks.Files.DefaultView.Count)
 			{
 				file = (File)dsDisks.Files.DefaultView[rowNumber].Row;
 			}
@@ -907,6 +907,8 @@ namespace DiskCatalogue
 
 		private void grdFiles_Enter(object sender, System.EventArgs e)
 		{
+			// Mono's DataGrid starts editing row 0 on entering an empty grid whose view allows new rows, and fails.
+			dsDisks.Files.DefaultView.AllowNew = false;
 			// With no file selected yet, the cell-change handler is run by hand so entering the
 			// grid picks up its current row.
 			if(SelectedFile == null)

@@ -160,7 +160,7 @@ namespace DiskCatalogue
 
             // Moving the current cell does not select the row by itself. This keeps the row
             // selection in step with the current cell.
-            if (grdFiles.CurrentRowIndex > -1 && !grdFiles.IsSelected(grdFiles.CurrentRowIndex))
+            if (SelectedFile != null && !grdFiles.IsSelected(grdFiles.CurrentRowIndex))
             {
                 grdFiles.Select(grdFiles.CurrentRowIndex);
                 // Previous statement doesn't invoke data grid event handlers if it is explicitly disabled.

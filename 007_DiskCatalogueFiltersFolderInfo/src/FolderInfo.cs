@@ -178,10 +178,9 @@ namespace DiskCatalogue.Filters.FolderInfo
 			DiskCatalogue.Common.DisksData.Folder folder, 
 			DiskCatalogue.Common.FilterRecord[] attributesToProcess)
 		{
-			// Folders just added or deleted in this data set are skipped; only rows in other
-			// states are scanned.
+			// Deleted or detached folders are skipped; new ones (a scan's rows) are read.
 			if ( ( folder.RowState != System.Data.DataRowState.Deleted) &&
-				 ( folder.RowState != System.Data.DataRowState.Added))
+				 ( folder.RowState != System.Data.DataRowState.Detached))
 			{
 				string fullFolderName = MiscFunc.FormatFileName( folder.Disk.DiskRoot, folder.FullName, string.Empty);
 

@@ -551,6 +551,8 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 
 		private void ctlDisplayFreeDBInfo_Load(object sender, System.EventArgs e)
 		{
+			// Mono's DataGrid starts editing row 0 on entering an empty grid whose view allows new rows, and fails.
+			((DataView)((CurrencyManager)grdTracks.BindingContext[dsTracks, "Tracks"]).List).AllowNew = false;
 			this.Attribute = attribute;
 		}
 

@@ -251,8 +251,8 @@ namespace DiskCatalogue.Filters.VideoInfo
             System.Windows.Forms.Form parentForm,DisksData data, DisksData.File file,
             FilterRecord[] attributesToProcess)
         {
-            // Rows that are deleted, or added and not yet stored, are skipped.
-            if (file.RowState!= DataRowState.Deleted && file.RowState!=DataRowState.Added)
+            // Deleted or detached rows are skipped; new ones (a scan's rows) are read.
+            if (file.RowState!= DataRowState.Deleted && file.RowState!=DataRowState.Detached)
             {
                 // The extension is lower-cased before it is matched against the configured lists.
                 string fileExt=MiscFunc.SafeToString(Path.GetExtension(file.Name),string.Empty).ToLower();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -44,8 +43,8 @@ namespace DiskCatalogue.Tests
 			foreach (Form f in new ArrayList(Application.OpenForms))
 				if (f.Visible)
 					top = f;
-			// A form whose button is still at work (its message box open) is not pressed again.
-			if (top == null || top.DialogResult != DialogResult.None || busy.Contains(top))
+			// A form is answered once while it is shown, and not while its button is at work.
+			if (top == null || busy.Contains(top))
 				return;
 			string button = "btnOK";
 			switch (top.GetType().Name)
@@ -75,14 +74,18 @@ namespace DiskCatalogue.Tests
 					return;
 			}
 			busy[top] = true;
-			try
-			{
-				((Button)Find(top, button)).PerformClick();
-			}
-			finally
-			{
+			top.VisibleChanged -= new EventHandler(Hidden);
+			top.VisibleChanged += new EventHandler(Hidden);
+			top.DialogResult = DialogResult.None;
+			((Button)Find(top, button)).PerformClick();
+			if (top.DialogResult == DialogResult.None)
 				busy.Remove(top);
-			}
+		}
+
+		private void Hidden(object sender, EventArgs e)
+		{
+			if (!((Form)sender).Visible)
+				busy.Remove(sender);
 		}
 	}
 
@@ -173,6 +176,12 @@ namespace DiskCatalogue.Tests
 			return answers.KeyPrompts + " " + login;
 		}
 
+		/// <summary>As the main window closes: every accessor released.</summary>
+		public void Exit()
+		{
+			DataInterface.DoneDataAccess();
+		}
+
 		/// <summary>The general options page changed and accepted, the settings saved as on exit.</summary>
 		public void SaveOptions()
 		{
@@ -205,6 +214,7 @@ namespace DiskCatalogue.Tests
 		private MySqlCatalogue db;
 		private IDataAccessor acc;
 		private AppDomain program;
+		private InProgram running;
 		private string home = Path.Combine(Path.GetTempPath(), "dcjobs" + Guid.NewGuid().ToString("N"));
 		private string[] homeVars = { "XDG_DATA_HOME", "XDG_CONFIG_HOME" };
 		private string[] savedHome = new string[2];
@@ -226,8 +236,7 @@ namespace DiskCatalogue.Tests
 
 		public void Dispose()
 		{
-			if (program != null)
-				AppDomain.Unload(program);
+			Exit();
 			for (int i = 0; i < homeVars.Length; i++)
 				Environment.SetEnvironmentVariable(homeVars[i], savedHome[i]);
 			Environment.CurrentDirectory = savedDir;
@@ -247,11 +256,20 @@ namespace DiskCatalogue.Tests
 			}
 		}
 
-		private InProgram Restart()
+		private void Exit()
 		{
 			if (program != null)
+			{
+				running.Exit();
 				AppDomain.Unload(program);
-			return InProgram.Start(out program);
+			}
+		}
+
+		private InProgram Restart()
+		{
+			Exit();
+			running = InProgram.Start(out program);
+			return running;
 		}
 
 		[Fact]
@@ -304,7 +322,10 @@ namespace DiskCatalogue.Tests
 			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "DiskCatalogue.exe") + "\" /ClearLogs");
 			psi.UseShellExecute = false;
 			Process run = Process.Start(psi);
-			Assert.True(run.WaitForExit(60000));
+			bool exited = run.WaitForExit(60000);
+			if (!exited)
+				run.Kill();
+			Assert.True(exited);
 			Assert.Empty(Directory.GetFiles(dir, "*.log"));
 			Assert.True(File.Exists(Path.Combine(dir, "keep.txt")));
 		}
@@ -375,6 +396,7 @@ namespace DiskCatalogue.Tests
 			ContactsData contacts = new ContactsData();
 			contacts.Contacts.AddContact(MiscFunc.GetLoggedInUser(acc).UserID, "Ann", "", "", "", "", "");
 			Assert.Equal(ErrorCodes.Success, acc.UpdateContacts(ref contacts));
+			// The owner's disk properties list the catalogue's categories.
 			CategoriesData categories = new CategoriesData();
 			categories.Categories.AddCategory(categories.Categories.NewCategory());
 			categories.Categories[0].CategoryName = "Music";

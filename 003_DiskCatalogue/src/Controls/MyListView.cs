@@ -405,7 +405,9 @@ namespace DiskCatalogue.Controls
             // mask, Pos would stay 0.
             SCROLLINFO scrollInfo = new SCROLLINFO(ScrollInfoFlags.All);
 
-            GetScrollInfo(Handle, sbType, ref scrollInfo);
+            // Where user32 has no GetScrollInfo (Mono), the position stays 0.
+            try { GetScrollInfo(Handle, sbType, ref scrollInfo); }
+            catch (Exception) {}
             return scrollInfo;
         }
 		#endregion
