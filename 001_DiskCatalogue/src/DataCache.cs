@@ -119,8 +119,8 @@ namespace DiskCatalogue
 						CategoriesData data = null;
 						ErrorCodes err = DataAccessor.GetCategories(out data);
 						// An UnhandledException result is cached as well, so a failed load is not retried
-						// until the cache is cleared.
-						if (err == ErrorCodes.Success || err == ErrorCodes.UnhandledException)
+						// until the cache is cleared; so is an empty set (NotFound), which ctlDiskProps lists.
+						if (err == ErrorCodes.Success || err == ErrorCodes.NotFound || err == ErrorCodes.UnhandledException)
 						{
 							// Add throws if the key already exists; this relies on GetCachedItem
 							// having returned null because the entry is absent or was just

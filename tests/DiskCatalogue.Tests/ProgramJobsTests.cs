@@ -396,11 +396,7 @@ namespace DiskCatalogue.Tests
 			ContactsData contacts = new ContactsData();
 			contacts.Contacts.AddContact(MiscFunc.GetLoggedInUser(acc).UserID, "Ann", "", "", "", "", "");
 			Assert.Equal(ErrorCodes.Success, acc.UpdateContacts(ref contacts));
-			// The owner's disk properties list the catalogue's categories.
-			CategoriesData categories = new CategoriesData();
-			categories.Categories.AddCategory(categories.Categories.NewCategory());
-			categories.Categories[0].CategoryName = "Music";
-			Assert.Equal(ErrorCodes.Success, acc.UpdateCategories(ref categories));
+			// The catalogue has no categories yet: the owner's disk properties list none.
 			string lent = "select count(*) from LendDiskAssignments where DiskID = " + diskID;
 
 			DataCache.Cache.DataAccessor = acc;
