@@ -815,8 +815,6 @@ namespace DiskCatalogue
 								file[FileTypeNameFieldName] = submappingInfo.TypeName;
 						}
 					grdFiles.DataSource = dsDisks.Files;
-					// The rows were filled into the bound table, so the grid is told to reread it.
-					((CurrencyManager)grdFiles.BindingContext[dsDisks.Files]).Refresh();
 					if (err == ErrorCodes.NotFound)
 						err = ErrorCodes.Success;
 					AddAttrTextColumn();
