@@ -193,7 +193,7 @@ namespace DiskCatalogue.OraDataAccessor
                         }
                         else
                         {
-                            DBC.MiscFunc.ShowError(parentForm as Form, LastError, false);
+                            DBC.MiscFunc.ShowError(parentForm, LastError, false);
                         }
                     };
                     // Any result other than OK, including leaving the loop only because the dialog
@@ -246,7 +246,7 @@ namespace DiskCatalogue.OraDataAccessor
                             DBC.MiscFunc.DoDispose(conn);
                             if(!breakOnError)
                             {
-                                DBC.MiscFunc.ShowError(parentForm as Form, txEx.Message, false);
+                                DBC.MiscFunc.ShowError(parentForm, txEx.Message, false);
                                 // Without breakOnError the user sees the error and the dialog
                                 // opens again for new parameters.
                                 continue;

@@ -229,7 +229,7 @@ namespace DiskCatalogue.OraDataAccessor
                         else if (breakOnError)
                             break;
                         else
-                            MiscFunc.ShowError(this.parentForm as Form, LastError, false);
+                            MiscFunc.ShowError(this.parentForm, LastError, false);
                     }
                     // Cancelling the dialog reports UserCanceled in place of any error left by an
                     // earlier failed attempt.
@@ -289,7 +289,7 @@ namespace DiskCatalogue.OraDataAccessor
 
                             if (!breakOnError)
                             {
-                                MiscFunc.ShowError(this.parentForm as Form, e.Message, false);
+                                MiscFunc.ShowError(this.parentForm, e.Message, false);
                                 continue;
                             }
                         }
