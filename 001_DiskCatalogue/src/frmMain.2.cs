@@ -421,6 +421,8 @@ namespace DiskCatalogue
 			this.menuItem2.ShowShortcut = ( (bool)( resources.GetObject( "menuItem2.ShowShortcut" ) ) );
 			this.menuItem2.Text = resources.GetString( "menuItem2.Text" );
 			this.menuItem2.Visible = ( (bool)( resources.GetObject( "menuItem2.Visible" ) ) );
+			// Mono raises no Form.MenuStart; the View menu's Popup fills the plug-in commands there.
+			this.menuItem2.Popup += new System.EventHandler( this.frmMain_MenuStart );
 			// 
 			// mnuViewToolbar
 			// 

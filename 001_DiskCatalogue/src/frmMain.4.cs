@@ -744,7 +744,7 @@ namespace DiskCatalogue
 								SelectedFolder = null;
 								SelectedFile = null;
 
-								treeDisks.Nodes.Remove(selNode);
+								selNode.Remove();
 							}
 							else
 							{
@@ -785,6 +785,10 @@ namespace DiskCatalogue
 						if(ecode == ErrorCodes.Success)
 						{
 							sbpFileInfo.Text = string.Empty;
+
+							// Mono's DataGrid keeps a stale current row after a delete; the grid is rebound.
+							grdFiles.DataSource = null;
+							grdFiles.DataSource = dsDisks.Files;
 
 							UpdateFolderInfoStatusInfo();
 						}
@@ -902,7 +906,9 @@ namespace DiskCatalogue
 
 		private void treeDisks_Enter(object sender, System.EventArgs e)
 		{
-			CheckControls();
+			// Mono raises Enter and Leave before the focus moves: the checks of the focused
+			// control run once it has moved.
+			BeginInvoke(new MethodInvoker(CheckControls));
 		}
 
 		private void grdFiles_Enter(object sender, System.EventArgs e)
@@ -916,17 +922,17 @@ namespace DiskCatalogue
 				grdFiles_CurrentCellChanged(grdFiles, EventArgs.Empty);
 			}
 
-			CheckControls();
+			BeginInvoke(new MethodInvoker(CheckControls));
 		}
 
 		private void treeDisks_Leave(object sender, System.EventArgs e)
 		{
-			CheckControls();
+			BeginInvoke(new MethodInvoker(CheckControls));
 		}
 
 		private void grdFiles_Leave(object sender, System.EventArgs e)
 		{
-			CheckControls();
+			BeginInvoke(new MethodInvoker(CheckControls));
 		}
 		
 		private void SetSearchPaneChecks()

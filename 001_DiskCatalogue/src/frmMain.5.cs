@@ -374,6 +374,9 @@ namespace DiskCatalogue
             if (DataAccessor == null)
                 return;
 
+            // Mono's DataGrid keeps a stale current row while its bound table is refilled; the grid is rebound below.
+            grdSearchResults.DataSource = null;
+
             lblSearchStats.Text = string.Format(UserConfig.Resources.GetString("searchStats.Searching"), edtSearch.Text);
             lblSearchStats.Refresh();
 
@@ -443,6 +446,7 @@ namespace DiskCatalogue
             {
                 Cursor = Cursors.Default;
                 dsSearchResults.Results.EndLoadData();
+                grdSearchResults.DataSource = dsSearchResults.Results;
                 lblSearchStats.Text = string.Format(UserConfig.Resources.GetString("searchStats.FoundCount"), dsSearchResults.Results.Count);
             }
         }

@@ -367,6 +367,8 @@ namespace DiskCatalogue.MySqlDataAccessor
 		private DiskCatalogue.Common.ErrorCodes CreateDBSchema(string connStr, string dbName)
 		{
 			Log.enter("CreateDBSchema(connStr: '{0}')", connStr);
+			// An earlier try's error must not stop this one: Execute reports the last error code.
+			this.ClearError();
 
 			OdbcConnection conn = new OdbcConnection(connStr);
 			try

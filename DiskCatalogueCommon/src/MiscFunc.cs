@@ -410,9 +410,14 @@ namespace DiskCatalogue.Common
 			if (caption == null || caption.Length == 0)
 				caption = Errors.Resources.GetString("Caption.Application");
 			// The help button asks the active window (the owner) for help through its HelpProvider.
-			if (showHelp)
-				return MessageBox.Show(text, caption, buttons, icon, defButton, 0, true);
-			return MessageBox.Show(owner as IWin32Window, text, caption, buttons, icon, defButton);
+			DialogResult result = showHelp ? MessageBox.Show(text, caption, buttons, icon, defButton, 0, true)
+				: MessageBox.Show(owner as IWin32Window, text, caption, buttons, icon, defButton);
+			// Mono gives the focus back to the owner's control only later, from window events;
+			// callers that ask which control has the focus right after the box need it now.
+			Form form = owner is Control ? ((Control)owner).FindForm() : null;
+			if (form != null && form.ActiveControl != null)
+				form.ActiveControl.Focus();
+			return result;
 		}
 
 		public static DialogResult ShowError(object owner, string text, bool showHelp)
