@@ -80,5 +80,11 @@ namespace DiskCatalogue
         {
             UserConfig.AppearanceSettings.ApplyAppearance(this);
         }
+
+        // DialogResult closes only a modal form; /register runs this form with Application.Run.
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
     }
 }
