@@ -131,8 +131,11 @@ namespace DiskCatalogue
         {
             if (SelectedUser == null || MiscFunc.IsPredefinedUser(SelectedUser.Login))
                 return;
-            SelectedUser.Delete();
+            // Out of the list first: Mono raises SelectedIndexChanged (CheckControls reads every
+            // listed user) before RemoveAt takes the item out.
+            UsersData.User user = SelectedUser;
             lbxUsers.Items.RemoveAt(lbxUsers.SelectedIndex);
+            user.Delete();
             CheckControls();
         }
 

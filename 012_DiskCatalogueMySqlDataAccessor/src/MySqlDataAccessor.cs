@@ -1179,6 +1179,12 @@ namespace DiskCatalogue.MySqlDataAccessor
 				{
                     DataTable dt = data.Users.GetChanges(DataRowState.Deleted);
 					if (dt != null && dt.Rows.Count > 0) this.DeleteUserData(dt, tran);
+					// DeleteUserData took the deleted users' role assignments, which the DataSet deleted
+					// with them: the assignments update below must not delete them again.
+					if (dt != null)
+						foreach (DataRow row in data.UserRoleAssignments.Select(null, null, DataViewRowState.Deleted))
+							if (dt.Rows.Find(row["UserID", DataRowVersion.Original]) != null)
+								row.AcceptChanges();
 				}
 				int res = dapt.Update(data.Users);
 				Log.trace("{0} Users updated.", res);

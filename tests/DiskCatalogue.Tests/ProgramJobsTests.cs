@@ -388,6 +388,36 @@ namespace DiskCatalogue.Tests
 		}
 
 		[Fact]
+		public void DeletingAUserInManageUsersRemovesExactlyThatUser()
+		{
+			UsersData users = new UsersData();
+			foreach (string login in new string[] { "Cy", "Dee" })
+				users.UserRoleAssignments.AddUserRoleAssignment(users.Users.AddUser(login, "", "", "", DateTime.Now, false, DateTime.Now, "", "", "", ""), 2);
+			Assert.Equal(ErrorCodes.Success, acc.UpdateUsers(ref users));
+			// A user's row and role assignment.
+			string rows = "select (select count(*) from Users where UserID = {0}) + (select count(*) from UserRoleAssignments where UserID = {0})";
+
+			DialogAnswers answers = new DialogAnswers();
+			try
+			{
+				using (frmManageUsers dlg = new frmManageUsers(acc))
+				{
+					dlg.Show();
+					ListBox list = (ListBox)dlg.Controls.Find("lbxUsers", true)[0];
+					list.SelectedIndex = list.FindStringExact("Cy");
+					((Button)dlg.Controls.Find("btnDelete", true)[0]).PerformClick();
+					((Button)dlg.Controls.Find("btnOK", true)[0]).PerformClick();
+				}
+			}
+			finally
+			{
+				answers.Stop();
+			}
+			Assert.Equal(0, db.Count(string.Format(rows, users.Users[0].UserID)));
+			Assert.Equal(2, db.Count(string.Format(rows, users.Users[1].UserID)));
+		}
+
+		[Fact]
 		public void DiskIsLentToAContactAndTakenBack()
 		{
 			DisksData disks = frmAddDisk.CreateDiskData(MiscFunc.GetLoggedInUser(acc).UserID, home, "Lent");
