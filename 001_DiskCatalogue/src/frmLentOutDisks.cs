@@ -293,7 +293,7 @@ namespace DiskCatalogue
 			// tsLentDisks
 			// 
 			this.tsLentDisks.AlternatingBackColor = System.Drawing.Color.FromArgb(((System.Byte)(224)), ((System.Byte)(224)), ((System.Byte)(224)));
-			this.tsLentDisks.ColumnHeadersVisible = false;
+			this.tsLentDisks.ColumnHeadersVisible = true;
 			this.tsLentDisks.DataGrid = this.grdDisks;
 			this.tsLentDisks.GridColumnStyles.AddRange(new System.Windows.Forms.DataGridColumnStyle[] {
 																										   this.dgcDiskLabel,
@@ -444,6 +444,9 @@ namespace DiskCatalogue
 				ContactsData cnt = DataCache.Cache.UserContacts;
 				if( cnt != null && disks != null )
 				{
+					// Mono's DataGrid fails while its bound table is filled (it then stays on the
+					// first row); the table is filled unbound.
+					grdDisks.SetDataBinding( null, String.Empty );
 					foreach( ContactsData.LendDiskAssignment asg in cnt.LendDiskAssignments )
 					{
 						DisksData.Disk disk = disks.Disks.FindByDiskID( asg.DiskID );
@@ -463,6 +466,7 @@ namespace DiskCatalogue
 					// Rows are marked unchanged so a later Delete followed by AcceptChanges
 					// removes them outright.
 					tblLentDisks.AcceptChanges();
+					grdDisks.SetDataBinding( dsLentDisks, tblLentDisks.TableName );
 
 					if( tblLentDisks.Rows.Count > 0 )
 						grdDisks.Select( 0 );

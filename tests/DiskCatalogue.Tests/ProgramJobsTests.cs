@@ -68,6 +68,9 @@ namespace DiskCatalogue.Tests
 				case "frmLendToDetails":
 					break;
 				case "frmLentOutDisks":
+					// A modeless list is driven by its test.
+					if (!top.Modal)
+						return;
 					button = Find(top, "btnTakeBack").Enabled ? "btnTakeBack" : "btnClose";
 					break;
 				default:
@@ -458,6 +461,51 @@ namespace DiskCatalogue.Tests
 				answers.Stop();
 				DataCache.Cache.DataAccessor = null;
 			}
+		}
+
+		[Fact]
+		public void TakeBackActsOnTheSelectedSecondDisk()
+		{
+			int admin = MiscFunc.GetLoggedInUser(acc).UserID;
+			int first = SaveDisk(admin, "First", 0).DiskID, second = SaveDisk(admin, "Second", 0).DiskID;
+			ContactsData contacts = new ContactsData();
+			ContactsData.Contact cat = contacts.Contacts.AddContact(admin, "Cat", "", "", "", "", "");
+			Assert.Equal(ErrorCodes.Success, acc.UpdateContacts(ref contacts));
+			foreach (int diskID in new int[] { first, second })
+			{
+				ContactsData.LendDiskAssignment asg = contacts.LendDiskAssignments.NewLendDiskAssignment();
+				asg.ContactID = cat.ContactID;
+				asg.DiskID = diskID;
+				asg.LendDate = DateTime.Now;
+				contacts.LendDiskAssignments.AddLendDiskAssignment(asg);
+			}
+			Assert.Equal(ErrorCodes.Success, acc.UpdateContacts(ref contacts));
+			DisksData disks;
+			Assert.Equal(ErrorCodes.Success, acc.GetDisks(0, out disks));
+
+			DataCache.Cache.DataAccessor = acc;
+			DialogAnswers answers = new DialogAnswers();
+			try
+			{
+				// The second row selected, then Take back (its question answered Yes).
+				using (frmLentOutDisks list = new frmLentOutDisks(acc, disks))
+				{
+					list.Show();
+					DataGrid grid = (DataGrid)list.Controls.Find("grdDisks", true)[0];
+					int row = 0;
+					while (!"Second".Equals(grid[row, 0]))
+						row++;
+					grid.CurrentRowIndex = row;
+					((Button)list.Controls.Find("btnTakeBack", true)[0]).PerformClick();
+				}
+			}
+			finally
+			{
+				answers.Stop();
+				DataCache.Cache.DataAccessor = null;
+			}
+			Assert.Equal(1, db.Count("select count(*) from LendDiskAssignments where DiskID = " + first));
+			Assert.Equal(0, db.Count("select count(*) from LendDiskAssignments where DiskID = " + second));
 		}
 	}
 }
