@@ -391,6 +391,58 @@ namespace DiskCatalogue.Tests
 		}
 
 		[Fact]
+		public void DeleteActsOnTheSelectedFolderThenDiskNotTheFileGridsRow()
+		{
+			DisksData data = frmAddDisk.CreateDiskData(MiscFunc.GetLoggedInUser(acc).UserID, home, "Del");
+			DisksData.Disk disk = data.Disks[0];
+			DisksData.Folder root = data.Folders.AddFolder(null, disk, "", 16, DateTime.Now, "", DateTime.Now, DateTime.Now, 0, 0L, "");
+			DisksData.Folder music = data.Folders.AddFolder(root, disk, "music", 16, DateTime.Now, "", DateTime.Now, DateTime.Now, 1, 1L, "");
+			data.Files.AddFile(music, "lyrics.txt", 32, DateTime.Now, DateTime.Now, DateTime.Now, ".txt", 1L, "");
+			Assert.Equal(ErrorCodes.Success, acc.UpdateDisks(ref data));
+			string file = "select count(*) from Files where FileID = " + data.Files[0].FileID;
+
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			DialogAnswers answers = new DialogAnswers();
+			try
+			{
+				using (frmMain main = new frmMain())
+				{
+					// Logged in with the tree bound, as frmMain_Load leaves it.
+					main.Show();
+					typeof(frmMain).GetProperty("DataAccessor", flags).SetValue(main, acc, null);
+					typeof(frmMain).GetMethod("BindTree", flags, null, Type.EmptyTypes, null).Invoke(main, null);
+					TreeView tree = (TreeView)typeof(frmMain).GetField("treeDisks", flags).GetValue(main);
+					DataGrid files = (DataGrid)typeof(frmMain).GetField("grdFiles", flags).GetValue(main);
+					MenuItem delete = (MenuItem)typeof(frmMain).GetField("mnuFileDeleteDisk", flags).GetValue(main);
+					TreeNode diskNode = null;
+					foreach (TreeNode node in tree.Nodes)
+						if (node.Text == "Del")
+							diskNode = node;
+
+					// The folder selected in the tree, its file the grid's current row; File > Delete, Yes.
+					tree.SelectedNode = diskNode;
+					tree.SelectedNode = diskNode.Nodes[0];
+					files.CurrentRowIndex = 0;
+					tree.Focus();
+					delete.PerformClick();
+					Assert.Equal(0, db.Count("select count(*) from Folders where FolderID = " + music.FolderID));
+					Assert.Equal(1, db.Count(file));
+					Assert.Equal(0, diskNode.Nodes.Count);
+
+					tree.SelectedNode = diskNode;
+					tree.Focus();
+					delete.PerformClick();
+					Assert.Equal(0, db.Count("select count(*) from Disks where DiskID = " + disk.DiskID));
+				}
+			}
+			finally
+			{
+				answers.Stop();
+				DataCache.Cache.DataAccessor = null;
+			}
+		}
+
+		[Fact]
 		public void DeletingAUserInManageUsersRemovesExactlyThatUser()
 		{
 			UsersData users = new UsersData();
