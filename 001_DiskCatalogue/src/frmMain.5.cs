@@ -896,6 +896,10 @@ namespace DiskCatalogue
                     dsDisks.RejectChanges();
                 }
             }
+            // The disk stays selected while its folders are browsed, so selecting it again does not
+            // show its changed attributes: they are shown here.
+            if (SelectedDisk != null)
+                ShowAttributes(SelectedDisk.GetDiskAttributes(), null, null);
         }
 
         #region Context menu

@@ -101,7 +101,8 @@ namespace DiskCatalogue.Filters.UserDefinedInfo
 				{
 				}
 			}
-			lblFile.Visible = record != null && !edtText.Visible && !picImage.Visible;
+			// From the record, not from the boxes' Visible, which reads false while the pane is hidden.
+			lblFile.Visible = record != null && !(record is TextRecord) && !(record is ImageRecord);
 			lblFile.Text = record == null ? String.Empty : record.FileName;
 			btnOpen.Enabled = btnSave.Enabled = record != null;
 		}

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Windows.Forms;
+using DiskCatalogue.Common;
 using DiskCatalogue.Filters.UserDefinedInfo;
 using Xunit;
 
@@ -52,6 +54,28 @@ namespace DiskCatalogue.Tests
 			Assert.Equal("Cover", readImage.ItemTitle);
 			using (Image img = readImage.Content)
 				Assert.Equal(new Size(3, 2), img.Size);
+		}
+
+		[Fact]
+		public void A_text_filled_in_while_the_pane_is_hidden_shows_when_it_is_shown()
+		{
+			DisksData data = frmAddDisk.CreateDiskData(1, Path.GetTempPath(), "A");
+			DisksData.DiskAttribute attribute = data.DiskAttributes.AddDiskAttribute(data.Disks[0], 1, TwoRecords());
+
+			// As the main window's pane: its section hidden for a disk without records, then filled.
+			using (Form form = new Form())
+			{
+				ctlDisplayInfo pane = new ctlDisplayInfo(null, null, null);
+				Panel section = new Panel();
+				section.Controls.Add(pane);
+				form.Controls.Add(section);
+				form.Show();
+				section.Visible = false;
+				pane.Attribute = attribute;
+				section.Visible = true;
+				Assert.True(pane.Controls.Find("edtText", true)[0].Visible);
+				Assert.False(pane.Controls.Find("lblFile", true)[0].Visible);
+			}
 		}
 
 		[Fact]
