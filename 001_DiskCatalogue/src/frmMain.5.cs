@@ -906,6 +906,9 @@ namespace DiskCatalogue
 
         private void pmnuTree_Popup(object sender, EventArgs e)
         {
+            // Mono shows a context menu before the clicked control has the focus that the checks read.
+            treeDisks.Focus();
+            CheckControls();
             bool loggedIn = DataAccessor != null && DataAccessor.IsLoggedIn;
 
             // Enable properties item for disk or folder items only
@@ -928,6 +931,8 @@ namespace DiskCatalogue
 
         private void pmenuFile_Popup(object sender, EventArgs e)
         {
+            grdFiles.Focus();
+            CheckControls();
             pmenuFileProperties.Enabled = this.SelectedFile != null;
             // The && operator skips GetFileAttributes when no file is selected.
             pmenuFileCustomAttrs.Enabled = pmenuFileProperties.Enabled && SelectedFile.GetFileAttributes().Length > 0;
