@@ -17,7 +17,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 			DiskCatalogue.Common.IDataAccessor,
 			IDisposable
 	{
-		internal const string FMT_CONN_STRING = "Driver={{{0}}};SERVER={1};DATABASE={2};port={3};USER={4};PASSWORD={5}";
+		internal const string FMT_CONN_STRING = "Driver={{{0}}};SERVER={1};DATABASE={2};port={3};USER={4};PASSWORD={5};OPTION=2";
 		internal static DiskCatalogue.Common.Logger Log { get { if (sLog == null) sLog = new DiskCatalogue.Common.Logger(AppDomain.CurrentDomain.BaseDirectory + "MySqlDataAccessor.log", "MySqlDataAccessor"); return sLog; } }
         [NonSerialized]
 		private static DiskCatalogue.Common.Logger sLog = null;
@@ -233,6 +233,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 					System.Windows.Forms.DialogResult dr = DialogResult.Cancel;
 					while ((dr = frm.GetNewDBParams(this.parentForm as Form)) == DialogResult.OK)
 					{
+						this.ClearError();
 						driver = frm.Driver;
 						server = frm.Server;
 						dbName = frm.Database;
@@ -309,6 +310,7 @@ namespace DiskCatalogue.MySqlDataAccessor
 					System.Windows.Forms.DialogResult dr = DialogResult.Cancel;
 					while ((dr = frm.GetExistingDBParams(this.parentForm as Form)) == DialogResult.OK)
 					{
+						this.ClearError();
 						driver = frm.Driver;
 						server = frm.Server;
 						dbName = frm.Database;
@@ -367,8 +369,6 @@ namespace DiskCatalogue.MySqlDataAccessor
 		private DiskCatalogue.Common.ErrorCodes CreateDBSchema(string connStr, string dbName)
 		{
 			Log.enter("CreateDBSchema(connStr: '{0}')", connStr);
-			// An earlier try's error must not stop this one: Execute reports the last error code.
-			this.ClearError();
 
 			OdbcConnection conn = new OdbcConnection(connStr);
 			try

@@ -161,6 +161,7 @@ namespace DiskCatalogue.OraDataAccessor
                     // loop ends on success, on cancel, or on the first error when breaking.
                     while((res = newDB.GetNewDBParams(parentForm as Form)) == DialogResult.OK)
                     {
+                        ClearError();
                         connStr = newDB.ConnectionString;
                         // Tablespace values are set only when a tablespace is requested; otherwise
                         // both stay empty for the schema call.
@@ -228,6 +229,7 @@ namespace DiskCatalogue.OraDataAccessor
                     DialogResult res;
                     while((res = newDB.GetExistingDBParams(parentForm as Form)) == DialogResult.OK)
                     {
+                        ClearError();
                         connStr = newDB.ConnectionString;
                         // The connection is opened here to validate the user's parameters before
                         // they are accepted.

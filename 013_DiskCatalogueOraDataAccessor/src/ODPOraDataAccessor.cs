@@ -202,6 +202,7 @@ namespace DiskCatalogue.OraDataAccessor
                     // only a successful schema creation stores the connection string.
                     while ((dRes = dbMS.GetNewDBParams(parentForm as Form)) == DialogResult.OK)
                     {
+                        ClearError();
                         connStr = dbMS.ConnectionString;
                         // When the dialog does not ask for a tablespace, the name and file from an
                         // earlier pass of this loop are kept rather than cleared.
@@ -272,6 +273,7 @@ namespace DiskCatalogue.OraDataAccessor
                     // holds the error.
                     while ((dRes = dbex.GetExistingDBParams(this.parentForm as Form)) == DialogResult.OK)
                     {
+                        ClearError();
                         connStr = dbex.ConnectionString;
                         OracleConnection cnn = new OracleConnection(AddConnectionTimeout(connStr));
                         try

@@ -448,6 +448,7 @@ namespace DiskCatalogue.SqlDataAccessor
 
 					while ((dlgResult = frm.GetNewDBParams (parentForm is Form ? parentForm as Form : null)) == DialogResult.OK)
 					{
+						ClearError ();
 						connStr = frm.GetConnectionString (false);
 						dbName = frm.DatabaseNameRaw;
 
@@ -580,6 +581,7 @@ CREATE DATABASE [{0}]
 
 					while ((dlgResult = frm.GetExistingDBParams (parentForm is Form ? parentForm as Form : null)) == DialogResult.OK)
 					{
+						ClearError ();
 						connStr = frm.GetConnectionString (true);
 
 						SqlConnection conn = new SqlConnection (AddConnectionTimeout (connStr));

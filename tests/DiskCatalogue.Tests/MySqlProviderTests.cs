@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Data.Odbc;
 using System.Windows.Forms;
@@ -28,17 +29,13 @@ namespace DiskCatalogue.Tests
 			return value == null || value.Length == 0 ? def : value;
 		}
 
+		// The database names typed into the provider's dialog, one each time it shows; then it is cancelled.
+		private Queue names;
+		private Form answered;
+
 		public MySqlCatalogue()
 		{
-			Application.Idle += new EventHandler(FillNewDatabaseDialog);
-			try
-			{
-				CreateResult = Accessor.CreateDatabase(true);
-			}
-			finally
-			{
-				Application.Idle -= new EventHandler(FillNewDatabaseDialog);
-			}
+			CreateResult = Answering(Accessor, true, new string[] { Database });
 			// What the program does next (frmMain.FillDatabaseInitialParams).
 			RolesData roles = new RolesData();
 			roles.UserRoles.AddUserRole("Administrator");
@@ -52,15 +49,47 @@ namespace DiskCatalogue.Tests
 			Assert.Equal(ErrorCodes.Success, Accessor.UpdateUsers(ref users));
 		}
 
+		// File > New or Open database on the accessor with the names typed in turn; error boxes are closed.
+		public ErrorCodes Answering(MySqlDataAccessor.MySqlDataAccessor accessor, bool create, string[] typed)
+		{
+			names = new Queue(typed);
+			answered = null;
+			Application.Idle += new EventHandler(FillNewDatabaseDialog);
+			try
+			{
+				return create ? accessor.CreateDatabase(false) : accessor.OpenDatabase(false);
+			}
+			finally
+			{
+				Application.Idle -= new EventHandler(FillNewDatabaseDialog);
+			}
+		}
+
 		private void FillNewDatabaseDialog(object sender, EventArgs e)
 		{
 			foreach (Form form in Application.OpenForms)
 			{
-				if (form is MySqlDataAccessor.frmNewDatabase && form.Visible)
+				// A form is answered once; the dialog shows again only after an error box.
+				if (!form.Visible || form == answered)
+					continue;
+				answered = form;
+				if (form.GetType().Name == "MessageBoxForm")
+					foreach (Control c in form.Controls)
+						if (c is Button)
+						{
+							((Button)c).PerformClick();
+							return;
+						}
+				if (form is MySqlDataAccessor.frmNewDatabase)
 				{
+					if (names.Count == 0)
+					{
+						((Button)form.Controls["btnCancel"]).PerformClick();
+						return;
+					}
 					form.Controls["edtServer"].Text = Server;
 					((NumericUpDown)form.Controls["nudPort"]).Value = int.Parse(Port);
-					form.Controls["edtDatabase"].Text = Database;
+					form.Controls["edtDatabase"].Text = (string)names.Dequeue();
 					form.Controls["edtUserName"].Text = User;
 					form.Controls["edtPassword"].Text = Password;
 					((Button)form.Controls["btnOK"]).PerformClick();
@@ -223,6 +252,35 @@ namespace DiskCatalogue.Tests
 			Assert.Equal(ErrorCodes.Success, acc.GetUserContacts(UserID, out read));
 			ContactsData.Contact bob = (ContactsData.Contact)read.Contacts.Select("NickName = 'Bob'")[0];
 			Assert.Equal(diskID, bob.GetLendDiskAssignments()[0].DiskID);
+		}
+
+		[Fact]
+		public void FolderRowsWhoseStoredValuesStayTheSameAreUpdated()
+		{
+			int diskID = SaveDisk("Rewritten disk", "same.txt").Disks[0].DiskID;
+			DisksData data;
+			Assert.Equal(ErrorCodes.Success, acc.GetDisks(UserID, out data));
+			Assert.Equal(ErrorCodes.Success, acc.GetDiskFolders(ref data, diskID));
+			// Update listing sets the dates of folders that did not change from the disk (DiskComparer.SetFolderDates),
+			// finer than the column's microseconds: the row changes, the stored values do not.
+			foreach (DisksData.Folder folder in data.Folders)
+				folder.LastWriteTime = folder.LastWriteTime.AddTicks(1);
+			Assert.Equal(ErrorCodes.Success, acc.UpdateDisks(ref data));
+		}
+
+		[Fact]
+		public void NewAndOpenDatabaseSucceedWhenTriedAgainAfterAnError()
+		{
+			// A name that does not exist first, then the catalogue's own.
+			MySqlDataAccessor.MySqlDataAccessor other = new MySqlDataAccessor.MySqlDataAccessor();
+			Assert.Equal(ErrorCodes.Success, db.Answering(other, false, new string[] { "no" + db.Database, db.Database }));
+			other.Dispose();
+			// A name that is taken first, then a new one.
+			other = new MySqlDataAccessor.MySqlDataAccessor();
+			Assert.Equal(ErrorCodes.Success, db.Answering(other, true, new string[] { db.Database, db.Database + "b" }));
+			other.Dispose();
+			Assert.Equal(1, db.Count("select count(*) from information_schema.tables where table_name = 'users' and table_schema = '" + db.Database + "b'"));
+			db.Count("drop database " + db.Database + "b");
 		}
 
 		[Fact]
