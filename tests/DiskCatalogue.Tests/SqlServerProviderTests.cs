@@ -13,12 +13,13 @@ namespace DiskCatalogue.Tests
 {
 	public class SqlServerProviderTests
 	{
-		/// <summary>The create script cut into batches exactly as CreateDBSchema does.</summary>
+		/// <summary>The create script cut into batches exactly as CreateDBSchema does on Windows, where the newline is CRLF;
+		/// then its line ends are made LF for the checks.</summary>
 		private static string[] Batches()
 		{
 			ResourceManager res = new ResourceManager("DiskCatalogue.SqlDataAccessor.CreateDatabase", typeof(SqlDataAccessor.SqlDataAccessor).Assembly);
 			string script = res.GetString("strCreateDatabase", System.Globalization.CultureInfo.InvariantCulture);
-			return script.Replace(Environment.NewLine + "GO" + Environment.NewLine, "\x01").Split('\x01');
+			return script.Replace("\r\nGO\r\n", "\x01").Replace("\r\n", "\n").Split('\x01');
 		}
 
 		private static string AccessorSource()
