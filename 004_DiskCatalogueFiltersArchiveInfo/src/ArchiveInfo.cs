@@ -231,7 +231,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
           {
             String fileName = Path.GetFileName(fullFileName);
             UInt64 filesSize = 0, compressedSize = 0;
-            GetNonRecursiveValues(listing.rootItem, out compressedSize, out filesSize);
+            GetNonRecursiveValues(listing.rootItem, out filesSize, out compressedSize);
 
             // StripRoot reads this field, so it has to be set before the call.
             rootPath = disk.DiskRoot;

@@ -122,6 +122,7 @@ namespace DiskCatalogue.Tests
 			try
 			{
 				filter.ProcessFile(null, null, data, zipFile, recs);
+				filter.ProcessFile(null, null, data, cabFile, recs);
 			}
 			finally
 			{
@@ -132,6 +133,9 @@ namespace DiskCatalogue.Tests
 			Assert.NotNull(MiscFunc.GetFolderAttribute(arc, 2));
 			Assert.Equal("a.txt", arc.GetFiles()[0].Name);
 			Assert.Equal("b.txt", arc.GetFolders()[0].GetFiles()[0].Name);
+			// The archive folder's size is that of its own files, uncompressed.
+			Assert.Equal(10, arc.FilesSize);
+			Assert.Equal(10, ((DisksData.Folder)data.Folders.Select("Name = 'c.cab'")[0]).FilesSize);
 		}
 	}
 }
