@@ -20,6 +20,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 
 			public event ThreadFinishedHandler OnThreadFinished = null;
 			public event StatusMessageHandler OnStatusMessage = null;
+			private delegate void ShowErrorHandler(string errMsg);
 
 			internal FreeDBSupport freeDBSupport = null;
 			private Form owner = null;
@@ -39,6 +40,12 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 
 			private void ShowError(string errMsg)
 			{
+				// Called on the worker thread: the box is shown on the UI thread.
+				if (owner.InvokeRequired)
+				{
+					owner.BeginInvoke(new ShowErrorHandler(ShowError), new object[] { errMsg });
+					return;
+				}
 				MessageBox.Show(owner, errMsg, Loc.GetString("FreeDBQueryThread.ErrQueryingCaption"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 
@@ -244,6 +251,9 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 		public frmFreeDBProgress()
 		{
 			InitializeComponent();
+			// The worker hands its calls to the UI thread with BeginInvoke, which needs the handle
+			// even before ShowDialog.
+			CreateHandle();
 		}
 
 		protected override void Dispose( bool disposing )
@@ -393,6 +403,12 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 		{
 			try
 			{
+				// Raised on the worker thread: the text box is changed on the UI thread.
+				if (InvokeRequired)
+				{
+					BeginInvoke(new FreeDBQueryThread.StatusMessageHandler(requestThread_OnStatusMessage), new object[] { sender, message });
+					return;
+				}
 				edtStatus.Text += (message + Environment.NewLine);
 				edtStatus.SelectionStart  = edtStatus.Text.Length;
 				edtStatus.SelectionLength = 0;
@@ -408,6 +424,13 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 
 		private void requestThread_OnThreadFinished(FreeDBQueryThread sender, bool success)
 		{
+			// Raised on the worker thread, possibly before ShowDialog runs: the posted call sets
+			// the result once the dialog is up.
+			if (InvokeRequired)
+			{
+				BeginInvoke(new FreeDBQueryThread.ThreadFinishedHandler(requestThread_OnThreadFinished), new object[] { sender, success });
+				return;
+			}
 			// Setting DialogResult closes the modal dialog and makes ShowDialog return this value.
 			this.DialogResult = success ? DialogResult.OK : DialogResult.Cancel;
 		}

@@ -124,6 +124,12 @@ namespace DiskCatalogue.Tests
 			{
 				frm.Show();
 				typeof(frmManageFolderEntries).GetMethod("btnFind_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, null });
+				// Again through the server: the progress dialog's worker reports to the UI thread.
+				FreeDBServer.Server server = new FreeDBServer.Server(dir);
+				server.Start(0, 0);
+				plugin.SetConfigString("localFreeDBEnabled=False\r\nfreeDBTimeout=10\r\nfreeDBSite=127.0.0.1 cddbp " + server.CddbpPort + " - N000.00 W000.00 test");
+				typeof(frmManageFolderEntries).GetMethod("btnFind_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, null });
+				server.Stop();
 				typeof(frmManageFolderEntries).GetMethod("btnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, null });
 			}
 			plugin.SetConfigString("");
@@ -133,6 +139,7 @@ namespace DiskCatalogue.Tests
 				ctl.Attribute = attribute;
 				Assert.Equal("Test Artist", ctl.Controls["edtArtist"].Text);
 				Assert.Equal(new string[] { "1.mp3", "2.mp3" }, ctl.DiskEntry.Files);
+				Assert.Equal(2, ctl.DiskEntries.EntryCount);
 			}
 		}
 
