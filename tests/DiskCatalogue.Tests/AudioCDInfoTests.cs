@@ -6,7 +6,7 @@ using Xunit;
 using AudioCDInfo = audiocd::DiskCatalogue.Filters.AudioCDInfo.AudioCDInfo;
 using CDFilterConfig = audiocd::DiskCatalogue.Filters.AudioCDInfo.FilterConfig;
 using ctlDisplayAudioCDInfo = audiocd::DiskCatalogue.Filters.AudioCDInfo.ctlDisplayAudioCDInfo;
-using CDTOC = audiocd::DiskCatalogue.Filters.MP3FreeDBInfo.CDTOC;
+using CDTOC = DiskCatalogue.Filters.MP3FreeDBInfo.CDTOC;
 
 namespace DiskCatalogue.Tests
 {
