@@ -1507,6 +1507,26 @@ namespace DiskCatalogue.MySqlDataAccessor
 			}
 		}
 
+		// Deletes what is left in the database of a deleted folder's subtree: the sub-folders
+		// at any depth before their parents, each with its files and attributes.
+		private void DeleteFolderSubtree(object folderID, StringBuilder sb, OdbcTransaction trans)
+		{
+			OdbcCommand cmd = new OdbcCommand("select FolderID from Folders where MasterFolderID = ?", this.Connection, trans);
+			cmd.Parameters.Add("MasterFolderID", OdbcType.Int).Value = folderID;
+			OdbcDataAdapter ad = new OdbcDataAdapter(cmd);
+			DataSet fids = new DataSet();
+			ad.Fill(fids);
+			foreach (DataRow row in fids.Tables[0].Rows)
+				this.DeleteFolderSubtree(row[0], sb, trans);
+			if (sb.Length > 0) sb.Append(',');
+			sb.Append(folderID);
+			if (sb.Length >= Max_IN_Length)
+			{
+				this.DeleteFolders(sb.ToString(), trans);
+				sb.Length = 0;
+			}
+		}
+
 		private void DeleteDiskChildren(DataTable disks, OdbcTransaction trans)
 		{
             disks.RejectChanges();
@@ -1582,6 +1602,8 @@ namespace DiskCatalogue.MySqlDataAccessor
 					if (dt != null) foreach (DataRow r in data.DiskAttributes.Select(null, null, DataViewRowState.Deleted))
 						if (dt.Rows.Find(r["DiskID", DataRowVersion.Original]) != null) r.AcceptChanges();
 				}
+				// The deleted folders' rows below them that the DataSet does not hold are deleted after the adapters.
+				DataTable deletedFolders = this.SupportsRefIntegrity ? null : data.Folders.GetChanges(DataRowState.Deleted);
 				int res = dapt.Update(data.Disks);
 				Log.trace("{0} Disks affected.", res);
 
@@ -1646,6 +1668,13 @@ namespace DiskCatalogue.MySqlDataAccessor
 					dapt.RowUpdated += new OdbcRowUpdatedEventHandler(this.DisksData_FileAttributes_RowUpdated);
 					res = dapt.Update(data.FileAttributes);
 					Log.trace("{0} File Attributes affected.", res);
+				}
+				if (deletedFolders != null)
+				{
+					StringBuilder sb = new StringBuilder();
+					foreach (DataRow row in deletedFolders.Rows)
+						this.DeleteFolderSubtree(row["FolderID", DataRowVersion.Original], sb, tran);
+					this.DeleteFolders(sb.ToString(), tran);
 				}
 				this.CommitTran(tran);
 			}

@@ -298,5 +298,26 @@ namespace DiskCatalogue.Tests
 			Assert.Equal(0, db.Count("select count(*) from Files where Name = 'gone.txt'"));
 			Assert.Equal(0, db.Count("select count(*) from DiskAttributes where DiskID = " + diskID));
 		}
+
+		[Fact]
+		public void DeletedFolderTakesItsSubtreeAlong()
+		{
+			DisksData data = SaveDisk("Folder deleted", "below.txt");
+			DisksData.Folder docs = (DisksData.Folder)data.Folders.Select("Name = 'docs'")[0];
+			DisksData.Folder old = data.Folders.AddFolder(docs, data.Disks[0], "old", 16, DateTime.Now, "docs/old", DateTime.Now, DateTime.Now, 1, 5L, "");
+			data.FileAttributes.AddFileAttribute(data.Files.AddFile(old, "deeper.txt", 32, DateTime.Now, DateTime.Now, DateTime.Now, ".txt", 5L, ""), 3, new byte[] { 5 });
+			data.FolderAttributes.AddFolderAttribute(old, 2, new byte[] { 6 });
+			Assert.Equal(ErrorCodes.Success, acc.UpdateDisks(ref data));
+			data.AcceptChanges();
+			// As File > Delete on a folder does (frmMain.4.cs).
+			MiscFunc.DeleteFolder(docs, false, true);
+			docs.Delete();
+			Assert.Equal(ErrorCodes.Success, acc.UpdateDisks(ref data));
+
+			Assert.Equal(0, db.Count("select count(*) from Folders where Name in ('docs', 'old') and DiskID = " + data.Disks[0].DiskID));
+			Assert.Equal(0, db.Count("select count(*) from Files where FolderID not in (select FolderID from Folders)"));
+			Assert.Equal(0, db.Count("select count(*) from FolderAttributes where FolderID not in (select FolderID from Folders)"));
+			Assert.Equal(0, db.Count("select count(*) from FileAttributes where FileID not in (select FileID from Files)"));
+		}
 	}
 }

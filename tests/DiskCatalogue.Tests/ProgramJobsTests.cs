@@ -426,7 +426,7 @@ namespace DiskCatalogue.Tests
 					tree.Focus();
 					delete.PerformClick();
 					Assert.Equal(0, db.Count("select count(*) from Folders where FolderID = " + music.FolderID));
-					Assert.Equal(1, db.Count(file));
+					Assert.Equal(0, db.Count(file));
 					Assert.Equal(0, diskNode.Nodes.Count);
 
 					tree.SelectedNode = diskNode;
