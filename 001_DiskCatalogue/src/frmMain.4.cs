@@ -789,6 +789,7 @@ namespace DiskCatalogue
 							// Mono's DataGrid keeps a stale current row after a delete; the grid is rebound.
 							grdFiles.DataSource = null;
 							grdFiles.DataSource = dsDisks.Files;
+							grdFiles_CurrentCellChanged(grdFiles, EventArgs.Empty);
 
 							UpdateFolderInfoStatusInfo();
 						}

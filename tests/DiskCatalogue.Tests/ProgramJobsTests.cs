@@ -391,6 +391,40 @@ namespace DiskCatalogue.Tests
 		}
 
 		[Fact]
+		public void NoFileStaysSelectedAfterTheFoldersLastFileIsDeleted()
+		{
+			SaveDisk(MiscFunc.GetLoggedInUser(acc).UserID, "Last", 0);
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			DialogAnswers answers = new DialogAnswers();
+			try
+			{
+				using (frmMain main = new frmMain())
+				{
+					main.Show();
+					typeof(frmMain).GetProperty("DataAccessor", flags).SetValue(main, acc, null);
+					typeof(frmMain).GetMethod("BindTree", flags, null, Type.EmptyTypes, null).Invoke(main, null);
+					TreeView tree = (TreeView)typeof(frmMain).GetField("treeDisks", flags).GetValue(main);
+					DataGrid files = (DataGrid)typeof(frmMain).GetField("grdFiles", flags).GetValue(main);
+					foreach (TreeNode node in tree.Nodes)
+						if (node.Text == "Last")
+							tree.SelectedNode = node;
+
+					// The disk's only file current in the grid; File > Delete, Yes.
+					files.Focus();
+					files.CurrentRowIndex = 0;
+					((MenuItem)typeof(frmMain).GetField("mnuFileDeleteDisk", flags).GetValue(main)).PerformClick();
+					Assert.Equal(0, files.BindingContext[files.DataSource].Count);
+					Assert.Null(typeof(frmMain).GetField("selectedFile", flags).GetValue(main));
+				}
+			}
+			finally
+			{
+				answers.Stop();
+				DataCache.Cache.DataAccessor = null;
+			}
+		}
+
+		[Fact]
 		public void DeleteActsOnTheSelectedFolderThenDiskNotTheFileGridsRow()
 		{
 			DisksData data = frmAddDisk.CreateDiskData(MiscFunc.GetLoggedInUser(acc).UserID, home, "Del");
