@@ -390,21 +390,32 @@ namespace DiskCatalogue.Tests
 			Assert.Equal(tree, found);
 		}
 
+		// The main window logged in with the tree bound, as frmMain_Load leaves it.
+		private frmMain ShowMain()
+		{
+			frmMain main = new frmMain();
+			main.Show();
+			typeof(frmMain).GetProperty("DataAccessor", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, acc, null);
+			typeof(frmMain).GetMethod("BindTree", BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(main, null);
+			return main;
+		}
+
+		private static object Field(frmMain main, string name)
+		{
+			return typeof(frmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+		}
+
 		[Fact]
 		public void NoFileStaysSelectedAfterTheFoldersLastFileIsDeleted()
 		{
 			SaveDisk(MiscFunc.GetLoggedInUser(acc).UserID, "Last", 0);
-			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
 			DialogAnswers answers = new DialogAnswers();
 			try
 			{
-				using (frmMain main = new frmMain())
+				using (frmMain main = ShowMain())
 				{
-					main.Show();
-					typeof(frmMain).GetProperty("DataAccessor", flags).SetValue(main, acc, null);
-					typeof(frmMain).GetMethod("BindTree", flags, null, Type.EmptyTypes, null).Invoke(main, null);
-					TreeView tree = (TreeView)typeof(frmMain).GetField("treeDisks", flags).GetValue(main);
-					DataGrid files = (DataGrid)typeof(frmMain).GetField("grdFiles", flags).GetValue(main);
+					TreeView tree = (TreeView)Field(main, "treeDisks");
+					DataGrid files = (DataGrid)Field(main, "grdFiles");
 					foreach (TreeNode node in tree.Nodes)
 						if (node.Text == "Last")
 							tree.SelectedNode = node;
@@ -412,9 +423,9 @@ namespace DiskCatalogue.Tests
 					// The disk's only file current in the grid; File > Delete, Yes.
 					files.Focus();
 					files.CurrentRowIndex = 0;
-					((MenuItem)typeof(frmMain).GetField("mnuFileDeleteDisk", flags).GetValue(main)).PerformClick();
+					((MenuItem)Field(main, "mnuFileDeleteDisk")).PerformClick();
 					Assert.Equal(0, files.BindingContext[files.DataSource].Count);
-					Assert.Null(typeof(frmMain).GetField("selectedFile", flags).GetValue(main));
+					Assert.Null(Field(main, "selectedFile"));
 				}
 			}
 			finally
@@ -435,19 +446,14 @@ namespace DiskCatalogue.Tests
 			Assert.Equal(ErrorCodes.Success, acc.UpdateDisks(ref data));
 			string file = "select count(*) from Files where FileID = " + data.Files[0].FileID;
 
-			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
 			DialogAnswers answers = new DialogAnswers();
 			try
 			{
-				using (frmMain main = new frmMain())
+				using (frmMain main = ShowMain())
 				{
-					// Logged in with the tree bound, as frmMain_Load leaves it.
-					main.Show();
-					typeof(frmMain).GetProperty("DataAccessor", flags).SetValue(main, acc, null);
-					typeof(frmMain).GetMethod("BindTree", flags, null, Type.EmptyTypes, null).Invoke(main, null);
-					TreeView tree = (TreeView)typeof(frmMain).GetField("treeDisks", flags).GetValue(main);
-					DataGrid files = (DataGrid)typeof(frmMain).GetField("grdFiles", flags).GetValue(main);
-					MenuItem delete = (MenuItem)typeof(frmMain).GetField("mnuFileDeleteDisk", flags).GetValue(main);
+					TreeView tree = (TreeView)Field(main, "treeDisks");
+					DataGrid files = (DataGrid)Field(main, "grdFiles");
+					MenuItem delete = (MenuItem)Field(main, "mnuFileDeleteDisk");
 					TreeNode diskNode = null;
 					foreach (TreeNode node in tree.Nodes)
 						if (node.Text == "Del")
