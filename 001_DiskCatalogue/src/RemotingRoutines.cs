@@ -291,6 +291,8 @@ namespace DiskCatalogue
 							} while (true);
 						}
 					}
+					else
+						throw;
 				}
 
 				if (oh != null)
