@@ -1316,6 +1316,10 @@ namespace DiskCatalogue
 				{
 					edtDateCreated.Text	= disk.DateCreated.ToString("f");
 				}
+				else
+				{
+					edtDateCreated.Text	= String.Empty;
+				}
 				edtDiskLabel.Text		= disk.Label;
 				edtRootFolder.Text		= disk.DiskRoot;
 				// Drive types outside 0..6 collapse to 0, so the lookup key stays within
