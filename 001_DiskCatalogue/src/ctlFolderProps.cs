@@ -591,14 +591,10 @@ namespace DiskCatalogue
 			// A missing disk or full name is passed as an empty string, so the path is still
 			// formatted.
 			this.edtPath.Text = DiskCatalogue.Common.MiscFunc.FormatFileName(folder.Disk == null ? string.Empty : folder.Disk.DiskRoot, folder.IsFullNameNull() ? string.Empty : folder.FullName, string.Empty);
-			if (!folder.IsDateCreatedNull())
-				this.edtCreatedTime.Text = folder.DateCreated.ToString("f");
-			if (!folder.IsLastWriteTimeNull())
-				this.edtModifiedTime.Text = folder.LastWriteTime.ToString("f");
-			if (!folder.IsLastAccessTimeNull())
-				this.edtLastAccessTime.Text = folder.LastAccessTime.ToString("D");
-			if (!folder.IsAttributesNull())
-				this.edtAttributes.Text = string.Join(Environment.NewLine, DiskCatalogue.Common.MiscFunc.GetFileAttributesArray(folder.Attributes));
+			this.edtCreatedTime.Text = folder.IsDateCreatedNull() ? string.Empty : folder.DateCreated.ToString("f");
+			this.edtModifiedTime.Text = folder.IsLastWriteTimeNull() ? string.Empty : folder.LastWriteTime.ToString("f");
+			this.edtLastAccessTime.Text = folder.IsLastAccessTimeNull() ? string.Empty : folder.LastAccessTime.ToString("D");
+			this.edtAttributes.Text = folder.IsAttributesNull() ? string.Empty : string.Join(Environment.NewLine, DiskCatalogue.Common.MiscFunc.GetFileAttributesArray(folder.Attributes));
 			// Null counts and sizes show as 0. The "#,0" format adds group separators, so 1234567
 			// bytes shows as "1,234,567 bytes" under a culture that uses commas.
 			this.edtFolderFiles.Text = string.Format("{0} files ({1:#,0} bytes)", folder.IsFileCountNull() ? 0 : folder.FileCount, folder.IsFilesSizeNull() ? 0 : folder.FilesSize);
