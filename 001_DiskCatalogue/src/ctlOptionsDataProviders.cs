@@ -39,6 +39,7 @@ namespace DiskCatalogue
         if( provider.IsRemoteProvider )
         {
           providerLabel = provider.RemoteProviderLabel;
+          isInitialized = true;
         }
         else
         {
