@@ -139,7 +139,7 @@ namespace DiskCatalogue
             foreach(CultureInfo info in allCultures)
             {
                 LanguageItem item = new LanguageItem(info);
-                if (allVersions.Contains(item) || item.culture.Name == "en-US")
+                if (allVersions.Contains(item) || item.Equals(new LanguageItem(CultureInfo.CreateSpecificCulture("en-US"))))
                 {
                     // Several neutral cultures can share one three-letter name; only the first of
                     // them is added.

@@ -204,7 +204,7 @@ namespace DiskCatalogue.Tests
 			page.RejectChanges();
 			return ((CheckBox)page.Controls.Find("chkMinimizeToTray", true)[0]).Checked + " "
 				+ (UserConfig.DblClickAction)((ComboBox)page.Controls.Find("cbxDoubleClickAction", true)[0]).SelectedIndex
-				+ " " + UserConfig.Cfg.LastLoginName;
+				+ " " + UserConfig.Cfg.LastLoginName + " " + UserConfig.Cfg.UILanguage + " " + page.Controls.Find("cbxLanguage", true)[0].Text;
 		}
 	}
 
@@ -308,7 +308,7 @@ namespace DiskCatalogue.Tests
 		public void OptionsAreReadBackOnTheNextStart()
 		{
 			Restart().SaveOptions();
-			Assert.Equal("True DisplayCustomAttributes Bob", Restart().ReadOptions());
+			Assert.Equal("True DisplayCustomAttributes Bob en English - English", Restart().ReadOptions());
 			Assert.NotEmpty(Directory.GetFiles(home, "DiskCatalogue.xml", SearchOption.AllDirectories));
 		}
 
