@@ -650,7 +650,7 @@ namespace DiskCatalogue {
 		public int RemotePort { get { return Convert.ToInt32(spnRemotePort.Value); } }
 		public string RemoteAsmName { get { return cbxRemoteAsmName.Text.Trim(); } }
 		public string RemoteClassName { get { return cbxRemoteClassName.Text.Trim(); } }
-		public string RemoteIISDir { get { return edtIISDir.Text.Trim(); } }
+		public string RemoteIISDir { get { return chkHostedByIIS.Checked ? edtIISDir.Text.Trim() : string.Empty; } }
 
 		public bool IsHostedByIIS { get { return chkHostedByIIS.Checked; } }
 
