@@ -553,6 +553,23 @@ namespace DiskCatalogue
 						{
 							ecode = LoginDataAccessor(newAccessor, dlg.SelectedProvider);
 						}
+						else
+						{
+							string lastError = newAccessor.LastError;
+							DataInterface.DoneDataAccessor(newAccessor);
+
+							if(ecode != ErrorCodes.UserCanceled)
+							{
+								if(lastError.Length > 0)
+								{
+									MiscFunc.ShowError(this, lastError, false);
+								}
+								else
+								{
+									CheckError(ecode);
+								}
+							}
+						}
 					}
 				}
 			}
