@@ -463,8 +463,8 @@ namespace DiskCatalogue.Controls
 		/// </summary>
 		internal struct NMHEADER
 		{
-			public int    hwndFrom;
-			public uint   idFrom;
+			public IntPtr  hwndFrom;
+			public UIntPtr idFrom;
 			public int    code;
 			public int    iItem;
 			public int    iButton;
@@ -475,8 +475,8 @@ namespace DiskCatalogue.Controls
 			/// </summary>
 			internal NMHEADER( int dummy )
 			{
-				this.hwndFrom  = 0;
-				this.idFrom    = 0;
+				this.hwndFrom  = IntPtr.Zero;
+				this.idFrom    = UIntPtr.Zero;
 				this.code      = 0;
 				this.iItem     = 0;
 				this.iButton   = 0;
