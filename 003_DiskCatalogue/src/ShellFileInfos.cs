@@ -68,7 +68,8 @@ namespace DiskCatalogue
 
 				// SHGFI_USEFILEATTRIBUTES asks the shell to use the passed attributes instead of
 				// reading the path, so the information depends only on the name or extension.
-				bRet = (SHGetFileInfo( filePath, FileAttributes.Normal, ref sfi, sfi.Size, dwFlags ) != 0);
+				FileAttributes attrs = Directory.Exists( filePath ) ? FileAttributes.Directory : FileAttributes.Normal;
+				bRet = (SHGetFileInfo( filePath, attrs, ref sfi, sfi.Size, dwFlags ) != 0);
 			}
 			catch( Exception ) {
 			}
@@ -118,6 +119,8 @@ namespace DiskCatalogue
 									// ImageLists.
 									if( smIcon != null ) smIcon.Dispose();
 									if( sfIcon != null ) sfIcon.Dispose();
+									DestroyIcon( smfsi.IconHandle );
+									DestroyIcon( sfsi.IconHandle );
 								}
 							}
 						}
@@ -300,6 +303,9 @@ namespace DiskCatalogue
 			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]public string szDisplayName;
 			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]public string szTypeName;
 		}
+
+		[DllImport("user32.dll")]
+		private static extern bool DestroyIcon( IntPtr hIcon );
 
 		[DllImport("shell32.dll")]
 		internal static extern uint SHGetFileInfo(
