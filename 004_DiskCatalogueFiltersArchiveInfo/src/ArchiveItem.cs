@@ -340,7 +340,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
         }
         else
         {
-          if (compressed != UInt32.MaxValue)
+          if (item.CompressedSize != UInt32.MaxValue)
             compressed += item.CompressedSize;
           uncompressed += item.UncompressedSize;
         }
