@@ -86,10 +86,12 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 
 				internal OptionalHeader(ushort headerSize)
 				{
-					// Headers of 8 KB or more leave headBody null; HeaderSize and ReadFromStream
-					// then throw rather than return false.
+					// Headers of 8 KB or more get an empty headBody, so ReadFromStream
+					// returns false for them.
 					if (headerSize < 8 * 1024) // headerSize < 8KB
 						headBody = new byte[headerSize];
+					else
+						headBody = new byte[0];
 				}
 				public ushort HeaderSize
 				{
@@ -104,7 +106,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 				{
 					bool success;
 
-					success = ((HeaderSize > 0) && (stream.Read(headBody, 0, HeaderSize) == HeaderSize));
+					success = ((HeaderSize > 1) && (stream.Read(headBody, 0, HeaderSize) == HeaderSize));
 					if (success)
 					{
 						ushort w = MiscFunc.MakeUShort(this.headBody, 0);
@@ -115,9 +117,9 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 						success = ((w == (ushort)PEFormat.PE32) || (w == (ushort)PEFormat.PE32Plus));
 						// Data directory entries run from offset 96 (PE32) or 112 (PE32+) to the
 						// end of the header, 8 bytes each; with a 224-byte PE32 header that gives
-						// (224 - 96) / 8 = 16 entries. A header size that is not a multiple of 8
-						// past that offset makes the last entry read beyond the buffer.
-						for (int i = Is64Bit ? PE32PLUS_DATADIR_HEAD_OFFSET : PE32_DATADIR_HEAD_OFFSET; i < HeaderSize; i += 8) // Each data directory entry is 8 bytes in size
+						// (224 - 96) / 8 = 16 entries. A trailing partial entry, when the header
+						// size is not a multiple of 8 past that offset, is skipped.
+						for (int i = Is64Bit ? PE32PLUS_DATADIR_HEAD_OFFSET : PE32_DATADIR_HEAD_OFFSET; i + 8 <= HeaderSize; i += 8) // Each data directory entry is 8 bytes in size
 						{
 							DataDirectory aDataDirecEntry = new DataDirectory();
 							aDataDirecEntry.RVA  = MiscFunc.MakeUInt(this.headBody, i);

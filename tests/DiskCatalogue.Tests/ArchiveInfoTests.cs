@@ -137,5 +137,37 @@ namespace DiskCatalogue.Tests
 			Assert.Equal(10, arc.FilesSize);
 			Assert.Equal(10, ((DisksData.Folder)data.Folders.Select("Name = 'c.cab'")[0]).FilesSize);
 		}
+
+		[Fact]
+		public void ZipAfterADosStubIsListed()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "arcsfx" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			DisksData data = new DisksData();
+			DisksData.Disk disk = (DisksData.Disk)data.Disks.NewRow();
+			disk.UserID = 1;
+			disk.DiskRoot = dir;
+			data.Disks.Rows.Add(disk);
+			DisksData.Folder folder = data.Folders.AddFolder(null, disk, "", 0, DateTime.Now, "", DateTime.Now, DateTime.Now, 0, 0, "");
+			// A bare DOS stub of 64 bytes, then the ZIP; the first entry's CRC (0xA684C7C6) falls where
+			// the probe past the DOS image reads an optional header size, giving 0xA684 (over 8 KB).
+			byte[] zip = Zip();
+			byte[] sfx = new byte[64 + zip.Length];
+			sfx[0] = (byte)'M'; sfx[1] = (byte)'Z'; sfx[2] = 64; sfx[4] = 1;
+			zip.CopyTo(sfx, 64);
+			DisksData.File sfxFile = Add(data, folder, dir, "z.exe", sfx);
+
+			ArchiveInfo filter = new ArchiveInfo();
+			filter.SetConfigString("processSFX=True\r\ntreatAsFolders=False\r\nkeepFile=True");
+			try
+			{
+				filter.ProcessFile(null, null, data, sfxFile, new FilterRecord[] { new FilterRecord("ZIP Archive Listing", "ZIP", 2) });
+			}
+			finally
+			{
+				filter.SetConfigString("");
+			}
+			Assert.Equal("sub;a.txt;", Shown(filter, MiscFunc.GetFileAttribute(sfxFile, 2), "ZIP Archive Listing"));
+		}
 	}
 }
