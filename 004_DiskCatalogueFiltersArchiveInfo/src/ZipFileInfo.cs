@@ -643,19 +643,19 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 			//Walk the Extra Fields and store their descriptions
 			private bool ProcessExtraFields()
 			{
-				ushort	pos	= 0;
+				int	pos	= 0;
 				extraFieldInfos	= new ArrayList();
 				// Each extra block has a 4-byte ID and length header followed by its data. For
 				// example, a 20-byte field holding one ZIP64 block of length 16 ends with pos at
 				// 20. The return value is true only when the blocks tile the field exactly.
-				while (pos < extraField.Length)
+				while (pos + 4 <= extraField.Length)
 				{
 					ExtraFieldHeader	efh	= new ExtraFieldHeader();
-					efh.start	= pos;
+					efh.start	= (ushort)pos;
 					efh.ID		= MiscFunc.MakeUShort(extraField, efh.start);
 					efh.length	= MiscFunc.MakeUShort(extraField, efh.start+2);
 					extraFieldInfos.Add(efh);
-					pos	+= (ushort)(efh.length	+ 4);
+					pos	+= efh.length	+ 4;
 				}
 				return (pos == extraField.Length);
 			}
@@ -804,9 +804,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 			{
 				get
 				{
-					// Names are decoded with the system's default ANSI code page whatever the
-					// UTF-8 flag says.
-					return (fileName == null) ? String.Empty : Encoding.Default.GetString(this.fileName);
+					return (fileName == null) ? String.Empty : ((Flags & 0x0800) != 0 ? Encoding.UTF8 : Encoding.Default).GetString(this.fileName);
 				}
 			}
 
@@ -991,7 +989,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 			{
 				get
 				{
-					return (fileName == null) ? String.Empty : Encoding.Default.GetString(this.fileName);
+					return (fileName == null) ? String.Empty : ((Flags & 0x0800) != 0 ? Encoding.UTF8 : Encoding.Default).GetString(this.fileName);
 				}
 			}
 
