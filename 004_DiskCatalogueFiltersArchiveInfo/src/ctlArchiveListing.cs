@@ -376,6 +376,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 					{
 						// deserialise the info from the blob
 						IFormatter fmt = new BinaryFormatter();
+						fmt.Binder = new ArchiveListingBinder();
 						IArchiveListingProvider provider = null;
 						using (MemoryStream stream = new MemoryStream(value))
 						{
@@ -414,6 +415,30 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 			}
 		}
 		#endregion
+
+		/// <summary>
+		/// Limits the types that may be read from an archive listing blob.
+		/// </summary>
+		private sealed class ArchiveListingBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = Type.GetType(typeName + ", " + assemblyName, false);
+				Type element = type;
+				while (element != null && element.IsArray)
+				{
+					element = element.GetElementType();
+				}
+				if (element == null || !(element.IsPrimitive || element.IsEnum || element == typeof(string) ||
+					element == typeof(decimal) || element == typeof(DateTime) ||
+					element == typeof(System.Collections.ArrayList) || element == typeof(System.Collections.Hashtable) ||
+					(element.Namespace != null && (element.Namespace == "DiskCatalogue" || element.Namespace.StartsWith("DiskCatalogue.")))))
+				{
+					throw new SerializationException("Unexpected type in archive listing: " + typeName);
+				}
+				return type;
+			}
+		}
 
 	}
 
