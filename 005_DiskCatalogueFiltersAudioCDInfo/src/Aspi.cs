@@ -137,6 +137,7 @@ namespace DiskCatalogue.Filters.AudioCDInfo
           // Get information about the adapter
           AspiDefs.SRB_HAInquiry inquiry = new AspiDefs.SRB_HAInquiry();
           inquiry.Clear();
+          inquiry.SRB_HaID = adapter;
           AspiDefs.SendASPI32Command(ref inquiry);
           // A status of 1 means the command completed. Adapters that answer any other way are
           // skipped with all their targets.
@@ -426,10 +427,9 @@ namespace DiskCatalogue.Filters.AudioCDInfo
           uint result = AspiDefs.SendASPI32Command(vpSrbBlock);
           if (result == 0)
           {
-            // The wait happens only when the send call returns 0. After at most 10 seconds the
-            // buffer and SRB are read back whether the command finished or not, and AspiError then
-            // decides whether the result is used.
-            eventComplete.WaitOne(10000, false);
+            // The wait happens only when the send call returns 0. The buffer and SRB are read back
+            // once the command has finished, and AspiError then decides whether the result is used.
+            eventComplete.WaitOne();
           }
           eventComplete.Close();
 
@@ -521,7 +521,7 @@ namespace DiskCatalogue.Filters.AudioCDInfo
           uint result = AspiDefs.SendASPI32Command(vpSrbBlock);
           if (result == 0)
           {
-            eventComplete.WaitOne(10000, false);
+            eventComplete.WaitOne();
           }
           eventComplete.Close();
 
@@ -614,7 +614,7 @@ namespace DiskCatalogue.Filters.AudioCDInfo
         uint result = AspiDefs.SendASPI32Command(pCommand);
         if (result == 0)
         {
-          eventComplete.WaitOne(10000, false);
+          eventComplete.WaitOne();
         }
         eventComplete.Close();
 
@@ -731,7 +731,7 @@ namespace DiskCatalogue.Filters.AudioCDInfo
           uint result = AspiDefs.SendASPI32Command(vpSrbBlock);
           if (result == 0)
           {
-            eventComplete.WaitOne(10000, false);
+            eventComplete.WaitOne();
           }
           eventComplete.Close();
 
