@@ -265,6 +265,9 @@ namespace DiskCatalogue.Filters.ImageInfo
                 UInt32 num = MakeUInt(val, rationalIndex*RationalSize);
                 UInt32 den = MakeUInt(val, (rationalIndex*RationalSize) + RationalElementSize);
 
+                if (isSigned)
+                    return 1.0*(int) num/(int) den;
+
                 return 1.0*num/den;
             }
 

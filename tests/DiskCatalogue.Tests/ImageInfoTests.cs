@@ -43,7 +43,12 @@ namespace DiskCatalogue.Tests
             w.Write(0);
             w.Write(1); w.Write(125); w.Write(28); w.Write(10);
             w.Write(Encoding.ASCII.GetBytes("2024:05:01 10:20:30\0"));
+            WriteJpeg(fileName, tiff);
+        }
 
+        /// <summary>A JPEG whose Exif APP1 segment holds the given TIFF block.</summary>
+        private static void WriteJpeg(string fileName, MemoryStream tiff)
+        {
             MemoryStream jpeg = new MemoryStream();
             using (Bitmap bmp = new Bitmap(16, 16))
                 bmp.Save(jpeg, ImageFormat.Jpeg);
@@ -97,6 +102,37 @@ namespace DiskCatalogue.Tests
             Assert.Equal((2.8).ToString(), shown["F Number"]);
             Assert.Equal("Pattern", shown["Metering Mode"]);
             Assert.Equal("2024:05:01 10:20:30", shown["Image Generated"]);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void NegativeSignedRationalIsShownNegative()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "imginfo" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            // IFD0 at 8 points to the Exif IFD at 26, which holds an exposure bias of -1/3 at 44.
+            MemoryStream tiff = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(tiff);
+            w.Write(new byte[] { (byte)'I', (byte)'I', 42, 0, 8, 0, 0, 0 });
+            w.Write((ushort)1);
+            Entry(w, 0x8769, ImagePropertyTypes.Long, 1, 26);
+            w.Write(0);
+            w.Write((ushort)1);
+            Entry(w, 0x9204, ImagePropertyTypes.SRational, 1, 44);
+            w.Write(0);
+            w.Write(-1); w.Write(3);
+            WriteJpeg(Path.Combine(dir, "bias.jpg"), tiff);
+
+            ImageInfo filter = new ImageInfo();
+            DisksData data = new DisksData();
+            DisksData.File photo = Catalogue(data, dir, "bias.jpg");
+            filter.ProcessFile(null, null, data, photo, new FilterRecord[] { new FilterRecord(filter.AttributeNames[0], "Image metadata", 7) });
+
+            Control ctl = filter.GetShowInfoControl(photo.GetFileAttributes()[0], filter.AttributeNames[0]);
+            Hashtable shown = new Hashtable();
+            foreach (ListViewItem item in ((ListView)ctl.Controls[0]).Items)
+                shown[item.Text] = item.SubItems[1].Text;
+            Assert.Equal((-1.0 / 3).ToString(), shown["Exposure Bias"]);
             Directory.Delete(dir, true);
         }
     }
