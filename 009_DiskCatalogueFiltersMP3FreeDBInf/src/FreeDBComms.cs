@@ -411,14 +411,13 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 			else
 				return Encoding.ASCII.GetString(b, index, count);
 		}
-        // Converts utf-8 bytes to string using default codepage
+        // Converts utf-8 bytes to string
         // /!\ Drops null characters
         private string UTF8ToDefault(byte[] utf8, int index, int count)
         {
-            // Decoding goes through UTF-16 bytes and is then reinterpreted with the system default
-            // code page.
+            // Decoding goes through UTF-16 bytes and is then read back as UTF-16 text.
             byte[] u16 = Encoding.Convert(Encoding.UTF8, Encoding.Unicode, utf8, index, count);   // convert to wide char
-            char[] chars = Encoding.Default.GetChars(u16);                                      // convert to string use default codepage
+            char[] chars = Encoding.Unicode.GetChars(u16);                                      // convert to string
             StringBuilder sb = new StringBuilder(chars.Length);
             foreach (char c in chars)
             {
@@ -635,6 +634,8 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 						lastError = GetResponseCodeMessage(freedbGreeting);
 						// Clears the stream and state set above. The client was not stored yet, so
 						// no "quit" is sent.
+						new_client.Close();
+						socketStream = null;
 						Disconnect();
 					}
 				}
@@ -706,8 +707,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
             {
                 // Connects only when no socket is open, so an existing connection is reused. If
                 // the connection fails, no hello is sent.
-                if (!IsConnected)	// got to open first
-                    res = Connect(site);
+                res = IsConnected || Connect(site);	// got to open first
                 if (res)	// cddb hello command...
                 {
                     DoOnStatusChange(Loc.GetString("FreeDBComms.Authenticating"));
@@ -826,7 +826,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
             HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(uri);
 
             // Set request parameters
-            httpRequest.Timeout = sendTimeout * 1000;
+            httpRequest.Timeout = sendTimeout == 0 ? System.Threading.Timeout.Infinite : sendTimeout * 1000;
             if (httpProxyRequiresAuth)
             {
                 string[] loginAry = httpProxyUserName.Split('\\');
@@ -837,7 +837,16 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
             }
 
             // receive stream data
-            HttpWebResponse httpResponse = (HttpWebResponse)httpRequest.GetResponse();
+            HttpWebResponse httpResponse;
+            try
+            {
+                httpResponse = (HttpWebResponse)httpRequest.GetResponse();
+            }
+            catch (WebException ex)
+            {
+                lastError = ex.Message;
+                return res;
+            }
             try
             {
                 Stream s = httpResponse.GetResponseStream();

@@ -100,6 +100,27 @@ namespace DiskCatalogue.Tests
 		}
 
 		[Fact]
+		public void ReadsUTF8TitleThroughServer()
+		{
+			File.WriteAllText(Path.Combine(Path.Combine(dir, "rock"), DiscID), Xmcd.Replace("Test Artist", "\u041a\u0438\u043d\u043e"), new UTF8Encoding(false));
+			FreeDBServer.Server server = new FreeDBServer.Server(dir);
+			server.Start(0, 0);
+			try
+			{
+				using (FreeDBComms comms = new FreeDBComms())
+				{
+					Assert.True(comms.Login(FreeDBComms.SiteEntry.FromString("127.0.0.1 cddbp " + server.CddbpPort + " - N000.00 W000.00 test", 6), "user@host", "DiskCatalogue", "1.0"), comms.LastError);
+					Assert.Equal(6, comms.SetProtoLevel(6));
+					Assert.Equal("\u041a\u0438\u043d\u043e / Test Album", comms.QueryDisk(KnownDisc())[0].dtitle);
+				}
+			}
+			finally
+			{
+				server.Stop();
+			}
+		}
+
+		[Fact]
 		public void PluginCommandStoresFreeDBEntryOfFolder()
 		{
 			Directory.CreateDirectory(Path.Combine(dir, "album"));
