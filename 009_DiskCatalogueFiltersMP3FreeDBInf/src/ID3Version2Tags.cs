@@ -54,7 +54,8 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 		/// </summary>
 		public void Clear()
 		{
-			// The parsed frame list is not emptied here, so frames from an earlier read remain.
+			// The parsed frame list is emptied as well, so no frames from an earlier read remain.
+			tags.Clear();
 			versionMajor = 0;
 		    versionMinor = 0;
 			flags = 0;
@@ -75,7 +76,14 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 		{
 			double classVersion = info.GetDouble ("ClassVersion");
 
-			byte[] data = (byte[])info.GetValue ("tagsBody", typeof(byte[]));
+			byte[] data = null;
+			try
+			{
+				data = (byte[])info.GetValue ("tagsBody", typeof(byte[]));
+			}
+			catch (SerializationException)
+			{
+			}
 			if (data != null)
 			{
 				MemoryStream ms = new MemoryStream (data, 0, data.Length);
