@@ -244,6 +244,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
             isErrorProtected = isFramePadded = isCopyrighted =
                 isOriginal = isVBR = false;
             frameDuration = totalDuration = 0;
+            vbrType = MP3VBRType.CBR;
 
             xingHeader = null;
             fraunhoferHeader = null;
@@ -322,7 +323,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
             if( firstSyncPos < 0 )
             {
                 byte[] data = new byte[4];
-                stream.Seek( 0, SeekOrigin.Begin );
+                stream.Seek( tags2 != null ? tags2.TagsSize : 0, SeekOrigin.Begin );
                 while( stream.Position < streamSize )
                 {
                     if( stream.Read(data, 0, 4) != 4 )
@@ -537,8 +538,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
                         this.bitRate = MP3Const.VbrBitRates[ xingHeader.h_id + 1, bitRateIndex ];
                         result = true;
 
-                        xingHeader.samprate = MP3Const.GetSamplingFrequencyValue(
-                            ( xingHeader.h_id == 0 ? MP3Version.Version20 : MP3Version.Version10 ), fhgIndex );
+                        xingHeader.samprate = MP3Const.GetSamplingFrequencyValue( version, fhgIndex );
 
                         result = ( stream.Read( data, 0, 4 ) == 4 );
                         if( result )
@@ -589,7 +589,8 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
                                     
                                     this.totalFrames = xingHeader.frames;
                                     int samprate;
-                                    samprate = ( layer == MP3Layer.Layer_I ? 384 : 1152 );
+                                    samprate = ( layer == MP3Layer.Layer_I ? 384 :
+                                        ( layer == MP3Layer.Layer_III && version != MP3Version.Version10 ? 576 : 1152 ) );
                                     // Duration in ms is samples per frame / rate * frames * 1000.
                                     // For example, 1152 / 44100 * 1000 frames gives about 26122
                                     // ms.
@@ -752,7 +753,8 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
             else
             {
                 totalFrames = fraunhoferHeader.VbriStreamFrames;
-                int samprate = ( layer == MP3Layer.Layer_I ? 384 : 1152 );
+                int samprate = ( layer == MP3Layer.Layer_I ? 384 :
+                    ( layer == MP3Layer.Layer_III && version != MP3Version.Version10 ? 576 : 1152 ) );
                 totalDuration = ( 1.0 * samprate / fraunhoferHeader.SampleRate ) * TotalFrames * 1000.0;
                 long fsize = 
                     ( IsID3v1Available( stream ) ? streamSize - 128 : streamSize ) - FirstHeaderPos;

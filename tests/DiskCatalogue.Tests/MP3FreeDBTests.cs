@@ -100,6 +100,45 @@ namespace DiskCatalogue.Tests
 		}
 
 		[Fact]
+		public void SkipsPictureInID3v2TagWhenLookingForFirstFrame()
+		{
+			// APIC: encoding, "img", 0, type 3, empty description, then JPEG data FF D8 FF E0 00 10 (FF E0 00 10 looks like a header).
+			byte[] apic = new byte[] { 0, (byte)'i', (byte)'m', (byte)'g', 0, 3, 0, 0xFF, 0xD8, 0xFF, 0xE0, 0x00, 0x10 };
+			MemoryStream s = new MemoryStream();
+			s.Write(new byte[] { (byte)'I', (byte)'D', (byte)'3', 3, 0, 0, 0, 0, 0, (byte)(10 + apic.Length) }, 0, 10);
+			s.Write(Encoding.ASCII.GetBytes("APIC"), 0, 4);
+			s.Write(new byte[] { 0, 0, 0, (byte)apic.Length, 0, 0 }, 0, 6);
+			s.Write(apic, 0, apic.Length);
+			byte[] frame = new byte[417];
+			frame[0] = 0xFF; frame[1] = 0xFB; frame[2] = 0x90; frame[3] = 0x44;
+			for (int i = 0; i < 10; i++)
+				s.Write(frame, 0, frame.Length);
+			MP3FileParser parser = new MP3FileParser();
+			Assert.True(parser.ReadFromStream(new MemoryStream(s.ToArray())), parser.LastError);
+			Assert.Equal(33L, parser.FirstHeaderPos);
+			Assert.Equal(128, parser.BitRate);
+		}
+
+		[Fact]
+		public void XingDurationOfMPEG2And25LayerIII()
+		{
+			// Mono, 64 kbit/s, 100 frames of 576 samples: MPEG-2 at 22050 Hz, MPEG-2.5 at 11025 Hz.
+			foreach (int[] v in new int[][] { new int[] { 0xF3, 208, 2612 }, new int[] { 0xE3, 417, 5224 } })
+			{
+				byte[] file = new byte[100 * v[1]];
+				file[0] = 0xFF; file[1] = (byte)v[0]; file[2] = 0x80; file[3] = 0xC0;
+				Encoding.ASCII.GetBytes("Xing").CopyTo(file, 13);
+				file[20] = 1;
+				file[24] = 100;
+				MP3FileParser parser = new MP3FileParser();
+				Assert.True(parser.ReadFromStream(new MemoryStream(file)), parser.LastError);
+				Assert.Equal(100u, parser.TotalFrames);
+				Assert.Equal(v[2], (int)parser.TotalDuration);
+				Assert.Equal(64, parser.BitRate);
+			}
+		}
+
+		[Fact]
 		public void ReadsUTF8TitleThroughServer()
 		{
 			File.WriteAllText(Path.Combine(Path.Combine(dir, "rock"), DiscID), Xmcd.Replace("Test Artist", "\u041a\u0438\u043d\u043e"), new UTF8Encoding(false));
