@@ -106,6 +106,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
                 // The text is cut to 30 characters. The bytes are written from offset 3 for as
                 // many bytes as the default encoding produces.
                 string valueStr = (value.Length > 30) ? value.Substring(0, 30) : value;
+                Array.Clear(tagBody, 3, 30);
                 System.Text.Encoding.Default.GetBytes(valueStr, 0, valueStr.Length, tagBody, 3);
             }
         }
@@ -116,6 +117,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
             set
             {
                 string valueStr = (value.Length > 30) ? value.Substring(0, 30) : value;
+                Array.Clear(tagBody, 33, 30);
                 System.Text.Encoding.Default.GetBytes(valueStr, 0, valueStr.Length, tagBody, 33);
             }
         }
@@ -126,6 +128,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
             set
             {
                 string valueStr = (value.Length > 30) ? value.Substring(0, 30) : value;
+                Array.Clear(tagBody, 63, 30);
                 System.Text.Encoding.Default.GetBytes(valueStr, 0, valueStr.Length, tagBody, 63);
             }
         }
@@ -137,6 +140,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
             {
                 // Year has only four bytes at offset 93.
                 string valueStr = (value.Length > 4) ? value.Substring(0, 4) : value;
+                Array.Clear(tagBody, 93, 4);
                 System.Text.Encoding.Default.GetBytes(valueStr, 0, valueStr.Length, tagBody, 93);
             }
         }
@@ -155,6 +159,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
                 // before Comment changes how much of the text is kept.
                 int areaLength = (ContainsTrackNumber) ? 28 : 30;
                 string valueStr = (value.Length > areaLength) ? value.Substring(0, areaLength) : value;
+                Array.Clear(tagBody, 97, areaLength);
                 System.Text.Encoding.Default.GetBytes(valueStr, 0, valueStr.Length, tagBody, 97);
             }
         }
@@ -764,7 +769,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
                 // Without a zero byte the whole body is returned.
                 int i = Array.IndexOf(frameBody, (byte)0);
                 if (i > -1)
-                    result = System.Text.Encoding.Default.GetString(frameBody, 1, i);
+                    result = System.Text.Encoding.Default.GetString(frameBody, 0, i);
                 else // just in case encoding is not valid
                     result = System.Text.Encoding.Default.GetString(frameBody);
                 return result;
@@ -1406,14 +1411,11 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
                 int offset = MIMEType.Length + 3;
                 string result = String.Empty;
                 // The search for the first zero starts one byte past the picture type. The text is
-                // then taken from after that zero up to the next zero, and it is empty when no
-                // second zero exists.
+                // then taken from that start up to the zero, and it is empty when no zero exists.
                 int i = (offset <= frameBody.Length) ? Array.IndexOf(frameBody, (byte)0, offset, frameBody.Length - offset) : -1;
                 if (i > -1)
                 {
-                    int j = Array.IndexOf(frameBody, (byte)0, i + 1, frameBody.Length - i - 1);
-                    if (j > i)
-                        result = System.Text.Encoding.Default.GetString(frameBody, i + 1, j - i - 1);
+                    result = System.Text.Encoding.Default.GetString(frameBody, offset, i - offset);
                 }
                 return result;
             }
@@ -1425,7 +1427,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
             {
                 // The offset is derived from the decoded string lengths, so it matches the byte
                 // offset only when each character takes one byte in the default code page.
-                int pictWithOffset = MIMEType.Length + Description.Length + 5;
+                int pictWithOffset = MIMEType.Length + Description.Length + 4;
                 int pictureLength = frameBody.Length - pictWithOffset;
                 // A negative remaining length gives an empty array instead of an exception.
                 byte[] pictureData = new byte[(pictureLength > 0) ? pictureLength : 0];
