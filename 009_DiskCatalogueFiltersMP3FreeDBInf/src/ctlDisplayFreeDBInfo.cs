@@ -656,6 +656,10 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 						}
 						catch (Exception exc)
 						{
+							if (diskEntries == null)
+							{
+								diskEntries = new DiskEntries();
+							}
 							MiscFunc.ShowError(null, exc.Message, false);
 						}
 					}
