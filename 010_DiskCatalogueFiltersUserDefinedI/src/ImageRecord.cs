@@ -31,8 +31,11 @@ namespace DiskCatalogue.Filters.UserDefinedInfo
                 // with no content it returns null.
                 Image it = null;
                 if ( content != null )
-                    using ( MemoryStream ms = new MemoryStream( content, 0, content.Length, false ) )
-                        it = Image.FromStream( ms );
+                {
+                    // The Image needs its stream for its whole lifetime, so the stream is not disposed here.
+                    MemoryStream ms = new MemoryStream( content, 0, content.Length, false );
+                    it = Image.FromStream( ms );
+                }
                 return it;
             }
         }
