@@ -517,7 +517,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 			get
 			{
 				//compressed to ascii(0) terminated
-				byte[]	b = new byte[tagValue.Length + 1];
+				byte[]	b = new byte[Encoding.Default.GetByteCount(tagValue) + 1];
 				// A single zero byte is appended as the terminator after the encoded text.
 				Encoding.Default.GetBytes(tagValue, 0, tagValue.Length, b, 0);
 				b[b.Length-1] = (byte)0;
@@ -562,7 +562,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 			// Setting Position discards the partly read byte and clears the bit offset. Any bits
 			// left in it are skipped.
 			if((positionBit & 7) != 0)
-				Position++;
+				Position = stream.Position;
 		}
 
 		#region Methods
