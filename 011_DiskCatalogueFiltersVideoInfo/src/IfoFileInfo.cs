@@ -1013,7 +1013,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 
             AudioAttributes audioAttrs = new AudioAttributes();
 
-            result = audioAttrs.ReadFromStream(stream);
+            result = result && audioAttrs.ReadFromStream(stream);
 
             if (result)
             {
@@ -1033,7 +1033,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 
             SubpictureAttributes subpicAttrs = new SubpictureAttributes();
 
-            result = subpicAttrs.ReadFromStream(stream);
+            result = result && subpicAttrs.ReadFromStream(stream);
 
             if (result)
             {
@@ -1145,7 +1145,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 
                 // The time map exists only for a title set. It is located through the slot that a
                 // VMG uses for text data.
-                if (vtsTimeMapSector > 0 && vtsTimeMapSector * SectorLength < stream.Length)
+                if (result && vtsTimeMapSector > 0 && vtsTimeMapSector * SectorLength < stream.Length)
                 {
                     stream.Position = vtsTimeMapSector * SectorLength;
 
