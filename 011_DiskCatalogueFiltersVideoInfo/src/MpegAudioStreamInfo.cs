@@ -100,9 +100,9 @@ namespace DiskCatalogue.Filters.VideoInfo
 			{
 				packet=new AudioPESPacket(0);
 				lastPacket=new AudioPESPacket(0);
-				// 29 is the minimum tail after the base record: version 1, presence flag 1, then 8
+				// 26 is the minimum tail after the base record: version 1, presence flag 1, then 8
 				// each for count, length and duration when no sample block is present.
-				ok=base.ReadFromDump (stream) && stream.Length-stream.Position>=29;
+				ok=base.ReadFromDump (stream) && stream.Length-stream.Position>=26;
 				if (ok)
 				{
 					// Version byte is read and not checked; the layout must match Dump for
