@@ -25,7 +25,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 
 		/// <summary>
 		/// The values follow the descriptor tag byte as it appears in the stream, and are not in
-		/// numeric order. Subtitle (88) sits between the reserved start and end markers, and AC_3
+		/// numeric order. Subtitle (89) sits between the reserved start and end markers, and AC_3
 		/// and AC3AudioStream lie above UserPrivateStart. Only the tags handled in
 		/// GetDescriptorInstance are decoded; all others are skipped.
 		/// </summary>
@@ -52,7 +52,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 			IBP							= 18,
 			//19-63
 			ITU_T_H_222_0_ISO_IEC_13818_1_ReservedStart			= 19,
-			Subtitle											= 88,
+			Subtitle											= 89,
 			ITU_T_H_222_0_ISO_IEC_13818_1_ReservedEnd			= 63,
 			UserPrivateStart			= 64,
 			AC_3						= 106,	// yes it's decimal
@@ -325,9 +325,9 @@ namespace DiskCatalogue.Filters.VideoInfo
 						constrained_parameter_flag = bs.GetNextBits(1) == 1ul;
 						still_picture_flag = bs.GetNextBits(1) == 1ul;
 						// profile_and_level_indication, chroma_format and the extension flag are
-						// read only when MPEG_1_only_flag is set. Otherwise they keep their
+						// read only when MPEG_1_only_flag is clear. Otherwise they keep their
 						// cleared values.
-						if(MPEG_1_only_flag)
+						if(!MPEG_1_only_flag)
 						{
 							profile_and_level_indication = bs.GetByte();
 							chroma_format = bs.GetByte(2);
@@ -554,6 +554,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 						bsid_flag = bs.GetNextBits(1) == 1ul;
 						mainid_flag = bs.GetNextBits(1) == 1ul;
 						asvc_flag = bs.GetNextBits(1) == 1ul;
+						bs.GetNextBits(4); //reserved
 						// Each optional byte is present only when its flag is set, and is read
 						// only if eight bits remain. An absent byte keeps its cleared value of 0.
 						if(AC_3_type_flag && bs.HasMoreBits(8))
@@ -777,8 +778,9 @@ namespace DiskCatalogue.Filters.VideoInfo
 					if(ret)
 					{
 						// The fixed part packs these fields into 3+5+6+2+3+4+1 = 24 bits, that is
-						// three bytes. Every field after it is optional and read only while bits
-						// remain.
+						// three bytes. Every field after it is optional and read only while the
+						// descriptor length still covers it.
+						int left = PacketLength - 3;	// bytes after the fixed part
 						sample_rate_code = (SampleRates)bs.GetByte(3);
 						bsid = bs.GetByte(5);
 						bit_rate_code = bs.GetByte(6);
@@ -786,13 +788,13 @@ namespace DiskCatalogue.Filters.VideoInfo
 						bsmod = bs.GetByte(3);
 						num_channels = (NumberOfChannelsType)bs.GetByte(4);
 						full_svc = bs.GetNextBits(1) == 1;
-						if(bs.HasMoreBits(8))
+						if(left-- > 0)
 							langcod = bs.GetByte();
 						// langcod2 is only read when num_channels is 0, the _1_1 layout, which
 						// carries a second language.
-						if(bs.HasMoreBits(8) && (byte)num_channels == 0)
+						if((byte)num_channels == 0 && left-- > 0)
 							langcod2 = bs.GetByte();
-						if(bs.HasMoreBits(8))
+						if(left-- > 0)
 						{
 							// The same byte holds either mainid (top three bits, then five
 							// skipped) or asvcflags, depending on bsmod. Only one of the two
@@ -807,7 +809,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 								asvcflags = bs.GetByte();
 							}
 						}
-						if(bs.HasMoreBits(8))
+						if(left-- > 0)
 						{
 							// The text length uses seven bits, so text is at most 127 bytes. The
 							// remaining bit picks the encoding that IsTextUnicode reports.
@@ -816,7 +818,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 							// If the length claims more bytes than remain, text stays null while
 							// textlen keeps the claimed value. Dump copes with this by writing a
 							// length of 0 when text is null.
-							if(textlen > 0 && bs.HasMoreBits(8 * textlen))
+							if(textlen > 0 && textlen <= left)
 							{
 								text = bs.GetBytes(textlen);
 							}
@@ -843,11 +845,11 @@ namespace DiskCatalogue.Filters.VideoInfo
 			}
 
 			/// <summary>
-			/// True when bit 5 of the code is set, which is the same bit that BitRate masks off.
+			/// True when bit 5 of the code is clear, which is the same bit that BitRate masks off.
 			/// </summary>
 			public bool IsBitRateExact
 			{
-				get{return bit_rate_code >= 32;}
+				get{return bit_rate_code < 32;}
 			}
 
 			/// <summary>
@@ -1015,11 +1017,9 @@ namespace DiskCatalogue.Filters.VideoInfo
 					ret = bs.HasMoreBits(PacketLength << 3);
 					if(ret)
 					{
-						default_composition_page_id = bs.GetUShort(16);
-						default_ancillary_page_id = bs.GetUShort(16);
-						// Counts how many entries fit in what remains, at 10 bytes each. The loop
+						// EN 300 468 6.2.41: the body is only a loop of 8-byte entries. The loop
 						// also stops once fewer than eight bytes are left.
-						long nLangs = ((long)PacketLength - bs.Position) / 10;
+						long nLangs = (long)PacketLength / 8;
 						// Each pass overwrites the same fields, so only the last language entry is
 						// kept. An entry takes 24+1+7+32 = 64 bits, plus 16 when the extension
 						// flag is set.
@@ -1230,7 +1230,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 						byte[] ar = new byte[4];
 						stream.Read(ar, 0, 4);
 						format_identifier = MiscFunc.MakeUInt(ar, 0);
-						if(additional_identification_info != null)
+						if(descriptor_length > 4)
 						{
 							stream.Read(ar, 0, 4);
 							uint len = MiscFunc.MakeUInt(ar, 0);
@@ -2090,11 +2090,10 @@ namespace DiskCatalogue.Filters.VideoInfo
 					if(ret)
 					{
 						bound_valid_flag = bs.GetNextBits(1) == 1ul;
-						// Bit widths 1+15+1+14 add up to 31, not 32, so the read ends one bit
-						// short of four bytes.
+						// Bit widths 1+15+1+15 add up to 32, so the read ends at four bytes.
 						LTW_offset_lower_bound = bs.GetUShort(15);
 						bs.GetNextBits(1); //one
-						LTW_offset_upper_bound = bs.GetUShort(14);
+						LTW_offset_upper_bound = bs.GetUShort(15);
 					}
 				}
 				if(!ret)
