@@ -124,10 +124,10 @@ namespace DiskCatalogue.Filters.VideoInfo
 			{
 				packet=new PrivateStream1PESPacket();
 				lastPacket=new PrivateStream1PESPacket();
-				// 37 is the minimum tail after the base record: version 1, rate 4, three presence
+				// 32 is the minimum tail after the base record: version 1, rate 4, three presence
 				// flags 3, then 8 each for count, length and duration, with all three optional
 				// blocks absent.
-				ok=base.ReadFromDump (stream) && stream.Length-stream.Position>=37;
+				ok=base.ReadFromDump (stream) && stream.Length-stream.Position>=32;
 				if (ok)
 				{
 					// Version byte is read and not checked; the layout that follows must match
