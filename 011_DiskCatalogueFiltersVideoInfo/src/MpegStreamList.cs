@@ -1259,7 +1259,7 @@ namespace DiskCatalogue.Filters.VideoInfo {
 						int kbps = 0;
 						// Average video bitrate = picture bytes × 8 / seconds; e.g. 1,000,000
 						// bytes over 10 s gives 800,000 bps.
-						if ( duration > TimeSpan.MinValue ) {
+						if ( duration > TimeSpan.Zero ) {
 							kbps =
 								Convert.ToInt32(
 									Math.Round(
