@@ -52,7 +52,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 			}
 			virtual public bool ReadFromStream(BitStream bs, long packetEndPos)
 			{
-				page_id        = bs.GetByte();
+				page_id        = bs.GetUShort(16);
 				// The segment length is a 16-bit byte count of the data that follows this field.
 				// The base class jumps over exactly that many bytes.
 				segment_length = bs.GetUShort(16);
@@ -106,6 +106,8 @@ namespace DiskCatalogue.Filters.VideoInfo
 			/// </summary>
 			public override bool ReadFromStream(BitStream bs, long packetEndPos)
 			{
+				base.ReadFromStream(bs, packetEndPos);
+				packetEndPos = System.Math.Min(packetEndPos, bs.Position + segment_length);
 				page_time_out = bs.GetByte();
 				// A 4-bit version plus two flags plus 2 skipped bits completes one byte, keeping
 				// later fields byte aligned.
@@ -186,6 +188,8 @@ namespace DiskCatalogue.Filters.VideoInfo
 			/// </summary>
 			public override bool ReadFromStream(BitStream bs, long packetEndPos)
 			{
+				base.ReadFromStream(bs, packetEndPos);
+				packetEndPos = System.Math.Min(packetEndPos, bs.Position + segment_length);
 				region_id           = bs.GetByte();
 				region_version_number   = bs.GetByte(4);
 				region_erase_flag       = bs.GetNextBits(1) == 1;
@@ -210,7 +214,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 					data.object_type                 = (ObjectType)bs.GetByte(2);
 					data.object_provider_flag        = (ObjectProviderFlag)bs.GetByte(2);
 					data.object_horizontal_position  = bs.GetUShort(12);
-					bs.SkipBits(5);
+					bs.SkipBits(4);
 					data.object_vertical_position    = bs.GetUShort(12);
 					if(data.object_type == ObjectType.Character || data.object_type == ObjectType.StringOfCharacters)
 					{
@@ -256,6 +260,8 @@ namespace DiskCatalogue.Filters.VideoInfo
 			/// </summary>
 			public override bool ReadFromStream(BitStream bs, long packetEndPos)
 			{
+				base.ReadFromStream(bs, packetEndPos);
+				packetEndPos = System.Math.Min(packetEndPos, bs.Position + segment_length);
 				CLUT_id        = bs.GetByte();
 				CLUT_version_number = bs.GetByte(4);
 				// The 4-bit version plus 4 skipped bits keep the entry list byte aligned.
@@ -343,6 +349,8 @@ namespace DiskCatalogue.Filters.VideoInfo
 			/// </summary>
 			public override bool ReadFromStream(BitStream bs, long packetEndPos)
 			{
+				base.ReadFromStream(bs, packetEndPos);
+				packetEndPos = System.Math.Min(packetEndPos, bs.Position + segment_length);
 				object_id             = bs.GetUShort(16);
 				object_version_number = bs.GetByte(4);
 				object_coding_method  = (ObjectCodingMethod)bs.GetByte(2);
@@ -361,7 +369,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 					// A count of zero leaves character_codes null, and Text then returns an empty
 					// string.
 					if(number_of_codes > 0)
-						character_codes = bs.GetBytes(number_of_codes);
+						character_codes = bs.GetBytes(number_of_codes * 2);
 					break;
 				default:
 					// Reserved coding methods carry no layout this code knows, so the rest of the
@@ -457,6 +465,8 @@ namespace DiskCatalogue.Filters.VideoInfo
 					// only when no segment supplied one.
 					if(!ret && segment != null)
 						lastError = segment.LastError;
+					if(bs.Position < packetEndPos)
+						bt = bs.GetByte();
 				}
 				ret = bt == 0xFF;
 				if(ret)
