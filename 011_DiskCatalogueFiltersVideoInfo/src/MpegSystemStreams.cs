@@ -820,7 +820,7 @@ namespace DiskCatalogue.Filters.VideoInfo
             {
                 // For MPEG-1 the presence comes from what ReadMPEG1 found. For MPEG-2 it comes
                 // from bit 7 of the second flag byte.
-                get { return (conformance == MpegVersion.MPEG1 && ver1PtsPresent) || ((packetFlags2 & 0x80) != 0); }
+                get { return (conformance == MpegVersion.MPEG1 && ver1PtsPresent) || (conformance != MpegVersion.MPEG1 && (packetFlags2 & 0x80) != 0); }
             }
             /// <summary>
             /// Returns a value that indicates whether the decoding time (DTS) is present in the PES packet header.
@@ -828,7 +828,7 @@ namespace DiskCatalogue.Filters.VideoInfo
             public bool IsDTSPresent
             {
                 // Same as for PTS, using bit 6 of the second flag byte.
-                get { return (conformance == MpegVersion.MPEG1 && ver1DtsPresent) || ((packetFlags2 & 0x40) != 0); }
+                get { return (conformance == MpegVersion.MPEG1 && ver1DtsPresent) || (conformance != MpegVersion.MPEG1 && (packetFlags2 & 0x40) != 0); }
             }
 
             /// <summary>
@@ -1825,14 +1825,15 @@ namespace DiskCatalogue.Filters.VideoInfo
                         retValue = (packetFlags2 & 0x01) != 0;
                     }
 
+                    ushort infoLength = 0;
                     if(retValue)
-                        PES_header_data_length = bs.GetByte();
+                        infoLength = bs.GetUShort(16);
                     // read MPEG-2 descriptors (MPEG-1 doesn't have PSI descriptos there?!)
                     if(retValue)
                     {
-                        if (PES_header_data_length > 0)
+                        if (infoLength > 0)
                         {
-                            long endOfDescriptors = bs.Position + PES_header_data_length;
+                            long endOfDescriptors = bs.Position + infoLength;
                             retValue = endOfDescriptors <= bs.Length;
                             if (retValue)
                             {
@@ -2089,11 +2090,7 @@ namespace DiskCatalogue.Filters.VideoInfo
                     if(retValue)
                         retValue = bs.GetNextBits(1) == 0x01;
                     if(retValue)
-                    {
                         bs.SkipBits(3);
-                        reference_offset = bs.GetUShort(16);
-                        retValue = bs.GetNextBits(1) == 0x01;
-                    }
                     // PTS uses the 3 + 15 + 15 bit layout.
                     if(retValue)
                         PTS = bs.GetULong(3) << 30;
