@@ -2775,9 +2775,8 @@ namespace DiskCatalogue.Filters.VideoInfo
 				{
 					this.profileLevelIndicator = bs.GetByte();
 
-					// The length is fixed at 2 bytes, so the position always moves 2 bytes from
-					// the start whatever was read.
-					this.packetLength = 2;
+					// The length is the number of bytes consumed since the header start.
+					this.packetLength = (ushort)(bs.Position -  packetStartPos);
 
 					//return of the stream 
 					bs.Position = packetStartPos + this.packetLength;
