@@ -446,9 +446,9 @@ namespace DiskCatalogue.Filters.VideoInfo
 			
 			internal bool IsDolbySurround
 			{
-				// This reads bit 2 of byte 7, which KaraokeVersion also covers. The meaning
+				// This reads bit 3 of byte 7, which KaraokeVersion also covers. The meaning
 				// depends on the application mode.
-				get { return (((this.attributes[7] >> 2) & 1) == 1); }
+				get { return (((this.attributes[7] >> 3) & 1) == 1); }
 			} // IsDolbySurround
 			
 			
