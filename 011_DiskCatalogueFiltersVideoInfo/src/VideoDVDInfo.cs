@@ -128,13 +128,12 @@ namespace DiskCatalogue.Filters.VideoInfo
                 stream.Write(buffer,0,4);
                 for(int i=0;i<titleNames.Count;i++)
                 {
-                    // The length written is the character count, but the reader reads that many
-                    // bytes; a name with characters outside ASCII does not read back as written.
-                    MiscFunc.UIntToBytes((uint)titleNames[i].Length,buffer,0);
+                    // The length written is the UTF-8 byte count, which is what the reader reads.
+                    byte[] nameBuf=Encoding.UTF8.GetBytes(titleNames[i]);
+                    MiscFunc.UIntToBytes((uint)nameBuf.Length,buffer,0);
                     stream.Write(buffer,0,4);
-                    if (titleNames[i].Length>0)
+                    if (nameBuf.Length>0)
                     {
-                        byte[] nameBuf=Encoding.UTF8.GetBytes(titleNames[i]);
                         stream.Write(nameBuf,0,nameBuf.Length);
                     }
                 }
