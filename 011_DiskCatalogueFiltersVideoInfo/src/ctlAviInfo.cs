@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Reflection;
 
 using DiskCatalogue.Common;
 using static DiskCatalogue.Common.DisksData;
@@ -175,6 +176,37 @@ namespace DiskCatalogue.Filters.VideoInfo
 			foreach (TreeNode i in treeProps.Nodes)
 				i.Nodes.Clear();
 		}
+
+		private sealed class AviInfoBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type t = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName), false);
+				if (t == null || !IsAllowed(t))
+					throw new SerializationException(string.Format("Type {0} is not permitted.", typeName));
+				return t;
+			}
+
+			private static bool IsAllowed(Type t)
+			{
+				if (t.IsArray)
+					return IsAllowed(t.GetElementType());
+				if (t.IsGenericType)
+				{
+					foreach (Type a in t.GetGenericArguments())
+						if (!IsAllowed(a))
+							return false;
+				}
+				Assembly asm = t.Assembly;
+				if (asm == typeof(AviFileInfo).Assembly || asm == typeof(ctlAviInfo).Assembly || asm == typeof(FileAttribute).Assembly || asm == typeof(FourCC).Assembly)
+					return true;
+				if (asm != typeof(object).Assembly)
+					return false;
+				return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(TimeSpan) || t == typeof(Guid)
+					|| (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Nullable<>))
+					|| t.Namespace == "System.Collections" || t.Namespace == "System.Collections.Generic";
+			}
+		}
 		#endregion
 
 
@@ -192,6 +224,7 @@ namespace DiskCatalogue.Filters.VideoInfo
 					bool mixed = false;
 
 					IFormatter formatter = new BinaryFormatter(); 
+					formatter.Binder = new AviInfoBinder();
 					MemoryStream fs = new MemoryStream(value.AttributeValue);
 					AviFileInfo info = null;
 					try
