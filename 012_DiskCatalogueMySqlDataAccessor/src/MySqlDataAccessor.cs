@@ -2123,14 +2123,14 @@ namespace DiskCatalogue.MySqlDataAccessor
                 string sql = string.Empty;
                 if (userID == 0)
                     if (ignoreFileSizes)
-                        sql = "select f.Name, count(f.Name) as Cnt, -1 as FileSize\r\n  from files as f\r\n where f.Name like ?\r\n group by f.Name\r\nhaving Cnt > 1";
+                        sql = "select f.Name, count(f.Name) as Cnt, -1 as FileSize\r\n  from Files as f\r\n where f.Name like ?\r\n group by f.Name\r\nhaving Cnt > 1";
                     else
-                        sql = "select f.Name, count(f.Name) as Cnt, f.FileSize\r\n  from files as f\r\n where f.Name like ?\r\n group by f.Name, f.FileSize\r\nhaving Cnt > 1";
+                        sql = "select f.Name, count(f.Name) as Cnt, f.FileSize\r\n  from Files as f\r\n where f.Name like ?\r\n group by f.Name, f.FileSize\r\nhaving Cnt > 1";
                 else
                     if (ignoreFileSizes)
-                        sql = string.Format("select f.Name, count(f.Name) as Cnt, -1 as FileSize\r\n  from files f, folders fd, disks d\r\n where f.Name like ?\r\n   and f.FolderID = fd.FolderID\r\n   and fd.DiskID = d.DiskID\r\n   and d.UserID = {0}\r\n group by f.Name\r\nhaving Cnt > 1", userID);
+                        sql = string.Format("select f.Name, count(f.Name) as Cnt, -1 as FileSize\r\n  from Files f, Folders fd, Disks d\r\n where f.Name like ?\r\n   and f.FolderID = fd.FolderID\r\n   and fd.DiskID = d.DiskID\r\n   and d.UserID = {0}\r\n group by f.Name\r\nhaving Cnt > 1", userID);
                     else
-                        sql = string.Format("select f.Name, count(f.Name) as Cnt, f.FileSize\r\n  from files f, folders fd, disks d\r\n where f.Name like ?\r\n   and f.FolderID = fd.FolderID\r\n   and fd.DiskID = d.DiskID\r\n   and d.UserID = {0}\r\n group by f.Name, f.FileSize\r\nhaving Cnt > 1", userID);
+                        sql = string.Format("select f.Name, count(f.Name) as Cnt, f.FileSize\r\n  from Files f, Folders fd, Disks d\r\n where f.Name like ?\r\n   and f.FolderID = fd.FolderID\r\n   and fd.DiskID = d.DiskID\r\n   and d.UserID = {0}\r\n group by f.Name, f.FileSize\r\nhaving Cnt > 1", userID);
 
                 // run sql
                 OdbcDataAdapter dapt = new OdbcDataAdapter(sql, this.Connection);
