@@ -1619,7 +1619,7 @@ namespace DiskCatalogue.OraDataAccessor
 				string	sql			=	string.Empty;
 				string	pattern		=	type != SearchType.ExactMatch
 					? searchPattern.Replace("%", "%%").ToUpper()
-					: searchPattern;
+					: searchPattern.ToUpper();
 				string	oper		=	type != SearchType.ExactMatch
 					? "LIKE"
 					: "=";
