@@ -169,6 +169,11 @@ namespace DiskCatalogue.OraDataAccessor
                         {
                             tablespace = newDB.Tablespace;
                             tablespaceFile = newDB.TablespaceFile;
+                        }
+                        else
+                        {
+                            tablespace = String.Empty;
+                            tablespaceFile = String.Empty;
                         };
 
                         // Invalid path characters are replaced one at a time. For "a|b" the '|'
