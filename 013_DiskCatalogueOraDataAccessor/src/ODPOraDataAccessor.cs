@@ -204,12 +204,17 @@ namespace DiskCatalogue.OraDataAccessor
                     {
                         ClearError();
                         connStr = dbMS.ConnectionString;
-                        // When the dialog does not ask for a tablespace, the name and file from an
-                        // earlier pass of this loop are kept rather than cleared.
+                        // When the dialog does not ask for a tablespace, the name and file are
+                        // cleared so none from an earlier pass of this loop is used.
                         if (dbMS.CreateTablespace)
                         {
                             tablespace = dbMS.Tablespace;
                             tablespaceFile = dbMS.TablespaceFile;
+                        }
+                        else
+                        {
+                            tablespace = String.Empty;
+                            tablespaceFile = String.Empty;
                         }
 
                         // Each invalid path character in the tablespace file name becomes an
@@ -268,9 +273,8 @@ namespace DiskCatalogue.OraDataAccessor
                 {
                     DialogResult dRes = DialogResult.Cancel;
                     // Repeats until a connection opens or the user cancels. With breakOnError set,
-                    // a failed open falls through to the assignments below, so the disposed
-                    // connection and its connection string are stored while lastErrorCode still
-                    // holds the error.
+                    // a failed open leaves the loop without storing the connection or its
+                    // connection string, and lastErrorCode still holds the error.
                     while ((dRes = dbex.GetExistingDBParams(this.parentForm as Form)) == DialogResult.OK)
                     {
                         ClearError();
@@ -294,6 +298,7 @@ namespace DiskCatalogue.OraDataAccessor
                                 MiscFunc.ShowError(this.parentForm, e.Message, false);
                                 continue;
                             }
+                            break;
                         }
 
                         // On success the opened connection is handed over to the accessor, which
