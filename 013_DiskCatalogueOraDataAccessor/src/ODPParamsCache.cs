@@ -78,6 +78,7 @@ namespace DiskCatalogue.OraDataAccessor
 					OracleParameter param = new OracleParameter(oldParam.ParameterName, oldParam.OracleDbType, oldParam.Size, oldParam.SourceColumn);
 					param.Direction = oldParam.Direction;
 					cmd.Parameters.Add(param);
+					if (param.OracleDbType == OracleDbType.RefCursor) cmd.InitialLONGFetchSize = LongFetchSize;
 				}
 			}
 
