@@ -527,6 +527,7 @@ CREATE DATABASE [{0}]
 								MiscFunc.ShowError ((IWin32Window) parentForm, e.Message, false);
 								continue;
 							}
+							break;
 						}
 					}
 
@@ -605,6 +606,7 @@ CREATE DATABASE [{0}]
 								MiscFunc.ShowError ((IWin32Window) parentForm, e.Message, false);
 								continue;
 							}
+							break;
 						}
 
 						connectionString = connStr;
