@@ -37,16 +37,10 @@ namespace DiskCatalogue
                 edtPath.Text = Common.MiscFunc.FormatFileName(file.Folder.Disk == null ? String.Empty : file.Folder.Disk.DiskRoot,
                     file.Folder.FullName, String.Empty);
                 edtFileSize.Text = String.Format("{0:#,0 bytes}", file.FileSize);
-                // Each date and attribute field is set only when present; SetFile does not blank
-                // them otherwise, so callers should Clear first to avoid leftover values.
-                if (!file.IsDateCreatedNull())
-                    edtCreatedTime.Text = String.Format("{0:f}", file.DateCreated);
-                if (!file.IsLastWriteTimeNull())
-                    edtModifiedTime.Text = String.Format("{0:f}", file.LastWriteTime);
-                if (!file.IsLastAccessTimeNull())
-                    edtLastAccessTime.Text = String.Format("{0:D}", file.LastAccessTime);
-                if (!file.IsAttributesNull())
-                    edtAttributes.Text = String.Join(Environment.NewLine, Common.MiscFunc.GetFileAttributesArray(file.Attributes));
+                edtCreatedTime.Text = file.IsDateCreatedNull() ? String.Empty : String.Format("{0:f}", file.DateCreated);
+                edtModifiedTime.Text = file.IsLastWriteTimeNull() ? String.Empty : String.Format("{0:f}", file.LastWriteTime);
+                edtLastAccessTime.Text = file.IsLastAccessTimeNull() ? String.Empty : String.Format("{0:D}", file.LastAccessTime);
+                edtAttributes.Text = file.IsAttributesNull() ? String.Empty : String.Join(Environment.NewLine, Common.MiscFunc.GetFileAttributesArray(file.Attributes));
 
                 string fileType = file.IsFileTypeNull() ? String.Empty : Common.MiscFunc.SafeToString(file.FileType, String.Empty);
 
