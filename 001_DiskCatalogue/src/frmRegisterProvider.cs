@@ -1026,7 +1026,7 @@ namespace DiskCatalogue
 
     public string RemoteIISDir
     {
-      get { return edtIISDir.Text.Trim(); }
+      get { return IsHostedByIIS ? edtIISDir.Text.Trim() : string.Empty; }
     }
     
     public bool IsHostedByIIS
