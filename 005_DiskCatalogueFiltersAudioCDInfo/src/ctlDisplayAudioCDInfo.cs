@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using DiskCatalogue.Common;
@@ -29,8 +30,10 @@ namespace DiskCatalogue.Filters.AudioCDInfo
 				AudioCDData cd;
 				try
 				{
+					BinaryFormatter formatter = new BinaryFormatter();
+					formatter.Binder = new OwnTypesBinder();
 					using (MemoryStream s = new MemoryStream(value.AttributeValue))
-						cd = (AudioCDData)new BinaryFormatter().Deserialize(s);
+						cd = (AudioCDData)formatter.Deserialize(s);
 				}
 				catch (Exception exc)
 				{
@@ -48,6 +51,18 @@ namespace DiskCatalogue.Filters.AudioCDInfo
 					lstTracks.Items.Add(String.Format("{0:00}. {1} ({2}:{3:00})", i + 1,
 						i < cd.trackTitles.Length ? cd.trackTitles[i] : String.Empty, seconds / 60, seconds % 60));
 				}
+			}
+		}
+
+		/// <summary>Lets a stored attribute name only this plug-in's own types.</summary>
+		private sealed class OwnTypesBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = Type.GetType(typeName + ", " + assemblyName, true);
+				if (type.Assembly != typeof(AudioCDData).Assembly)
+					throw new SerializationException("Type not allowed: " + typeName);
+				return type;
 			}
 		}
 	}

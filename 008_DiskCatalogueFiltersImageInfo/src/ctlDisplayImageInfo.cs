@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using DiskCatalogue.Common;
@@ -27,7 +28,9 @@ namespace DiskCatalogue.Filters.ImageInfo
                 {
                     if (value != null && !value.IsAttributeValueNull())
                     {
-                        ImageMetaTags tags = (ImageMetaTags)new BinaryFormatter().Deserialize(new MemoryStream(value.AttributeValue));
+                        BinaryFormatter formatter = new BinaryFormatter();
+                        formatter.Binder = new OwnTypesBinder();
+                        ImageMetaTags tags = (ImageMetaTags)formatter.Deserialize(new MemoryStream(value.AttributeValue));
                         foreach (ImageMetaTags.MetaItem item in tags.metas)
                         {
                             // The owner lets resolutions find their unit tag.
@@ -43,6 +46,18 @@ namespace DiskCatalogue.Filters.ImageInfo
                 {
                 }
                 lvwTags.EndUpdate();
+            }
+        }
+
+        /// <summary>Lets a stored attribute name only this plug-in's own types.</summary>
+        private sealed class OwnTypesBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, true);
+                if (type.Assembly != typeof(ImageMetaTags).Assembly)
+                    throw new SerializationException("Type not allowed: " + typeName);
+                return type;
             }
         }
     }
