@@ -500,10 +500,10 @@ namespace DiskCatalogue
 
         private void grdFiles_MouseMove(object sender, MouseEventArgs e)
         {
-            // The image column width is forced back to trial1 on every move, which undoes any
+            // The image column width is forced back to IconColumnWidth on every move, which undoes any
             // width change made by the user.
-            if (dgFileTypeImage.Width != trial1)
-                dgFileTypeImage.Width = trial1;
+            if (dgFileTypeImage.Width != IconColumnWidth)
+                dgFileTypeImage.Width = IconColumnWidth;
 
             bool showTip = false;
             bool recheckNeeded = false;

@@ -592,9 +592,9 @@ namespace DiskCatalogue
 
 		private void grdSearchResults_MouseMove(object sender, MouseEventArgs e)
 		{
-			if (this.dgSearchIcon.Width != trial1)
+			if (this.dgSearchIcon.Width != IconColumnWidth)
 			{
-				this.dgSearchIcon.Width = trial1;
+				this.dgSearchIcon.Width = IconColumnWidth;
 			}
 		}
 

@@ -16,7 +16,7 @@ namespace DiskCatalogue
     private const string FileTypeFieldName = "FileType";
     private const string FileIDFieldName = "FileID";
     private const string FileTypeNameFieldName = "FileTypeName";
-    private const int trial1 = 20;
+    private const int IconColumnWidth = 20;
     private const int trial2 = 2;
     #endregion
 
