@@ -105,7 +105,7 @@ namespace DiskCatalogue
 					{
 						msg = String.Format(UserConfig.Resources.GetString("messages.ErrorInitAccessorAt"), providerRecord.ClassName, providerRecord.RemoteURI);
 					}
-					MiscFunc.ShowError((IWin32Window)null, msg + Environment.NewLine + Environment.NewLine + ex.Message, UserConfig.Resources.GetString("messages.ErrorInstProviderCaption"), false);
+					MiscFunc.ShowError(null, msg + Environment.NewLine + Environment.NewLine + ex.Message, UserConfig.Resources.GetString("messages.ErrorInstProviderCaption"), false);
 				}
 				else
 				{

@@ -307,7 +307,7 @@ namespace DiskCatalogue
 						IDictionary sinkProps;
 						sinkProps = ChannelServices.GetChannelSinkProperties(result);
 						PopulateClientSink(sinkProps, credCache, credentialsInt.Domain + "_" + credentialsInt.UserName);
-						Log.trace("ObjectUri is `{0}`", RemotingServices.GetObjectUri((MarshalByRefObject)(object)result));
+						Log.trace("ObjectUri is `{0}`", RemotingServices.GetObjectUri((MarshalByRefObject)result));
 					}
 
 					ILease				objLease;
@@ -316,7 +316,7 @@ namespace DiskCatalogue
 					// register the host as a sponsor for the remote object lifetime management
 					// this is to prevent untimely object expiration and ensure that the server is running
 					// for as long as this application is running
-					objLease = (ILease)RemotingServices.GetLifetimeService((MarshalByRefObject)(object)result);
+					objLease = (ILease)RemotingServices.GetLifetimeService((MarshalByRefObject)result);
 					sponsor = new DCClientSponsor();
 
 					Log.trace("Registering a sponsor for the remote object lifetime lease...");

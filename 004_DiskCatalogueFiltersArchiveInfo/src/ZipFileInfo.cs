@@ -43,7 +43,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 			info.GetDouble("ClassVersion");
 			// A restored instance keeps only the listing tree. Its totals stay zero, but
 			// GetArchiveListing returns this tree because the listing is already non-null.
-			string serialized = (string)info.GetString("ArchiveItems");
+			string serialized = info.GetString("ArchiveItems");
 			// An empty string means nothing was stored, and listing then stays null.
 			if (serialized.Length > 0)
 			{
@@ -63,7 +63,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 			// Store information.
 			string serialized = GetArchiveListing().rootItem.AsString();
 			log.trace(serialized);
-			info.AddValue("ArchiveItems", (object)serialized);
+			info.AddValue("ArchiveItems", serialized);
 		}
 		#endregion //Constructing/Cleanup
 
