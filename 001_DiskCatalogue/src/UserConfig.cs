@@ -1613,10 +1613,10 @@ namespace DiskCatalogue {
 					// Splits the decrypted blob into fixed 65-char chunks, one per credential
 					// slot, and reads at most four (i <= 3). A blob of 130 chars fills slots 0 and
 					// 1. A shorter trailing chunk is taken as it is.
-					for(i = 0, j = 0; j < val.Length && i <= 3; j += CreadentialsChunkLength) {
+					for(i = 0, j = 0; j < val.Length && i <= 3; j += CredentialsChunkLength) {
 						string sub = 
 							val.Substring(j,
-								Math.Min(CreadentialsChunkLength,
+								Math.Min(CredentialsChunkLength,
 									val.Length - j));
 						// SaveCredentials pads each item with '\x01' up to the chunk length, so
 						// trailing '\x01' chars are padding. A value that itself ends in '\x01'
@@ -1649,7 +1649,7 @@ namespace DiskCatalogue {
 						// Items longer than 65 chars are not truncated by PadRight. Such an item
 						// shifts every later chunk, so ReadCredentials would split the blob in the
 						// wrong places.
-						val += item.PadRight(CreadentialsChunkLength, '\x01');
+						val += item.PadRight(CredentialsChunkLength, '\x01');
 					}
 					{
 						XmlElement credentialsNode =
@@ -1664,11 +1664,11 @@ namespace DiskCatalogue {
 				}
 			}
 
-			private const int CreadentialsChunkLength = 65;
+			private const int CredentialsChunkLength = 65;
 
 			private string[] credentials = null;
 
-			private string[] Creadentials {
+			private string[] Credentials {
 				get {
 					ReadCredentials();
 					return credentials;
@@ -1677,26 +1677,26 @@ namespace DiskCatalogue {
 
 			public string RemoteServerLogin {
 				get {
-					return Creadentials[LoginIndex];
+					return Credentials[LoginIndex];
 				}
 			}
 
 			public string RemoteServerPassword {
 				get {
-					return Creadentials[PasswordIndex];
+					return Credentials[PasswordIndex];
 				}
 			}
 
 			public string RemoteServerDomain {
 				get {
-					return Creadentials[DomainIndex];
+					return Credentials[DomainIndex];
 				}
 			}
 
-			public bool RemoteRememeberPassword {
+			public bool RemoteRememberPassword {
 				get {
 					return MiscFunc.Str2BoolDef(
-						Creadentials[RememeberPasswordIndex], false);
+						Credentials[RememberPasswordIndex], false);
 				}
 			}
 
@@ -1704,11 +1704,11 @@ namespace DiskCatalogue {
 				out string remoteDomain, out string remotePassword,
 				out bool remoteRememberPassword
 			) {
-				remoteLogin = Creadentials[LoginIndex];
-				remoteDomain  = Creadentials[DomainIndex];
-				remotePassword = Creadentials[PasswordIndex];
+				remoteLogin = Credentials[LoginIndex];
+				remoteDomain  = Credentials[DomainIndex];
+				remotePassword = Credentials[PasswordIndex];
 				remoteRememberPassword = MiscFunc.Str2BoolDef(
-					Creadentials[RememeberPasswordIndex], false);
+					Credentials[RememberPasswordIndex], false);
 				// Returns true only when a login is stored.
 				return remoteLogin.Length > 0;
 			}
@@ -1716,16 +1716,16 @@ namespace DiskCatalogue {
 			public void SetCredentials(string remoteLogin, string remoteDomain,
 				string remotePassword, bool remoteRememberPassword
 			) {
-				Creadentials[LoginIndex] = remoteLogin;
+				Credentials[LoginIndex] = remoteLogin;
 				if (remoteRememberPassword) {
-					Creadentials[PasswordIndex] = remotePassword;
+					Credentials[PasswordIndex] = remotePassword;
 				} else {
 					// The password is stored only when remember-password is set. Otherwise the
 					// slot is blanked, and the blank value is what gets persisted.
-					Creadentials[PasswordIndex] = string.Empty;
+					Credentials[PasswordIndex] = string.Empty;
 				}
-				Creadentials[DomainIndex] = remoteDomain;
-				Creadentials[RememeberPasswordIndex] = 
+				Credentials[DomainIndex] = remoteDomain;
+				Credentials[RememberPasswordIndex] = 
 					remoteRememberPassword.ToString();
 				SaveCredentials();
 			}
@@ -1764,7 +1764,7 @@ namespace DiskCatalogue {
 			private const int DomainIndex = 0;
 			private const int PasswordIndex = 1;
 			private const int LoginIndex = 2;
-			private const int RememeberPasswordIndex = 3;
+			private const int RememberPasswordIndex = 3;
 
 			public bool IsDeleted {
 				get {
