@@ -2364,8 +2364,8 @@ CREATE DATABASE [{0}]
 
 				string sql = string.Empty;
 				string sSearchPattern = type == SearchType.ExactMatch ? searchPattern : searchPattern.Replace ("%", "\\%").Replace ("_", "\\_");
-				string sz = type == SearchType.ExactMatch ? "=" : "LIKE";
-				string sz1 = type == SearchType.ExactMatch ? string.Empty : "ESCAPE '\\'";
+				string matchOperator = type == SearchType.ExactMatch ? "=" : "LIKE";
+				string escapeClause = type == SearchType.ExactMatch ? string.Empty : "ESCAPE '\\'";
 				SqlParameter param = null;
 				SqlParameter param1 = null;
 				SqlParameter param2 = null;
@@ -2412,7 +2412,7 @@ CREATE DATABASE [{0}]
 
 						sql = string.Format (@"SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags as DiskSharingFlags, Folders.FolderID, Folders.Name AS FolderName, Folders.FullName AS FolderFullName, 0 AS FileID, '' AS FileName, 0 AS FileSize, '' AS FileType
   FROM (Disks INNER JOIN Folders ON Disks.DiskID = Folders.DiskID)
- WHERE folders.Name {0} @FolderPattern {1}", sz, sz1);
+ WHERE folders.Name {0} @FolderPattern {1}", matchOperator, escapeClause);
 						if (0 < userID)
 						{
 							param4 = new SqlParameter ("@UserParamFolder", SqlDbType.Int);
@@ -2423,7 +2423,7 @@ CREATE DATABASE [{0}]
  UNION
 SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags as DiskSharingFlags, Folders.FolderID, Folders.Name AS FolderName, Folders.FullName AS FolderFullName, Files.FileID AS FileID, Files.Name AS FileName, Files.FileSize AS FileSize, Files.FileType AS FileType
   FROM ((Disks INNER JOIN Folders ON Disks.DiskID = Folders.DiskID) INNER JOIN Files ON Folders.FolderID = Files.FolderID)
- WHERE Files.Name {0} @FilePattern {1}", sz, sz1);
+ WHERE Files.Name {0} @FilePattern {1}", matchOperator, escapeClause);
 						if (0 < userID)
 						{
 							param2 = new SqlParameter ("@UserParamFile", SqlDbType.Int);
@@ -2435,7 +2435,7 @@ SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags 
 						param = new SqlParameter ("@FilePattern", SqlDbType.VarChar);
 						sql = string.Format (@"SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags as DiskSharingFlags, Folders.FolderID, Folders.Name AS FolderName, Folders.FullName AS FolderFullName, Files.FileID AS FileID, Files.Name AS FileName, Files.FileSize AS FileSize, Files.FileType AS FileType
   FROM ((Disks INNER JOIN Folders ON Disks.DiskID = Folders.DiskID) INNER JOIN Files ON Folders.FolderID = Files.FolderID)
- WHERE Files.Name {0} @FilePattern {1}", sz, sz1);
+ WHERE Files.Name {0} @FilePattern {1}", matchOperator, escapeClause);
 						if (0 < userID)
 						{
 							param2 = new SqlParameter ("@UserParamFile", SqlDbType.Int);
@@ -2447,7 +2447,7 @@ SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags 
 						param1 = new SqlParameter ("@FolderPattern", SqlDbType.VarChar);
 						sql = string.Format (@"SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags as DiskSharingFlags, Folders.FolderID, Folders.Name AS FolderName, Folders.FullName AS FolderFullName, 0 AS FileID, '' AS FileName, 0 AS FileSize, '' AS FileType
   FROM (Disks INNER JOIN Folders ON Disks.DiskID = Folders.DiskID)
- WHERE folders.Name {0} @FolderPattern {1}", sz, sz1);
+ WHERE folders.Name {0} @FolderPattern {1}", matchOperator, escapeClause);
 						if (0 < userID)
 						{
 							param4 = new SqlParameter ("@UserParamFolder", SqlDbType.Int);
@@ -2462,7 +2462,7 @@ SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags 
 
 						sql = string.Format (@"SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags as DiskSharingFlags, 0 as FolderID, '' AS FolderName, '' AS FolderFullName, 0 AS FileID, '' AS FileName, 0 AS FileSize, '' AS FileType
   FROM Disks
- WHERE Disks.Comment {0} @DiskPattern {1}", sz, sz1);
+ WHERE Disks.Comment {0} @DiskPattern {1}", matchOperator, escapeClause);
 						if (0 < userID)
 						{
 							param5 = new SqlParameter ("@UserParamDisk", SqlDbType.Int);
@@ -2473,7 +2473,7 @@ SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags 
  UNION
 SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags as DiskSharingFlags, Folders.FolderID, Folders.Name AS FolderName, Folders.FullName AS FolderFullName, 0 AS FileID, '' AS FileName, 0 AS FileSize, '' AS FileType
   FROM (Disks INNER JOIN Folders ON Disks.DiskID = Folders.DiskID)
- WHERE Folders.Comment {0} @FolderPattern {1}", sz, sz1);
+ WHERE Folders.Comment {0} @FolderPattern {1}", matchOperator, escapeClause);
 						if (0 < userID)
 						{
 							param4 = new SqlParameter ("@UserParamFolder", SqlDbType.Int);
@@ -2484,7 +2484,7 @@ SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags 
  UNION
 SELECT Disks.DiskID, Disks.UserID, Disks.Label AS DiskLabel, Disks.SharingFlags as DiskSharingFlags, Folders.FolderID, Folders.Name AS FolderName, Folders.FullName AS FolderFullName, Files.FileID AS FileID, Files.Name AS FileName, Files.FileSize AS FileSize, Files.FileType AS FileType
   FROM ((Disks INNER JOIN Folders ON Disks.DiskID = Folders.DiskID) INNER JOIN Files ON Folders.FolderID = Files.FolderID)
- WHERE Files.Comment {0} @FilePattern {1}", sz, sz1);
+ WHERE Files.Comment {0} @FilePattern {1}", matchOperator, escapeClause);
 						if (0 < userID)
 						{
 							param2 = new SqlParameter ("@UserParamFile", SqlDbType.Int);
