@@ -1,5 +1,5 @@
 // STAND-IN for Oracle's ODP.NET client (Oracle.DataAccess.dll), which no package registry serves.
-// It holds only the types and members that the ODP provider of 013 (ODPOraDataAccessor.cs,
+// It holds only the types and members that the ODP provider (ODPOraDataAccessor.cs,
 // ODPParamsCache.cs) calls, so that the provider builds and loads. It cannot reach an Oracle
 // server: opening a connection fails with a clear message. Parameters, commands and adapters
 // work as plain ADO.NET objects on the System.Data.Common base classes.

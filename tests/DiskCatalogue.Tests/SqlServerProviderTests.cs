@@ -25,10 +25,10 @@ namespace DiskCatalogue.Tests
 		private static string AccessorSource()
 		{
 			DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-			while (!File.Exists(Path.Combine(d.FullName, "014_DiskCatalogueSqlDataAccessor/src/SqlDataAccessor.cs")))
+			while (!File.Exists(Path.Combine(d.FullName, "DiskCatalogueSqlDataAccessor/src/SqlDataAccessor.cs")))
 				d = d.Parent;
 			// doc comments name parameters such as spName, not procedures
-			return Regex.Replace(File.ReadAllText(Path.Combine(d.FullName, "014_DiskCatalogueSqlDataAccessor/src/SqlDataAccessor.cs")), @"(?m)^\s*///.*$", "");
+			return Regex.Replace(File.ReadAllText(Path.Combine(d.FullName, "DiskCatalogueSqlDataAccessor/src/SqlDataAccessor.cs")), @"(?m)^\s*///.*$", "");
 		}
 
 		[Fact]
