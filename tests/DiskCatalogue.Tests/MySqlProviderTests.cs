@@ -289,7 +289,7 @@ namespace DiskCatalogue.Tests
 			DisksData data = SaveDisk("Deleted disk", "gone.txt");
 			DisksData.Disk disk = data.Disks[0];
 			int diskID = disk.DiskID;
-			// As File > Delete disk does (frmMain.4.cs).
+			// As File > Delete disk does (frmMain.FileAndDatabaseCommands.cs).
 			MiscFunc.DeleteFolder(MiscFunc.GetDiskRootFolder(disk, data), true, true);
 			disk.Delete();
 			Assert.Equal(ErrorCodes.Success, acc.UpdateDisks(ref data));
@@ -309,7 +309,7 @@ namespace DiskCatalogue.Tests
 			data.FolderAttributes.AddFolderAttribute(old, 2, new byte[] { 6 });
 			Assert.Equal(ErrorCodes.Success, acc.UpdateDisks(ref data));
 			data.AcceptChanges();
-			// As File > Delete on a folder does (frmMain.4.cs).
+			// As File > Delete on a folder does (frmMain.FileAndDatabaseCommands.cs).
 			MiscFunc.DeleteFolder(docs, false, true);
 			docs.Delete();
 			Assert.Equal(ErrorCodes.Success, acc.UpdateDisks(ref data));
