@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using DiskCatalogue.Common;
@@ -31,7 +30,7 @@ namespace DiskCatalogue.Filters.AudioCDInfo
 				try
 				{
 					BinaryFormatter formatter = new BinaryFormatter();
-					formatter.Binder = new OwnTypesBinder();
+					formatter.Binder = new OwnTypesBinder(typeof(AudioCDData).Assembly);
 					using (MemoryStream s = new MemoryStream(value.AttributeValue))
 						cd = (AudioCDData)formatter.Deserialize(s);
 				}
@@ -51,18 +50,6 @@ namespace DiskCatalogue.Filters.AudioCDInfo
 					lstTracks.Items.Add(String.Format("{0:00}. {1} ({2}:{3:00})", i + 1,
 						i < cd.trackTitles.Length ? cd.trackTitles[i] : String.Empty, seconds / 60, seconds % 60));
 				}
-			}
-		}
-
-		/// <summary>Lets a stored attribute name only this plug-in's own types.</summary>
-		private sealed class OwnTypesBinder : SerializationBinder
-		{
-			public override Type BindToType(string assemblyName, string typeName)
-			{
-				Type type = Type.GetType(typeName + ", " + assemblyName, true);
-				if (type.Assembly != typeof(AudioCDData).Assembly)
-					throw new SerializationException("Type not allowed: " + typeName);
-				return type;
 			}
 		}
 	}

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using DiskCatalogue.Common;
@@ -29,7 +28,7 @@ namespace DiskCatalogue.Filters.ImageInfo
                     if (value != null && !value.IsAttributeValueNull())
                     {
                         BinaryFormatter formatter = new BinaryFormatter();
-                        formatter.Binder = new OwnTypesBinder();
+                        formatter.Binder = new OwnTypesBinder(typeof(ImageMetaTags).Assembly);
                         ImageMetaTags tags = (ImageMetaTags)formatter.Deserialize(new MemoryStream(value.AttributeValue));
                         foreach (ImageMetaTags.MetaItem item in tags.metas)
                         {
@@ -46,18 +45,6 @@ namespace DiskCatalogue.Filters.ImageInfo
                 {
                 }
                 lvwTags.EndUpdate();
-            }
-        }
-
-        /// <summary>Lets a stored attribute name only this plug-in's own types.</summary>
-        private sealed class OwnTypesBinder : SerializationBinder
-        {
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                Type type = Type.GetType(typeName + ", " + assemblyName, true);
-                if (type.Assembly != typeof(ImageMetaTags).Assembly)
-                    throw new SerializationException("Type not allowed: " + typeName);
-                return type;
             }
         }
     }

@@ -638,7 +638,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 							if (!attribute.IsAttributeValueNull())
 							{
 								IFormatter formatter = new BinaryFormatter();
-								formatter.Binder = new OwnTypesBinder();
+								formatter.Binder = new OwnTypesBinder(typeof(DiskEntries).Assembly);
 								using (MemoryStream s = new MemoryStream(attribute.AttributeValue))
 								{
 									diskEntries = (DiskEntries) formatter.Deserialize(s);
@@ -773,18 +773,6 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 				}
 
 				CheckControls();
-			}
-		}
-
-		/// <summary>Lets a stored attribute name only this plug-in's own types.</summary>
-		private sealed class OwnTypesBinder : SerializationBinder
-		{
-			public override Type BindToType(string assemblyName, string typeName)
-			{
-				Type type = Type.GetType(typeName + ", " + assemblyName, true);
-				if (type.Assembly != typeof(DiskEntries).Assembly)
-					throw new SerializationException("Type not allowed: " + typeName);
-				return type;
 			}
 		}
 	}

@@ -5,7 +5,6 @@ namespace DiskCatalogue.Filters.VideoInfo {
     using System.Drawing;
     using System.IO;
     using System.Resources;
-    using System.Runtime.Serialization;
     using System.Runtime.Serialization.Formatters.Binary;
     using System.Text;
     using System.Windows.Forms;
@@ -548,7 +547,7 @@ namespace DiskCatalogue.Filters.VideoInfo {
                 if ((value != null) && (value.AttributeValue != null)) {
                     try {
                         BinaryFormatter formatter = new BinaryFormatter();
-                        formatter.Binder = new OwnTypesBinder();
+                        formatter.Binder = new DiskCatalogue.Common.OwnTypesBinder(typeof(MpegFileInfo).Assembly);
                         MemoryStream serializationStream = new MemoryStream(value.AttributeValue);
                         MpegFileInfo info = null;
                         try {
@@ -709,16 +708,6 @@ namespace DiskCatalogue.Filters.VideoInfo {
         private TreeNode VideoNode {
             get {
                 return this.GetNodeByImageIndex(1);
-            }
-        }
-
-        /// <summary>Lets a stored attribute name only this plug-in's own types.</summary>
-        private sealed class OwnTypesBinder : SerializationBinder {
-            public override Type BindToType(string assemblyName, string typeName) {
-                Type type = Type.GetType(typeName + ", " + assemblyName, true);
-                if (type.Assembly != typeof(MpegFileInfo).Assembly)
-                    throw new SerializationException("Type not allowed: " + typeName);
-                return type;
             }
         }
     }
