@@ -524,6 +524,8 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 			{
 				get
 				{
+					if (HostOS == (byte)RarFileInfo.HostOS.Unix)
+						return ((FileAttributes & 0xF000)==0x4000) || IsDirectoryEntry;
 					return ((FileAttributes & 0x10)!=0) || IsDirectoryEntry;
 				}
 			}
@@ -739,7 +741,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 			{
 				get
 				{
-					if (HasHighSizeFields) return MiscFunc.MakeUInt(body, 21);
+					if (HasHighSizeFields) return MiscFunc.MakeUInt(body, 25);
 					return 0;
 				}
 			}
@@ -753,7 +755,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 			{
 				get
 				{
-					if (HasHighSizeFields) return MiscFunc.MakeUInt(body, 25);
+					if (HasHighSizeFields) return MiscFunc.MakeUInt(body, 21);
 					return 0;
 				}
 			}
@@ -777,7 +779,11 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 				{
 					if (HasUnicodeFileName)
 					{
-						int length = (NameSize - 1) / 2;
+						// The plain name ends at its 0 byte, and the packed Unicode name follows; a name
+						// without a 0 byte is UTF-8 as a whole.
+						int length = Array.IndexOf(body, (byte)0, FileNameOffset, NameSize) - FileNameOffset;
+						if (length < 0)
+							length = NameSize;
 						return Encoding.Default.GetString(body, FileNameOffset, length);
 					}
 					return Encoding.Default.GetString(body, FileNameOffset, NameSize);
@@ -795,8 +801,47 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 				{
 					if (HasUnicodeFileName)
 					{
-						int length = (NameSize - 1) / 2;
-						return Encoding.Unicode.GetString(body, FileNameOffset+length+1, length);
+						// After the plain name and its 0 byte: a high byte, then flag bytes, each giving
+						// four 2-bit codes: 0 a low byte, 1 a low byte with the high byte, 2 both bytes,
+						// 3 a run taken from the plain name (with a correction added when bit 7 is set).
+						int length = Array.IndexOf(body, (byte)0, FileNameOffset, NameSize) - FileNameOffset;
+						if (length < 0)
+							return Encoding.UTF8.GetString(body, FileNameOffset, NameSize);
+						int pos = FileNameOffset + length + 1, end = FileNameOffset + NameSize;
+						char[] name = new char[NameSize];
+						int count = 0, flags = 0, flagBits = 0;
+						int highByte = body[pos++] << 8;
+						while (pos < end && count < name.Length)
+						{
+							if (flagBits == 0)
+							{
+								flags = body[pos++];
+								flagBits = 8;
+							}
+							switch ((flags >> 6) & 3)
+							{
+								case 0:
+									name[count++] = (char)body[pos++];
+									break;
+								case 1:
+									name[count++] = (char)(body[pos++] + highByte);
+									break;
+								case 2:
+									name[count++] = (char)(body[pos] + (body[pos+1] << 8));
+									pos += 2;
+									break;
+								default:
+									int run = body[pos++];
+									int correction = ((run & 0x80) != 0) ? body[pos++] : -1;
+									for (run = (run & 0x7F) + 2; run > 0 && count < length; run--, count++)
+										name[count] = (correction < 0) ? (char)body[FileNameOffset+count]
+											: (char)(((body[FileNameOffset+count] + correction) & 0xFF) + highByte);
+									break;
+							}
+							flags <<= 2;
+							flagBits -= 2;
+						}
+						return new string(name, 0, count);
 					}
 					return Encoding.Default.GetString(body, FileNameOffset, NameSize);
 				}
@@ -942,8 +987,8 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 							//end record
 							fileBlocks.Add(hdrFile);
 
-							// file headers can have 'add size' data!!!
-							stream.Seek(hdrFile.AddSize, SeekOrigin.Current);
+							// file headers can have 'add size' data (with the high pack size)!!!
+							stream.Seek((long)hdrFile.CompressedSize, SeekOrigin.Current);
 
 							totalFiles++;
 							totalSize += hdrFile.UncompressedSize;
@@ -1062,7 +1107,7 @@ namespace DiskCatalogue.Filters.ArchiveInfo
 				// populate the rest of data and tree
 				foreach (RarFileHeaderBlock block in fileBlocks)
 				{
-					string tmpFilePath = block.FileName.Replace('\\', '/');	// stored with '\', which Path only splits on Windows
+					string tmpFilePath = block.FileNameUnicode.Replace('\\', '/');	// stored with '\', which Path only splits on Windows
 					string tmpDirPath = block.IsDirectory ? tmpFilePath : Path.GetDirectoryName(tmpFilePath);
 					
 					ArchiveItem tmpItem = listing.rootItem.EnsureFolder(tmpDirPath);

@@ -20,15 +20,21 @@ namespace DiskCatalogue.Tests
 			w.Write((ushort)0); w.Write((byte)0x73); w.Write((ushort)0); w.Write((ushort)13); w.Write(new byte[6]);
 			foreach (string name in names)
 			{
-				byte[] n = Encoding.ASCII.GetBytes(name);
-				w.Write((ushort)0); w.Write((byte)0x74); w.Write((ushort)0x8000); w.Write((ushort)(32 + n.Length));
-				w.Write(3); w.Write(10);                                     // packed, unpacked size
-				w.Write((byte)2); w.Write(0);                                // host OS, CRC
-				w.Write((ushort)0); w.Write((ushort)0x5021);                 // time, date 2020-01-01
-				w.Write((byte)29); w.Write((byte)0x30); w.Write((ushort)n.Length); w.Write(0x20);
-				w.Write(n); w.Write(new byte[3]);
+				RarFile(w, 0x8000, 2, 0x20, 3, 10, new byte[0], Encoding.ASCII.GetBytes(name));
+				w.Write(new byte[3]);
 			}
 			return ms.ToArray();
+		}
+
+		/// <summary>A RAR file header: flags, host OS, attributes, packed and unpacked size, the high sizes (flag 0x100), the name.</summary>
+		private static void RarFile(BinaryWriter w, int flags, byte host, int attributes, int packed, int unpacked, byte[] high, byte[] n)
+		{
+			w.Write((ushort)0); w.Write((byte)0x74); w.Write((ushort)flags); w.Write((ushort)(32 + high.Length + n.Length));
+			w.Write(packed); w.Write(unpacked);
+			w.Write(host); w.Write(0);                                       // host OS, CRC
+			w.Write((ushort)0); w.Write((ushort)0x5021);                 // time, date 2020-01-01
+			w.Write((byte)29); w.Write((byte)0x30); w.Write((ushort)n.Length); w.Write(attributes);
+			w.Write(high); w.Write(n);
 		}
 
 		/// <summary>A cabinet: header, one folder, the file records at offset 44.</summary>
@@ -168,6 +174,52 @@ namespace DiskCatalogue.Tests
 				filter.SetConfigString("");
 			}
 			Assert.Equal("sub;a.txt;", Shown(filter, MiscFunc.GetFileAttribute(sfxFile, 2), "ZIP Archive Listing"));
+		}
+
+		[Fact]
+		public void RarEntriesOfUnixHostsOver4GiBAndWithUnicodeNamesAreListedAsFolders()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "arcrar" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			DisksData data = new DisksData();
+			DisksData.Disk disk = (DisksData.Disk)data.Disks.NewRow();
+			disk.UserID = 1;
+			disk.DiskRoot = dir;
+			data.Disks.Rows.Add(disk);
+			DisksData.Folder folder = data.Folders.AddFolder(null, disk, "", 0, DateTime.Now, "", DateTime.Now, DateTime.Now, 0, 0, "");
+			DisksData.File file = Add(data, folder, dir, "u.rar", Rar());
+			using (FileStream fs = new FileStream(Path.Combine(dir, "u.rar"), FileMode.Append))
+			{
+				BinaryWriter w = new BinaryWriter(fs);
+				// 8 GiB + 10 bytes packed into 3; then 4 GiB stored (a hole in the file), then a Unix file
+				// with mode rw-rw-r--, and "Caf\u00e9.txt" packed: "Caf" from the plain name, 0xE9, ".txt".
+				RarFile(w, 0x8100, 2, 0x20, 3, 10, new byte[] { 0, 0, 0, 0, 2, 0, 0, 0 }, Encoding.ASCII.GetBytes("big.bin"));
+				w.Write(new byte[3]);
+				RarFile(w, 0x8100, 2, 0x20, 0, 0, new byte[] { 1, 0, 0, 0, 1, 0, 0, 0 }, Encoding.ASCII.GetBytes("huge.bin"));
+				w.Flush();
+				fs.Seek(1L << 32, SeekOrigin.Current);
+				RarFile(w, 0x8000, 3, 0x81B4, 3, 3, new byte[0], Encoding.ASCII.GetBytes("g.txt"));
+				w.Write(new byte[3]);
+				RarFile(w, 0x8200, 2, 0x20, 3, 3, new byte[0], new byte[] { 0x43, 0x61, 0x66, 0x65, 0x2E, 0x74, 0x78, 0x74, 0, 0, 0xCC, 1, 0xE9, 2 });
+				w.Write(new byte[3]);
+			}
+
+			ArchiveInfo filter = new ArchiveInfo();
+			filter.SetConfigString("processSFX=True\r\ntreatAsFolders=True\r\nkeepFile=False");
+			try
+			{
+				filter.ProcessFile(null, null, data, file, new FilterRecord[] { new FilterRecord("RAR Archive Listing", "RAR", 1) });
+			}
+			finally
+			{
+				filter.SetConfigString("");
+			}
+			DisksData.Folder arc = (DisksData.Folder)data.Folders.Select("Name = 'u.rar'")[0];
+			string shown = "";
+			foreach (DisksData.File f in arc.GetFiles())
+				shown += f.Name + " " + f.FileSize + ";";
+			Assert.Equal("big.bin 8589934602;Caf\u00e9.txt 3;g.txt 3;huge.bin 4294967296;", shown);
+			Assert.Empty(arc.GetFolders());
 		}
 	}
 }
