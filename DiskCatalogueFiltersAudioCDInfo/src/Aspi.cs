@@ -709,11 +709,15 @@ namespace DiskCatalogue.Filters.AudioCDInfo
           SRB.CDBByte[3]   = Convert.ToByte((startLBA >> 16) & 0xff);
           SRB.CDBByte[4]   = Convert.ToByte((startLBA >> 8) & 0xff);
           SRB.CDBByte[5]   = Convert.ToByte((startLBA) & 0xff);
-          // The length field is 24 bits, high byte first. A ushort readLength always leaves byte 6
-          // at 0.
-          SRB.CDBByte[6]   = Convert.ToByte((SRB.SRB_BufLen >> 16) & 0xff);
-          SRB.CDBByte[7]   = Convert.ToByte((SRB.SRB_BufLen >> 8) & 0xff);
-          SRB.CDBByte[8]   = Convert.ToByte((SRB.SRB_BufLen) & 0xff);
+          // The length field counts sectors, 24 bits, high byte first: as many as fit in readLength,
+          // each 2352 bytes with the C2 and subchannel bytes asked for. A ushort readLength always
+          // leaves byte 6 at 0.
+          uint sectors = readLength / (2352u
+            + (errorField == SCSIDefs.ReadCDErrorField.C2ErrorFlags ? 294u : errorField == SCSIDefs.ReadCDErrorField.C2AndBlockErrorFlags ? 296u : 0u)
+            + (subchannel == SCSIDefs.ReadCDSubchannel.FormattedQ ? 16u : subchannel != SCSIDefs.ReadCDSubchannel.None ? 96u : 0u));
+          SRB.CDBByte[6]   = Convert.ToByte((sectors >> 16) & 0xff);
+          SRB.CDBByte[7]   = Convert.ToByte((sectors >> 8) & 0xff);
+          SRB.CDBByte[8]   = Convert.ToByte((sectors) & 0xff);
           // Builds the field-selection byte: sync is 0x80, user data 0x10, EDC/ECC 0x08. The
           // header-code and error-field values are ORed in as given, so their bits must not
           // overlap these flags.
