@@ -458,7 +458,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 				// the chosen entry's details are read.
 				if (requestThread.diskEntries.Length > 1)
 				{
-					int index = 0;
+					int index = -1;
 					using (frmSelectFreeDBEntry dlg = new frmSelectFreeDBEntry(requestThread.diskEntries))
 					{
 						if (dlg.ShowDialog(Form.ActiveForm) == DialogResult.OK)
