@@ -300,7 +300,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
 						{
 							// The frame reader sets lastError, so a break here can leave a message
 							// even though the result is true.
-							ID3Version2Tag tag = ID3Version2Tag.ReadFromStream (stream, this.IsUnsynchronisationUsed, out lastError);
+							ID3Version2Tag tag = ID3Version2Tag.ReadFromStream (stream, this.IsUnsynchronisationUsed, versionMajor, out lastError);
 							if (tag == null)
 							{
 								break;

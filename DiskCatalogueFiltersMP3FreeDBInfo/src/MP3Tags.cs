@@ -319,6 +319,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
         protected byte[] frameBody = null;
 
         protected bool isUnsynchronisationUsed = false;
+        protected byte versionMajor = 3;
 
         public const int TAG_HEADER_LEN = 10;
         public const int FRAME_ID_LEN = 4;
@@ -364,6 +365,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
             flags = source.flags;
             frameBody = source.frameBody;
             isUnsynchronisationUsed = source.isUnsynchronisationUsed;
+            versionMajor = source.versionMajor;
         }
 
         #endregion
@@ -547,12 +549,13 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
         /// Returns null on any read failure, with the reason in errorMessage. Otherwise it returns
         /// the most specific frame type.
         /// </summary>
-        public static ID3Version2Tag ReadFromStream(System.IO.Stream stream, bool isUnsynchronizationUsed, out string errorMessage)
+        public static ID3Version2Tag ReadFromStream(System.IO.Stream stream, bool isUnsynchronizationUsed, byte versionMajor, out string errorMessage)
         {
             errorMessage = String.Empty;
 
             // create instance of general ID3v2 type
             ID3Version2Tag result = new ID3Version2Tag(isUnsynchronizationUsed);
+            result.versionMajor = versionMajor;
 
             // read it
             if (result.ReadFromStream(stream))
@@ -591,9 +594,13 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
                 if (result)
                 {
                     frameID = System.Text.Encoding.Default.GetString(tagHeaderBody, 0, 4);
-                    // Each of the four size bytes contributes only its low seven bits, so the
-                    // bytes 00 00 02 01 give (2 << 7) | 1 = 257 body bytes.
-                    size = ((uint)tagHeaderBody[4] << 21) | ((uint)tagHeaderBody[5] << 14) | ((uint)tagHeaderBody[6] << 7) | tagHeaderBody[7];
+                    // Up to ID3v2.3 the size is a plain 32-bit big-endian value, so 00 00 01 00 gives
+                    // 256 body bytes. ID3v2.4 keeps only the low seven bits of each byte, so there
+                    // the bytes 00 00 02 01 give (2 << 7) | 1 = 257 body bytes.
+                    if (versionMajor < 4)
+                        size = ((uint)tagHeaderBody[4] << 24) | ((uint)tagHeaderBody[5] << 16) | ((uint)tagHeaderBody[6] << 8) | tagHeaderBody[7];
+                    else
+                        size = ((uint)(tagHeaderBody[4] & 0x7F) << 21) | ((uint)(tagHeaderBody[5] & 0x7F) << 14) | ((uint)(tagHeaderBody[6] & 0x7F) << 7) | (uint)(tagHeaderBody[7] & 0x7F);
                     // The last two header bytes are the flags.
                     Array.Copy(tagHeaderBody, tagHeaderBody.Length - flags.Length, flags, 0, flags.Length);
 

@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using DiskCatalogue.Common;
 using DiskCatalogue.Filters.MP3FreeDBInfo;
 using Xunit;
@@ -120,6 +121,34 @@ namespace DiskCatalogue.Tests
 		}
 
 		[Fact]
+		public void ReadsFrameSizesOfID3v23AndID3v24Tags()
+		{
+			// A 256-byte TIT2 body, then TPE1 "Singer": the size is 00 00 01 00 in v2.3 and the 7-bit groups 00 00 02 00 in v2.4.
+			foreach (byte[] v in new byte[][] { new byte[] { 3, 1 }, new byte[] { 4, 2 } })
+			{
+				byte[] artist = Encoding.ASCII.GetBytes("\0Singer");
+				MemoryStream s = new MemoryStream();
+				// Tag size 10 + 256 + 10 + 7 = 283 = 2 << 7 | 27.
+				s.Write(new byte[] { (byte)'I', (byte)'D', (byte)'3', v[0], 0, 0, 0, 0, 2, 27 }, 0, 10);
+				s.Write(Encoding.ASCII.GetBytes("TIT2"), 0, 4);
+				s.Write(new byte[] { 0, 0, v[1], 0, 0, 0 }, 0, 6);
+				s.Write(new byte[256], 0, 256);
+				s.Write(Encoding.ASCII.GetBytes("TPE1"), 0, 4);
+				s.Write(new byte[] { 0, 0, 0, (byte)artist.Length, 0, 0 }, 0, 6);
+				s.Write(artist, 0, artist.Length);
+				byte[] frame = new byte[417];
+				frame[0] = 0xFF; frame[1] = 0xFB; frame[2] = 0x90; frame[3] = 0x44;
+				for (int i = 0; i < 10; i++)
+					s.Write(frame, 0, frame.Length);
+				MP3FileParser parser = new MP3FileParser();
+				Assert.True(parser.ReadFromStream(new MemoryStream(s.ToArray())), parser.LastError);
+				Assert.Equal(2, parser.ID3V2Tags.TagCount);
+				Assert.Equal("TPE1", parser.ID3V2Tags[1].TagID);
+				Assert.Equal("Singer", ((ID3Version2Tag_TextInformation)parser.ID3V2Tags[1]).Information);
+			}
+		}
+
+		[Fact]
 		public void XingDurationOfMPEG2And25LayerIII()
 		{
 			// Mono, 64 kbit/s, 100 frames of 576 samples: MPEG-2 at 22050 Hz, MPEG-2.5 at 11025 Hz.
@@ -155,6 +184,41 @@ namespace DiskCatalogue.Tests
 			}
 			finally
 			{
+				server.Stop();
+			}
+		}
+
+		private bool selectionCancelled;
+
+		private void CancelSelection(object sender, EventArgs e)
+		{
+			foreach (Form f in new ArrayList(Application.OpenForms))
+				if (f is frmSelectFreeDBEntry && f.Visible)
+				{
+					selectionCancelled = true;
+					f.DialogResult = DialogResult.Cancel;
+				}
+		}
+
+		[Fact]
+		public void CancelledChoiceAmongServerMatchesReadsNothing()
+		{
+			Directory.CreateDirectory(Path.Combine(dir, "jazz"));
+			File.WriteAllText(Path.Combine(Path.Combine(dir, "jazz"), DiscID), Xmcd.Replace("Test Album", "Jazz Album"));
+			FreeDBServer.Server server = new FreeDBServer.Server(dir);
+			server.Start(0, 0);
+			FilterConfig.Cfg.ConfigString = "freeDBTimeout=10\r\nfreeDBSite=127.0.0.1 cddbp " + server.CddbpPort + " - N000.00 W000.00 test";
+			Application.Idle += new EventHandler(CancelSelection);
+			try
+			{
+				using (frmFreeDBProgress frm = new frmFreeDBProgress())
+					Assert.Null(frm.GetDiskInfo(null, KnownDisc()));
+				Assert.True(selectionCancelled);
+			}
+			finally
+			{
+				Application.Idle -= new EventHandler(CancelSelection);
+				FilterConfig.Cfg.ResetDefaults();
 				server.Stop();
 			}
 		}
