@@ -227,17 +227,17 @@ namespace DiskCatalogue
                 // change, so timestamps that were stored with less precision do not show every
                 // file as modified. Example: 12:00:00.4 on disk against 12:00:00.0 stored is a
                 // 4,000,000-tick gap and is treated as equal.
-                diff = (dbFile.IsDateCreatedNull() && MiscFunc.IsValidFileDate(fi.CreationTime)) || Math.Abs(fi.CreationTime.Ticks - dbFile.DateCreated.Ticks) >= 10000000L;
+                diff = dbFile.IsDateCreatedNull() ? MiscFunc.IsValidFileDate(fi.CreationTime) : Math.Abs(fi.CreationTime.Ticks - dbFile.DateCreated.Ticks) >= 10000000L;
             }
             if (!diff && !ignoreLastAccessTime)
             {
-                diff = (dbFile.IsLastAccessTimeNull() && MiscFunc.IsValidFileDate(fi.LastAccessTime)) || Math.Abs(fi.LastAccessTime.Ticks - dbFile.LastAccessTime.Ticks) >= 10000000L;
+                diff = dbFile.IsLastAccessTimeNull() ? MiscFunc.IsValidFileDate(fi.LastAccessTime) : Math.Abs(fi.LastAccessTime.Ticks - dbFile.LastAccessTime.Ticks) >= 10000000L;
             }
             if(!diff)
             {
                 // The last write time is always compared. Only creation time, attributes and last
                 // access time can be switched off.
-                diff = (dbFile.IsLastWriteTimeNull() && MiscFunc.IsValidFileDate(fi.LastWriteTime)) || Math.Abs(fi.LastWriteTime.Ticks - dbFile.LastWriteTime.Ticks) >= 10000000L;
+                diff = dbFile.IsLastWriteTimeNull() ? MiscFunc.IsValidFileDate(fi.LastWriteTime) : Math.Abs(fi.LastWriteTime.Ticks - dbFile.LastWriteTime.Ticks) >= 10000000L;
             }
             return diff;
         }

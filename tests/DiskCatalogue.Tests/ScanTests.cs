@@ -146,5 +146,26 @@ namespace DiskCatalogue.Tests
             Assert.Equal(1L, StoredFile("c.txt").FileSize);
             Assert.Null(StoredFile("b.txt"));
         }
+
+        [Fact]
+        public void RescanTakesAFileWithAnInvalidDateAndNoStoredDateAsUnchanged()
+        {
+            // ext4 keeps no date before 1901, tmpfs (like NTFS) does.
+            if (Directory.Exists("/dev/shm"))
+                dir = Path.Combine("/dev/shm", Path.GetFileName(dir));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "old.txt"), "1");
+            File.SetLastWriteTime(Path.Combine(dir, "old.txt"), new DateTime(1700, 1, 1));
+            DisksData.Disk disk = Scan().Disks[0];
+            Assert.True(StoredFile("old.txt").IsLastWriteTimeNull());
+
+            DisksData diff;
+            string err;
+            DiskComparer.ComparerStats stats;
+            ErrorCodes rc = DiskComparer.GetDifferences(null, db.Accessor, disk, null, dir, true, false, false,
+                out diff, out err, null, null, new FiltersManager(), out stats);
+            Assert.Equal(ErrorCodes.Success, rc);
+            Assert.Equal(0, stats.filesModified);
+        }
     }
 }
