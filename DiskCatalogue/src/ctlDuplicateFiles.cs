@@ -905,7 +905,7 @@ namespace DiskCatalogue
 						// retrieve new list of files with same name from the database
 						grdFiles.DataSource = null;
 						ErrorCodes errorCode = DataAccessor.Search( SearchSource.FilesOnly, SearchType.ExactMatch, fileName,
-							UserID, 0, ref dsSearchResults );
+							( cbxOwner.Enabled && cbxOwner.SelectedIndex == 1 ) ? 0 : UserID, 0, ref dsSearchResults );
 						FileFilterEventArgs args = null;
 						switch ( errorCode )
 						{

@@ -684,6 +684,8 @@ namespace DiskCatalogue
 				// RootNodeData whose root folder is replaced below.
 				TreeNode diskNode = IsDiskSelected ? selectedNode : this.GetDiskNode(SelectedDisk.DiskID);
 				RootNodeData diskNodeData = (RootNodeData)diskNode.Tag;
+				// A disk without a root folder (none stored, or not read) has nothing to update.
+				if (diskNodeData.rootFolder == null) return;
 				DiskCatalogue.Common.DisksData.Folder folder = SelectedFolder == null ? diskNodeData.rootFolder : SelectedFolder;
 
 				// Both IDs are read before the dialog, because diskNodeData.rootFolder is cleared

@@ -4,6 +4,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Security.Principal;
+using System.Threading;
 using System.Windows.Forms;
 using DiskCatalogue.Common;
 using Xunit;
@@ -390,6 +392,41 @@ namespace DiskCatalogue.Tests
 			Assert.Equal(tree, found);
 		}
 
+		[Fact]
+		public void DuplicatesOfAllUsersListTheLocationsOfAllUsers()
+		{
+			UsersData users = new UsersData();
+			users.Users.AddUser("Eve", "", "", "", DateTime.Now, false, DateTime.Now, "", "", "", "");
+			Assert.Equal(ErrorCodes.Success, acc.UpdateUsers(ref users));
+			SaveDisk(MiscFunc.GetLoggedInUser(acc).UserID, "Mine", 0);
+			SaveDisk(users.Users[0].UserID, "Eve's", 0);
+
+			// The administrator logged in (as frmMain's login sets the principal), owner box on all users.
+			IPrincipal saved = Thread.CurrentPrincipal;
+			Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("Admin"), new string[] { "Administrator" });
+			DataCache.Cache.DataAccessor = acc;
+			try
+			{
+				using (Form form = new Form())
+				{
+					ctlDuplicateFiles ctl = new ctlDuplicateFiles();
+					form.Controls.Add(ctl);
+					form.Show();
+					ctl.DataAccessor = acc;
+					((ComboBox)ctl.Controls.Find("cbxOwner", true)[0]).SelectedIndex = 1;
+					ctl.Controls.Find("edtFilePattern", true)[0].Text = "seen.txt";
+					((Button)ctl.Controls.Find("btnGo", true)[0]).PerformClick();
+					DataGrid files = (DataGrid)ctl.Controls.Find("grdFiles", true)[0];
+					Assert.Equal(db.Count("select count(*) from Files where Name = 'seen.txt'"), files.BindingContext[files.DataSource].Count);
+				}
+			}
+			finally
+			{
+				Thread.CurrentPrincipal = saved;
+				DataCache.Cache.DataAccessor = null;
+			}
+		}
+
 		// The main window logged in with the tree bound, as frmMain_Load leaves it.
 		private frmMain ShowMain()
 		{
@@ -473,6 +510,32 @@ namespace DiskCatalogue.Tests
 					tree.Focus();
 					delete.PerformClick();
 					Assert.Equal(0, db.Count("select count(*) from Disks where DiskID = " + disk.DiskID));
+				}
+			}
+			finally
+			{
+				answers.Stop();
+				DataCache.Cache.DataAccessor = null;
+			}
+		}
+
+		[Fact]
+		public void UpdateListingOfADiskWithoutFoldersDoesNothing()
+		{
+			DisksData data = frmAddDisk.CreateDiskData(MiscFunc.GetLoggedInUser(acc).UserID, home, "No folders");
+			Assert.Equal(ErrorCodes.Success, acc.UpdateDisks(ref data));
+			DialogAnswers answers = new DialogAnswers();
+			try
+			{
+				using (frmMain main = ShowMain())
+				{
+					TreeView tree = (TreeView)Field(main, "treeDisks");
+					foreach (TreeNode node in tree.Nodes)
+						if (node.Text == "No folders")
+							tree.SelectedNode = node;
+
+					// The disk selected (its folders read: none, so no root folder); File > Update listing.
+					((MenuItem)Field(main, "mnuFileUpdateListing")).PerformClick();
 				}
 			}
 			finally
