@@ -817,6 +817,8 @@ namespace DiskCatalogue
 			// accessor is set.
 			dsDuplicateFiles.Clear();
 			lblSearchStats.Text = string.Empty;
+			// forget the selected duplicate file, so a new search with another owner loads its locations again
+			curFileName = string.Empty;
 
 			if ( DataAccessor != null )
 			{

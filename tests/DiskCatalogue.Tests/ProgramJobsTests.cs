@@ -399,6 +399,7 @@ namespace DiskCatalogue.Tests
 			users.Users.AddUser("Eve", "", "", "", DateTime.Now, false, DateTime.Now, "", "", "", "");
 			Assert.Equal(ErrorCodes.Success, acc.UpdateUsers(ref users));
 			SaveDisk(MiscFunc.GetLoggedInUser(acc).UserID, "Mine", 0);
+			SaveDisk(MiscFunc.GetLoggedInUser(acc).UserID, "Mine too", 0);
 			SaveDisk(users.Users[0].UserID, "Eve's", 0);
 
 			// The administrator logged in (as frmMain's login sets the principal), owner box on all users.
@@ -418,6 +419,10 @@ namespace DiskCatalogue.Tests
 					((Button)ctl.Controls.Find("btnGo", true)[0]).PerformClick();
 					DataGrid files = (DataGrid)ctl.Controls.Find("grdFiles", true)[0];
 					Assert.Equal(db.Count("select count(*) from Files where Name = 'seen.txt'"), files.BindingContext[files.DataSource].Count);
+					// Searched again on the administrator's own disks: only the own locations are left.
+					((ComboBox)ctl.Controls.Find("cbxOwner", true)[0]).SelectedIndex = 0;
+					((Button)ctl.Controls.Find("btnGo", true)[0]).PerformClick();
+					Assert.Equal(2, files.BindingContext[files.DataSource].Count);
 				}
 			}
 			finally
