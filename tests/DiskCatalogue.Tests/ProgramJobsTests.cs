@@ -422,7 +422,8 @@ namespace DiskCatalogue.Tests
 					// Searched again on the administrator's own disks: only the own locations are left.
 					((ComboBox)ctl.Controls.Find("cbxOwner", true)[0]).SelectedIndex = 0;
 					((Button)ctl.Controls.Find("btnGo", true)[0]).PerformClick();
-					Assert.Equal(2, files.BindingContext[files.DataSource].Count);
+					Assert.Equal(db.Count("select count(*) from Files f, Folders o, Disks d where f.Name = 'seen.txt' and o.FolderID = f.FolderID"
+						+ " and d.DiskID = o.DiskID and d.UserID = (select UserID from Users where Login = 'Admin')"), files.BindingContext[files.DataSource].Count);
 				}
 			}
 			finally
