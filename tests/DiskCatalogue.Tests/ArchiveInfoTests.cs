@@ -220,6 +220,7 @@ namespace DiskCatalogue.Tests
 				shown += f.Name + " " + f.FileSize + ";";
 			Assert.Equal("big.bin 8589934602;Caf\u00e9.txt 3;g.txt 3;huge.bin 4294967296;", shown);
 			Assert.Empty(arc.GetFolders());
+			Directory.Delete(dir, true);
 		}
 	}
 }
