@@ -598,7 +598,7 @@ namespace DiskCatalogue.Filters.MP3FreeDBInfo
                     // 256 body bytes. ID3v2.4 keeps only the low seven bits of each byte, so there
                     // the bytes 00 00 02 01 give (2 << 7) | 1 = 257 body bytes.
                     if (versionMajor < 4)
-                        size = ((uint)tagHeaderBody[4] << 24) | ((uint)tagHeaderBody[5] << 16) | ((uint)tagHeaderBody[6] << 8) | tagHeaderBody[7];
+                        size = DiskCatalogue.Common.MiscFunc.MakeUIntLo(tagHeaderBody, 4);
                     else
                         size = ((uint)(tagHeaderBody[4] & 0x7F) << 21) | ((uint)(tagHeaderBody[5] & 0x7F) << 14) | ((uint)(tagHeaderBody[6] & 0x7F) << 7) | (uint)(tagHeaderBody[7] & 0x7F);
                     // The last two header bytes are the flags.
