@@ -71,6 +71,19 @@ namespace DiskCatalogue.Tests
 			return data.Files.AddFile(folder, name, 0, DateTime.Now, DateTime.Now, DateTime.Now, Path.GetExtension(name), content.Length, "");
 		}
 
+		/// <summary>A new temporary folder as the root folder of a disk in a new data set.</summary>
+		private static DisksData.Folder NewDisk(string prefix, out string dir)
+		{
+			dir = Path.Combine(Path.GetTempPath(), prefix + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			DisksData data = new DisksData();
+			DisksData.Disk disk = (DisksData.Disk)data.Disks.NewRow();
+			disk.UserID = 1;
+			disk.DiskRoot = dir;
+			data.Disks.Rows.Add(disk);
+			return data.Folders.AddFolder(null, disk, "", 0, DateTime.Now, "", DateTime.Now, DateTime.Now, 0, 0, "");
+		}
+
 		/// <summary>Names of the top tree nodes the display control shows for an attribute.</summary>
 		private static string Shown(ArchiveInfo filter, DisksData.FileAttribute attr, string attrName)
 		{
@@ -86,14 +99,9 @@ namespace DiskCatalogue.Tests
 		[Fact]
 		public void ListingsOfZipRarCabAndSfxAreStoredAndShown()
 		{
-			string dir = Path.Combine(Path.GetTempPath(), "arcinfo" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			DisksData data = new DisksData();
-			DisksData.Disk disk = (DisksData.Disk)data.Disks.NewRow();
-			disk.UserID = 1;
-			disk.DiskRoot = dir;
-			data.Disks.Rows.Add(disk);
-			DisksData.Folder folder = data.Folders.AddFolder(null, disk, "", 0, DateTime.Now, "", DateTime.Now, DateTime.Now, 0, 0, "");
+			string dir;
+			DisksData.Folder folder = NewDisk("arcinfo", out dir);
+			DisksData data = (DisksData)folder.Table.DataSet;
 			byte[] mz = new byte[64];
 			mz[0] = (byte)'M'; mz[1] = (byte)'Z'; mz[2] = 64; mz[4] = 1;      // a bare DOS stub of 64 bytes
 			byte[] rar = Rar("a.txt", "sub\\b.txt");
@@ -147,14 +155,9 @@ namespace DiskCatalogue.Tests
 		[Fact]
 		public void ZipAfterADosStubIsListed()
 		{
-			string dir = Path.Combine(Path.GetTempPath(), "arcsfx" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			DisksData data = new DisksData();
-			DisksData.Disk disk = (DisksData.Disk)data.Disks.NewRow();
-			disk.UserID = 1;
-			disk.DiskRoot = dir;
-			data.Disks.Rows.Add(disk);
-			DisksData.Folder folder = data.Folders.AddFolder(null, disk, "", 0, DateTime.Now, "", DateTime.Now, DateTime.Now, 0, 0, "");
+			string dir;
+			DisksData.Folder folder = NewDisk("arcsfx", out dir);
+			DisksData data = (DisksData)folder.Table.DataSet;
 			// A bare DOS stub of 64 bytes, then the ZIP; the first entry's CRC (0xA684C7C6) falls where
 			// the probe past the DOS image reads an optional header size, giving 0xA684 (over 8 KB).
 			byte[] zip = Zip();
@@ -179,14 +182,9 @@ namespace DiskCatalogue.Tests
 		[Fact]
 		public void RarEntriesOfUnixHostsOver4GiBAndWithUnicodeNamesAreListedAsFolders()
 		{
-			string dir = Path.Combine(Path.GetTempPath(), "arcrar" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			DisksData data = new DisksData();
-			DisksData.Disk disk = (DisksData.Disk)data.Disks.NewRow();
-			disk.UserID = 1;
-			disk.DiskRoot = dir;
-			data.Disks.Rows.Add(disk);
-			DisksData.Folder folder = data.Folders.AddFolder(null, disk, "", 0, DateTime.Now, "", DateTime.Now, DateTime.Now, 0, 0, "");
+			string dir;
+			DisksData.Folder folder = NewDisk("arcrar", out dir);
+			DisksData data = (DisksData)folder.Table.DataSet;
 			DisksData.File file = Add(data, folder, dir, "u.rar", Rar());
 			using (FileStream fs = new FileStream(Path.Combine(dir, "u.rar"), FileMode.Append))
 			{
